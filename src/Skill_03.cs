@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class Skill_03 : MonoBehaviour {
+
+	//金庸的载体
+	public GameObject playerContainer;
+	//金庸的脚本
+	private PlayerControl pcScript;
+	
+	//指定技能打击范围
+	private int[] hitTime;
+	
+	// Use this for initialization
+	void Start () {
+		playerContainer = GameObject.Find("PlayerContainer");
+		pcScript = playerContainer.GetComponent("PlayerControl") as PlayerControl;
+		hitTime = new int[2]{4,10};
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	/// <summary>
+	/// The hit window here is 4 to 10 on normalizedTime times clip count; the damage is dealt on
+	/// every stay event inside it.
+	/// </summary>
+	void OnTriggerStay(Collider other){
+		//判断打击刀
+		if(hitTime[0] > pcScript.model.animation[pcScript.GetPlayerSkillAni()].normalizedTime * pcScript.model.animation.GetClipCount() 
+			|| hitTime[1] < pcScript.model.animation[pcScript.GetPlayerSkillAni()].normalizedTime * pcScript.model.animation.GetClipCount())
+		{
+			return;
+		}
+		//被打物体有Enemy的Tag并且有EnemyControl的script
+		if(other.gameObject.CompareTag("Enemy") && other.gameObject.GetComponent("EnemyControl") != null){
+			EnemyControl eScript = other.gameObject.GetComponent("EnemyControl") as EnemyControl;
+			
+			// The int cast truncates the coefficient before multiplying, e.g. 2.5 times 10 gives
+			// 20.
+			int damage = (int)pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint();
+				
+			eScript.Hurt(0,damage,1);		
+		}
+	}
+}
