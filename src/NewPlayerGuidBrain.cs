@@ -520,7 +520,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 		}
 	}
 	
-	public void createWeapon(GameObject enObj, string enID){
+	public override void createWeapon(GameObject enObj, string enID){
 		// Enemy-based drops are suppressed until the weapon step, so early kills do not drop
 		// weapons.
 		if (guideStep <= 2)
@@ -579,7 +579,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 		}
 	}
 	
-	public void createItem(GameObject enObj, string enID){
+	public override void createItem(GameObject enObj, string enID){
 		if(!string.Empty.Equals(enID)){
 			EnemyVO enVO = GameData.enemies[enID];
 			string itemID = enVO.enDropItemID;//the default item

@@ -286,7 +286,7 @@ public class PlayerWeapon : MonoBehaviour {
 			//判断碰到的物体是不是玩家，从而是否开始 捡起
 			if(other.gameObject.CompareTag("Player") && pcScript.GetState() == 0){
 				//获得Brain的脚本
-				Brain br = brain.GetComponent("Brain") as Brain;
+				Brain br = brain.GetComponent<Brain>();
 				//武器换用
 				br.changeWeapon(gameObject);
 			}

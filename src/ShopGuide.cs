@@ -23,7 +23,7 @@ public class ShopGuide : MonoBehaviour {
 	public GlideEvents daoJuGlide = null;
 	
 	/// <summary>
-	/// Set from outside; the tutorial does nothing while it is false.
+	/// Set when the shop opens on a save that has not passed the tutorial; the tutorial does nothing while it is false.
 	/// </summary>
 	public static bool isBeginShopGuide = false;
 	
@@ -43,7 +43,7 @@ public class ShopGuide : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		isBeginShopGuide = !GameData.userData.isPassShopGuide;
 	}
 	
 	private float cTime = 0f;

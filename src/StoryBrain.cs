@@ -1437,7 +1437,7 @@ public class StoryBrain :Brain
 		/// ground. dropWeapons and dropWeaponID are parallel lists: index i in one matches index i
 		/// in the other.
 		/// </summary>
-		public void createWeapon(GameObject enObj, string enID){
+		public virtual void createWeapon(GameObject enObj, string enID){
 			if(weaponDropCount >= 3){
 				return;
 			}
@@ -1495,7 +1495,7 @@ public class StoryBrain :Brain
 		/// Drops the enemy's item with a chance of enDrop percent, offset by 10 on x and z so it
 		/// does not overlap a weapon dropped at the same spot.
 		/// </summary>
-		public void createItem(GameObject enObj, string enID){
+		public virtual void createItem(GameObject enObj, string enID){
 			if(!string.Empty.Equals(enID)){
 				EnemyVO env = GameData.enemies[enID];
 				string dropItemID = env.enDropItemID;

@@ -1004,7 +1004,7 @@ public class UnlimitedBrain : Brain
 		// The equipped weapon becomes the id from DataLoad.getWeaponLastLvWpID; that id is kept as
 		// the default used by breakWeapon and resetDefaultWeapon.
 		newDefaultWpID = DataLoad.getWeaponLastLvWpID(currentCharacter.weaponID);
-		this.currentCharacter.weaponID=newDefaultWpID;
+		currentCharacter.weaponID=newDefaultWpID;
 		WeaponVO wVO = GameData.weapons[currentCharacter.weaponID];
 		GameObject w = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
 		w.transform.parent=getModelRightHandWeap(player);
