@@ -98,4 +98,98 @@ public class BattleEndTests
 		Assert.Equal("ModelSelect", Application.loadedLevelName);
 		Assert.Empty(Host.errors);
 	}
+
+	// A pause-menu button as the scene binds it: EZ GUI calls the named GameUIEvents handler.
+	static void Press(string handler)
+	{
+		UIButton button = new GameObject(handler).AddComponent<UIButton>();
+		button.scriptWithMethodToInvoke = GameObject.Find("UI").GetComponent<GameUIEvents>();
+		button.methodToInvoke = handler;
+		button.Click();
+		Host.Frame();
+	}
+
+	[Fact]
+	public void PauseStopsTheBattleResumeRestartsItAndExitLeavesForLevelSelect()
+	{
+		BattleKit.Data();
+		StoryBrain brain = BattleKit.Story("st01");
+		BattleKit.Live();
+		Transform hero = BattleKit.Hero().transform;
+		VCAnalogJoystickBase.GetInstance("stick").AxisX = 1;
+
+		Press("EZGamePause");
+		Vector3 held = hero.position;
+		Host.Run(0.5f);
+
+		Assert.True(GameStatus.isPause);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(brain.PausePanel.activeSelf);
+		Assert.Equal(held, hero.position);
+
+		Press("EZPauseStart");
+		Host.Run(0.5f);
+
+		Assert.False(GameStatus.isPause);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(brain.PausePanel.activeSelf);
+		Assert.True(hero.position.x > held.x + 50);
+
+		Press("EZGamePause");
+		Press("EZPauseExit");
+
+		Assert.Equal("SelectLevel", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Host.errors);
+	}
+
+	// A mercenary stage as mode select builds it, with a 5 s clock instead of 45.
+	[Fact]
+	public void AMercenaryRunEndsWhenItsClockRunsOutAndReachesTheResults()
+	{
+		BattleKit.Data();
+		ClothVO cloth = GameData.clothes[GameData.userData.curCloth];
+		Brain.gameMode = 2;
+		Brain.currentStage = new StageVO("stSoldier", "UnSoldier", 5, false, 999999999, 3, 6, new[] { "en00", "en07", "en14", "en35" }, 5, 5, new[] { "en15", "en20", "en25", "en28" }, new int[] { 30, 60, 90 }, 420, 60, 210, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), "Scene01", 0);
+		Brain.currentCharacter = new CharacterVO(cloth.clothID, cloth.clothID, cloth.defaultWeaponID);
+		BattleKit.Scene<SoldierBrain>();
+		BattleKit.Live();
+
+		Host.Run(4);
+		Assert.False(GameStatus.isPause);
+		Host.Run(1.5f);
+		Assert.True(GameStatus.isPause);
+		Host.Run(2.6f);
+
+		Assert.Equal("EndCount", Application.loadedLevelName);
+		Assert.True(EndInitializeData.isWin);
+		Assert.Equal("stSoldier", GameStatus.curStage);
+		Assert.Equal(1, GameStatus.successLv);
+		Assert.Empty(Host.errors);
+	}
+
+	// An endless stage as mode select builds it.
+	[Fact]
+	public void AnEndlessRunEndsWhenTheHeroDiesAndReachesTheResults()
+	{
+		BattleKit.Data();
+		ClothVO cloth = GameData.clothes[GameData.userData.curCloth];
+		Brain.gameMode = 1;
+		Brain.currentStage = new StageVO("stUnlimited", "Unlimited", 0, false, 999999999, 3, 6, new[] { "en00", "en07", "en14", "en35" }, 5, 5, new[] { "en15", "en20", "en25", "en28" }, new int[] { 30, 60, 90 }, 400, 40, 150, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), "Scene01", 0);
+		Brain.currentCharacter = new CharacterVO(cloth.clothID, cloth.clothID, cloth.defaultWeaponID);
+		BattleKit.Scene<UnlimitedBrain>();
+		BattleKit.Live();
+		Host.Run(3);
+
+		BattleKit.Hero().Hurt(999999);
+		Host.Frame();
+		Assert.True(GameStatus.isPause);
+		Host.Run(2.6f);
+
+		Assert.Equal("EndCount", Application.loadedLevelName);
+		Assert.True(EndInitializeData.isWin);
+		Assert.Equal("stUnlimited", GameStatus.curStage);
+		Assert.Equal(1, GameStatus.successLv);
+		Assert.Empty(Host.errors);
+	}
 }

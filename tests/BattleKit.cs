@@ -101,8 +101,9 @@ static class BattleKit
 		b.PausePanel = pause;
 		b.gsb = superBtn.AddComponent<Guide_Super_Btn>();
 		b.gameDataUpdate = ui.GetComponent<GameUIDataUpdate>();
-		b.vs = Prefab("VS");
-		Child(b.vs, "VS_TipFrame").SetActive(false);
+		GameObject vs = Prefab("VS");
+		Child(vs, "VS_TipFrame").SetActive(false);
+		b.vs = vs;
 		if (brain is UnlimitedBrain || brain is SoldierBrain) b.hins = Prefab("Hins");
 		b.bornEff = Prefab("EFF_Born");
 		b.createWeaponEff = Prefab("EFF_Create");
@@ -142,10 +143,10 @@ static class BattleKit
 	}
 
 	// The living enemies in the brain's set-point slots.
-	public static List<GameObject> Enemies(StoryBrain brain)
+	public static List<GameObject> Enemies(Brain brain)
 	{
 		var list = new List<GameObject>();
-		foreach (SetPoint sp in brain.spScripts)
+		foreach (SetPoint sp in ((dynamic)brain).spScripts)
 			foreach (GameObject en in sp.enemies)
 				if (en != null) list.Add(en);
 		return list;
@@ -236,16 +237,9 @@ static class BattleKit
 		hud.GameOver = Prefab("GameOver");
 		hud.LanguageKillEnemy = Prefab("LanguageKillEnemy", typeof(Renderer));
 		hud.LanguageClickSuperBtn = Prefab("LanguageClickSuperBtn", typeof(Renderer));
-		hud.Weapon_CiXiongJian = Prefab("Weapon_CiXiongJian");
-		hud.Weapon_DaChui = Prefab("Weapon_DaChui");
-		hud.Weapon_DaZheShan = Prefab("Weapon_DaZheShan");
-		hud.Weapon_QingLongDao = Prefab("Weapon_QingLongDao");
-		hud.Weapon_SanDanQiang = Prefab("Weapon_SanDanQiang");
-		hud.Weapon_TuLongDao = Prefab("Weapon_TuLongDao");
-		hud.Weapon_YinYueQiang = Prefab("Weapon_YinYueQiang");
-		hud.Weapon_YiTianJian = Prefab("Weapon_YiTianJian");
-		hud.Weapon_ZhangBaSheMao = Prefab("Weapon_ZhangBaSheMao");
-		hud.Weapon_FangTianDao = Prefab("Weapon_FangTianDao");
+		// The weapon icons Weapon_CiXiongJian .. Weapon_FangTianDao.
+		foreach (FieldInfo f in typeof(GameUIDataUpdate).GetFields())
+			if (f.Name.StartsWith("Weapon_")) f.SetValue(hud, Prefab(f.Name));
 	}
 
 	static GameObject[] Digits(string prefix)

@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Battle jobs of a story stage and the tutorial, on the scene BattleKit builds (issues 6 and 7).
+public class BattleTests
+{
+	static StoryBrain LiveStory()
+	{
+		BattleKit.Data();
+		StoryBrain brain = BattleKit.Story("st01");
+		BattleKit.Live();
+		return brain;
+	}
+
+	[Fact]
+	public void EnemiesSpawnAroundTheStageSetPointsAndAKillCountsWithItsPoints()
+	{
+		StoryBrain brain = LiveStory();
+		Host.Run(3);
+
+		SetPointVO[] points = DataLoad.getSetPointVOs("Scene01");
+		Assert.Equal(points.Length, brain.setPoints.Length);
+		Assert.NotEmpty(BattleKit.Enemies(brain));
+		for (int k = 0; k < points.Length; k++)
+		{
+			Assert.Equal(new Vector3(points[k].x, points[k].y, points[k].z), brain.setPoints[k].transform.position);
+			// Each slot's enemy stands on a ring of radius width - 50 around the point's spawn centre.
+			foreach (GameObject en in brain.spScripts[k].enemies)
+				if (en != null)
+					Assert.Equal(points[k].width - 50, Vector3.Distance(new Vector3(en.transform.position.x, 0, en.transform.position.z), new Vector3(points[k].createX, 0, points[k].createZ)), 2);
+		}
+
+		// The shipped data gives soldiers no money; here each is worth 30.
+		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropMoney = 30;
+		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+		brain.finalComputeResult();
+
+		Assert.Equal(1, GameStatus.killEnemy);
+		Assert.Equal(30, GameStatus.points);
+		Host.Frame();
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AHeroTouchingADroppedAttackItemHitsHarderForTenSeconds()
+	{
+		StoryBrain brain = LiveStory();
+		Host.Run(2);
+		foreach (string id in Brain.currentStage.stSoldierID)
+		{
+			GameData.enemies[id].enDrop = 100;
+			GameData.enemies[id].enDropItemID = "item02";
+		}
+		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+		ItemControl item = GameObject.Find("item02(Clone)").GetComponent<ItemControl>();
+		PlayerControl hero = BattleKit.Hero();
+		int atk = GameData.clothes["cloth00"].clothAtk;
+
+		Host.Send(item, "OnTriggerEnter", hero.collider);
+		Host.Frame();
+
+		// item02: attack +20% of the outfit's for 500 fixed steps, then back.
+		Assert.Equal(atk + (int)(atk * 0.2f), hero.GetDamagePoint());
+		Assert.True(item == null);
+		Host.Run(10.1f);
+		Assert.Equal(atk, hero.GetDamagePoint());
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TheBattleCameraFollowsTheHeroAsTheStickMovesIt()
+	{
+		LiveStory();
+		Transform hero = BattleKit.Hero().transform;
+		CameraFollow follow = GameObject.Find("Main Camera").GetComponent<CameraFollow>();
+		Vector3 start = hero.position;
+
+		VCAnalogJoystickBase.GetInstance("stick").AxisX = 1;
+		Host.Run(0.5f);
+
+		Assert.True(hero.position.x > start.x + 50);
+		Assert.Equal(hero.position.x, follow.transform.position.x, 3);
+		Assert.Equal(hero.position.z - follow.distance, follow.transform.position.z, 3);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AnIdleHeroTouchingADroppedWeaponTakesIt()
+	{
+		StoryBrain brain = LiveStory();
+		Host.Run(2);
+		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropWeap = 100;
+		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+		GameObject dropped = BattleKit.DroppedWeapons()[0];
+		string droppedId = BattleKit.DroppedWeaponIds()[0];
+		PlayerControl hero = BattleKit.Hero();
+		Assert.Equal(0, hero.GetState());
+		Assert.NotEqual(droppedId, Brain.currentCharacter.weaponID);
+
+		Host.Send(dropped.GetComponent<PlayerWeapon>(), "OnTriggerStay", hero.collider);
+
+		Assert.Equal(droppedId, Brain.currentCharacter.weaponID);
+		Assert.Same(dropped, brain.w);
+		Assert.Empty(BattleKit.DroppedWeapons());
+		Host.Frame();
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TutorialKillsDropNoWeaponBeforeItsWeaponStepAndItsOwnWp49After()
+	{
+		BattleKit.Data(passedGuide: false);
+		NewPlayerGuidBrain guide = BattleKit.Guide();
+		GameData.enemies["en44"].enDropWeap = 100;
+		// As the move and attack hints leave them when they go.
+		NewPlayerGuidBrain.isTouchedMove = NewPlayerGuidBrain.isTouchedAttack = true;
+		Host.Run(10.5f);
+
+		// Step 2, the first wave: a kill drops no weapon.
+		Assert.Equal(2, guide.guideStep);
+		List<GameObject> wave = BattleKit.Enemies(guide);
+		BattleKit.Kill(wave[0]);
+		Assert.Empty(BattleKit.DroppedWeaponIds());
+
+		// The cleared wave opens step 3: the tutorial's wp49, which the hero picks up.
+		foreach (GameObject en in wave) en.GetComponent<EnemyControl>().Hurt(0, 99999, 0);
+		Host.Frame();
+		Assert.Equal(3, guide.guideStep);
+		Host.Send(BattleKit.DroppedWeapons()[0].GetComponent<PlayerWeapon>(), "OnTriggerStay", BattleKit.Hero().collider);
+		Host.Run(0.2f);
+
+		// Step 4, the huge wave: a kill drops wp49, not the enemy data's wp20.
+		Assert.Equal(4, guide.guideStep);
+		BattleKit.Kill(BattleKit.Enemies(guide)[0]);
+		Assert.Equal(new[] { "wp49" }, BattleKit.DroppedWeaponIds());
+		Assert.Empty(Host.errors);
+	}
+}

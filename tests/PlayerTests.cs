@@ -1,0 +1,211 @@
+using UnityEngine;
+using Xunit;
+
+// The hero (PlayerControl) on a live story stage that BattleKit builds and StoryBrain's
+// createPlayer equips: cloth00 with its default spear wp00.
+public class PlayerTests
+{
+	static StoryBrain LiveStory()
+	{
+		BattleKit.Data();
+		StoryBrain brain = BattleKit.Story("st01");
+		BattleKit.Live();
+		return brain;
+	}
+
+	// An enemy bullet reaching the hero, as the engine reports the trigger.
+	static void Shoot(StoryBrain brain, int damage)
+	{
+		Bullet bullet = ((GameObject)Object.Instantiate(brain.bullet)).GetComponent<Bullet>();
+		bullet.initBullet(false, damage);
+		Host.Send(bullet, "OnTriggerEnter", BattleKit.Hero().collider);
+	}
+
+	[Fact]
+	public void TheStickWalksTheHeroItsWayAtItsSpeedWithTheWalkEffectOn()
+	{
+		LiveStory();
+		PlayerControl hero = BattleKit.Hero();
+		string[] clips = GameData.commondAniNames[GameData.weapons[Brain.currentCharacter.weaponID].weaponType];
+		VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance("stick");
+
+		stick.AxisY = -1;
+		Host.Frame(0.02f);
+		Vector3 start = hero.transform.position;
+		// One fixed step a frame: speed units each.
+		Host.Run(0.2f, 0.02f);
+
+		Assert.Equal(start + new Vector3(0, 0, -10 * hero.GetSpeed()), hero.transform.position);
+		Assert.True(new Vector3(0, 0, -1) == hero.transform.forward);
+		Assert.True(hero.WalkEff.activeSelf);
+		Assert.True(hero.model.animation.IsPlaying(clips[0]));
+
+		stick.AxisY = 0;
+		Host.Frame(0.02f);
+		Vector3 stop = hero.transform.position;
+		Host.Run(0.2f, 0.02f);
+
+		Assert.Equal(stop, hero.transform.position);
+		Assert.False(hero.WalkEff.activeSelf);
+		Assert.True(hero.model.animation.IsPlaying(clips[4]));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AnAttackStepHurtsTheEnemyInReachAndAPressDuringItChainsTheNextStep()
+	{
+		StoryBrain brain = LiveStory();
+		Host.Run(2);
+		EnemyControl enemy = BattleKit.Enemies(brain)[0].GetComponent<EnemyControl>();
+		// Past the enemy's spawn invulnerability.
+		Host.Run(1.1f);
+		PlayerControl hero = BattleKit.Hero();
+		hero.transform.position = enemy.transform.position + new Vector3(0, 0, -20);
+		VCButtonBase attack = VCButtonBase.GetInstance("attack");
+		int hp = enemy.GetHp();
+
+		attack.Pressed = true;
+		Host.Frame();
+		attack.Pressed = false;
+		Assert.Equal(1, hero.GetState());
+		Assert.Equal(1, hero.GetHit());
+		// The weapon in hand overlaps the enemy while the step plays.
+		PlayerWeapon weapon = brain.w.GetComponent<PlayerWeapon>();
+		Host.Send(weapon, "OnTriggerEnter", enemy.collider);
+		Host.Send(weapon, "OnTriggerStay", enemy.collider);
+
+		// The spear's first step is a full-body hit (mode 2) of the hero's attack plus the weapon's.
+		Assert.Equal(hp - (hero.GetDamagePoint() + hero.GetWeaponDamage()), enemy.GetHp());
+		Assert.Equal((int)EnemyControl.enemyStateEnum.FullHurt, enemy.GetState());
+
+		attack.Pressed = true;
+		Host.Frame();
+		attack.Pressed = false;
+		Host.Run(0.4f);
+		Assert.Equal(2, hero.GetHit());
+		Assert.Equal(1, hero.GetState());
+
+		// Without another press the combo ends with its step and starts again from 1.
+		Host.Run(0.4f);
+		Assert.Equal(0, hero.GetState());
+		Assert.Equal(1, hero.GetHit());
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AHitCostsHpOnceInItsGodTimeALethalOneAsksForARevivalAndRebornRestoresTheHero()
+	{
+		StoryBrain brain = LiveStory();
+		PlayerControl hero = BattleKit.Hero();
+		brain.gameDataUpdate.Revive_Kuang = RevivePanel();
+		new GameObject("UIEvents").AddComponent<GameUIEvents>();
+		Host.Frame();
+		int full = hero.GetHp();
+		UIProgressBar lastBar = GameObject.Find("HpNull3").transform.GetChild(0).GetComponent<UIProgressBar>();
+
+		Shoot(brain, 30);
+		Assert.Equal(full - 30, hero.GetHp());
+		Assert.Equal(4, hero.GetState());
+		// The brain took it off the HUD's last third.
+		float bar = lastBar.Value;
+		Assert.Equal(1 - 30 / (full / 3f), bar, 3);
+
+		Shoot(brain, 30);
+		Assert.Equal(full - 30, hero.GetHp());
+		Assert.Equal(bar, lastBar.Value);
+
+		Host.Run(1.1f);
+		Assert.Equal(0, hero.GetState());
+		Shoot(brain, full - 30);
+
+		Assert.Equal(2, hero.GetState());
+		Assert.True(GameStatus.isPause);
+		GameObject revive = GameObject.Find("Revive_Kuang(Clone)");
+		Assert.NotNull(revive);
+
+		// Offline on a phone the first button revives at once.
+		Application.platform = RuntimePlatform.Android;
+		revive.transform.FindChild("Revive_DiTu/Revive_Btn1").GetComponent<UIButton>().Click();
+		Host.Frame();
+
+		Assert.Equal(full, hero.GetHp());
+		Assert.Equal(0, hero.GetState());
+		Assert.False(GameStatus.isPause);
+		Shoot(brain, 30);
+		Assert.Equal(full, hero.GetHp());
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TheSuperButtonCastsOnlyOnAFullMeterAndHidesTheWeaponWhileTheSkillPlays()
+	{
+		StoryBrain brain = LiveStory();
+		PlayerControl hero = BattleKit.Hero();
+		hero.GetComponent<SkillControl>().skills01 = new[] { Host.Prefab("EFF_Skill01_Hand"), Host.Prefab("EFF_Skill01_Foot") };
+		VCButtonBase super = VCButtonBase.GetInstance("super");
+
+		super.Pressed = true;
+		Host.Frame();
+		Assert.Equal(0, hero.GetState());
+
+		Brain.curSuperHp = 3;
+		Host.Frame();
+		super.Pressed = false;
+		Assert.Equal(3, hero.GetState());
+		Assert.Equal(0, Brain.curSuperHp);
+		Assert.False(brain.w.renderer.enabled);
+		Assert.True(hero.model.animation.IsPlaying(hero.GetPlayerSkillAni()));
+
+		Host.Run(1.1f);
+		Assert.Equal(0, hero.GetState());
+		Assert.True(brain.w.renderer.enabled);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AGunStepShootsOneBulletFromTheHandAtTheNearestEnemy()
+	{
+		BattleKit.Data();
+		StoryBrain brain = BattleKit.Story("st01");
+		Brain.currentCharacter.weaponID = "wp10";
+		BattleKit.Live();
+		Host.Run(2);
+		PlayerControl hero = BattleKit.Hero();
+		Vector3 target = brain.getClosestEnemy();
+
+		VCButtonBase.GetInstance("attack").Pressed = true;
+		Host.Frame();
+		VCButtonBase.GetInstance("attack").Pressed = false;
+		Host.Frame();
+
+		Vector3 aim = new Vector3(target.x, hero.transform.position.y, target.z) - hero.transform.position;
+		Assert.True(aim.normalized == hero.transform.forward);
+		GameObject shot = GameObject.Find("Bullet(Clone)");
+		Bullet bullet = shot.GetComponent<Bullet>();
+		Assert.True(bullet.GetIsPlayerUse());
+		Assert.Equal(hero.GetDamagePoint() + hero.GetWeaponDamage(), bullet.GetDamage());
+		Assert.True(hero.model.transform.FindChild("Bip01/Right Hand Weap").position == shot.transform.position);
+		Assert.True(hero.transform.forward == shot.transform.forward);
+		shot.name = "first shot";
+		Host.Run(0.2f);
+		Assert.Equal(1, hero.GetState());
+		Assert.Null(GameObject.Find("Bullet(Clone)"));
+		Assert.Empty(Host.errors);
+	}
+
+	// The HUD's revive panel (GameUIDataUpdate.Revive_Kuang), whose buttons call the GameUIEvents
+	// of "UIEvents".
+	static GameObject RevivePanel()
+	{
+		GameObject panel = Host.Prefab("Revive_Kuang");
+		GameObject frame = Host.Prefab("Revive_DiTu");
+		frame.transform.parent = panel.transform;
+		foreach (string name in new[] { "Revive_Btn1", "Revive_Btn2" })
+		{
+			GameObject button = Host.Prefab(name);
+			button.AddComponent<UIButton>();
+			button.transform.parent = frame.transform;
+		}
+		return panel;
+	}
+}
