@@ -49,6 +49,18 @@ public class BattleEndTests
 		Host.Frame();
 	}
 
+	// A mercenary (mode 2) or endless (mode 1) stage as mode select builds it, in a live battle.
+	static void ModeBattle<T>(int mode, string id, string name, int time, int a, int b, int c) where T : Brain
+	{
+		BattleKit.Data();
+		ClothVO cloth = GameData.clothes[GameData.userData.curCloth];
+		Brain.gameMode = mode;
+		Brain.currentStage = new StageVO(id, name, time, false, 999999999, 3, 6, new[] { "en00", "en07", "en14", "en35" }, 5, 5, new[] { "en15", "en20", "en25", "en28" }, new int[] { 30, 60, 90 }, a, b, c, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), "Scene01", 0);
+		Brain.currentCharacter = new CharacterVO(cloth.clothID, cloth.clothID, cloth.defaultWeaponID);
+		BattleKit.Scene<T>();
+		BattleKit.Live();
+	}
+
 	static PresistantVO Saved()
 	{
 		return (PresistantVO)new GameDataReader().load(Application.persistentDataPath + "/XML_USER_DATA.xml", typeof(PresistantVO));
@@ -147,13 +159,7 @@ public class BattleEndTests
 	[Fact]
 	public void AMercenaryRunEndsWhenItsClockRunsOutAndReachesTheResults()
 	{
-		BattleKit.Data();
-		ClothVO cloth = GameData.clothes[GameData.userData.curCloth];
-		Brain.gameMode = 2;
-		Brain.currentStage = new StageVO("stSoldier", "UnSoldier", 5, false, 999999999, 3, 6, new[] { "en00", "en07", "en14", "en35" }, 5, 5, new[] { "en15", "en20", "en25", "en28" }, new int[] { 30, 60, 90 }, 420, 60, 210, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), "Scene01", 0);
-		Brain.currentCharacter = new CharacterVO(cloth.clothID, cloth.clothID, cloth.defaultWeaponID);
-		BattleKit.Scene<SoldierBrain>();
-		BattleKit.Live();
+		ModeBattle<SoldierBrain>(2, "stSoldier", "UnSoldier", 5, 420, 60, 210);
 
 		Host.Run(4);
 		Assert.False(GameStatus.isPause);
@@ -172,13 +178,7 @@ public class BattleEndTests
 	[Fact]
 	public void AnEndlessRunEndsWhenTheHeroDiesAndReachesTheResults()
 	{
-		BattleKit.Data();
-		ClothVO cloth = GameData.clothes[GameData.userData.curCloth];
-		Brain.gameMode = 1;
-		Brain.currentStage = new StageVO("stUnlimited", "Unlimited", 0, false, 999999999, 3, 6, new[] { "en00", "en07", "en14", "en35" }, 5, 5, new[] { "en15", "en20", "en25", "en28" }, new int[] { 30, 60, 90 }, 400, 40, 150, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), "Scene01", 0);
-		Brain.currentCharacter = new CharacterVO(cloth.clothID, cloth.clothID, cloth.defaultWeaponID);
-		BattleKit.Scene<UnlimitedBrain>();
-		BattleKit.Live();
+		ModeBattle<UnlimitedBrain>(1, "stUnlimited", "Unlimited", 0, 400, 40, 150);
 		Host.Run(3);
 
 		BattleKit.Hero().Hurt(999999);

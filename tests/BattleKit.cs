@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using static Scenes;
 
 // Builds a battle scene in code (shared/FLOWS.md Part 2 §6, the "battle kit"): the scene objects,
 // prefabs and inspector values that a brain's Start/initGame/createPlayer/createEnemies, the HUD
@@ -268,19 +269,7 @@ static class BattleKit
 		Resources.Register("Weapon/" + prefabId, w);
 	}
 
-	static GameObject Prefab(string name, params Type[] components)
-	{
-		GameObject go = Host.Prefab(name);
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
 
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject child = Prefab(name, components);
-		child.transform.parent = parent.transform;
-		return child;
-	}
 
 	// A scene object under a parent.
 	static GameObject Node(GameObject parent, string name)

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 
@@ -12,6 +13,23 @@ static class Scenes
 		Directory.CreateDirectory(dir);
 		Application.persistentDataPath = dir;
 		return dir;
+	}
+
+	// A prefab (an asset, outside the scene) with the given components.
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject go = Host.Prefab(name);
+		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	// A prefab's child: parented first, so that its components stay an asset's.
+	public static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject child = Host.Prefab(name);
+		child.transform.parent = parent.transform;
+		foreach (Type t in components) child.AddComponent(t);
+		return child;
 	}
 
 	// An object with an AudioControl whose channels have the given names, e.g. the menus'
@@ -72,13 +90,8 @@ static class Scenes
 
 	static GameObject Goal(string name, string label, string text)
 	{
-		GameObject goal = Host.Prefab(name);
-		if (label != null)
-		{
-			GameObject child = Host.Prefab(label);
-			child.AddComponent<SpriteText>().text = text;
-			child.transform.parent = goal.transform;
-		}
+		GameObject goal = Prefab(name);
+		if (label != null) Child(goal, label, typeof(SpriteText)).GetComponent<SpriteText>().text = text;
 		return goal;
 	}
 }

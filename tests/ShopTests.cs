@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using static Scenes;
 using Xunit;
 
 public class ShopTests
@@ -108,19 +109,7 @@ public class ShopTests
 		return ge;
 	}
 
-	static GameObject Prefab(string name, params Type[] components)
-	{
-		GameObject go = Host.Prefab(name);
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
 
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject go = Prefab(name, components);
-		go.transform.parent = parent.transform;
-		return go;
-	}
 
 	static GameObject Tip(string name, string button, Type kind)
 	{

@@ -2,21 +2,18 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class VCAnalogJoystickBase : MonoBehaviour
+// The registry of one kind of control by its vcName.
+public class VCControl<T> : MonoBehaviour where T : VCControl<T>
 {
-    static readonly Dictionary<string, VCAnalogJoystickBase> instances = new Dictionary<string, VCAnalogJoystickBase>();
+    static readonly Dictionary<string, T> instances = new Dictionary<string, T>();
 
-    static VCAnalogJoystickBase() { Host.onReset += () => instances.Clear(); }
+    static VCControl() { Host.onReset += () => instances.Clear(); }
 
     public string vcName;
 
-    // Host side: the stick's deflection, -1..1.
-    public float AxisX { get; set; }
-    public float AxisY { get; set; }
-
-    public static VCAnalogJoystickBase GetInstance(string vcName)
+    public static T GetInstance(string vcName)
     {
-        VCAnalogJoystickBase vc;
+        T vc;
         return instances.TryGetValue(vcName, out vc) ? vc : null;
     }
 
@@ -26,50 +23,30 @@ public class VCAnalogJoystickBase : MonoBehaviour
 
     void Register()
     {
-        if (!string.IsNullOrEmpty(vcName)) instances[vcName] = this;
+        if (!string.IsNullOrEmpty(vcName)) instances[vcName] = (T)this;
     }
 
     public void clearVcName()
     {
-        VCAnalogJoystickBase vc;
+        T vc;
         if (vcName != null && instances.TryGetValue(vcName, out vc) && vc == this) instances.Remove(vcName);
         vcName = null;
     }
 }
 
+public class VCAnalogJoystickBase : VCControl<VCAnalogJoystickBase>
+{
+    // Host side: the stick's deflection, -1..1.
+    public float AxisX { get; set; }
+    public float AxisY { get; set; }
+}
+
 public class VCAnalogJoystickEzgui : VCAnalogJoystickBase { }
 
-public class VCButtonBase : MonoBehaviour
+public class VCButtonBase : VCControl<VCButtonBase>
 {
-    static readonly Dictionary<string, VCButtonBase> instances = new Dictionary<string, VCButtonBase>();
-
-    static VCButtonBase() { Host.onReset += () => instances.Clear(); }
-
-    public string vcName;
-
     // Host side: whether the button is held down.
     public bool Pressed { get; set; }
-
-    public static VCButtonBase GetInstance(string vcName)
-    {
-        VCButtonBase vc;
-        return instances.TryGetValue(vcName, out vc) ? vc : null;
-    }
-
-    protected virtual void OnEnable() { Register(); }
-    protected virtual void Start() { Register(); }
-
-    void Register()
-    {
-        if (!string.IsNullOrEmpty(vcName)) instances[vcName] = this;
-    }
-
-    public void clearVcName()
-    {
-        VCButtonBase vc;
-        if (vcName != null && instances.TryGetValue(vcName, out vc) && vc == this) instances.Remove(vcName);
-        vcName = null;
-    }
 }
 
 public class VCButtonEzgui : VCButtonBase { }
