@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public static event Action<string> levelLoaded;
         internal static event Action onReset;
         // Exceptions thrown by lifecycle messages and coroutines: logged and skipped, as the engine does.
         public static List<Exception> errors = new List<Exception>();
@@ -100,7 +99,6 @@ namespace UnityEngine
             Application.internetReachability = NetworkReachability.NotReachable;
             Application.quitRequested = false;
             errors.Clear();
-            levelLoaded = null;
             if (onReset != null) onReset();
         }
 
@@ -272,7 +270,6 @@ namespace UnityEngine
                 foreach (GameObject g in Snapshot())
                     if (g.transform.parent == null && !g.dontDestroy) DestroyNow(g);
                 Application.loadedLevelName = level;
-                if (levelLoaded != null) levelLoaded(level);
             }
             Input.Clear();
             GUI.ClearFrame();

@@ -77,11 +77,9 @@ namespace UnityEngine
     // No server is reachable here: every request ends at once with an error and no text.
     public class WWW
     {
-        public WWW(string url) { error = "no server here: " + url; }
+        public WWW(string url) { }
 
         public string text { get { return ""; } }
-        public string error { get; private set; }
-        public bool isDone { get { return true; } }
     }
 
     // No Java device is here: each call is recorded and answers the type's default.
