@@ -30,7 +30,6 @@ namespace UnityEngine
 
         public static void Frame(float seconds = 1f / 30)
         {
-            Time.realtimeSinceStartup += seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
 
@@ -90,7 +89,7 @@ namespace UnityEngine
             pendingLevel = null;
             fixedTime = 0;
             frame = 0;
-            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
+            Time.time = Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Input.Clear();
             GUI.ClearFrame();
@@ -113,7 +112,6 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 
-        public static void SetTouches(params Touch[] touches) { Input.touchList = touches; }
 
         // ---- messages by name ----
 
