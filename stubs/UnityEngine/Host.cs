@@ -112,7 +112,6 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 
-
         // ---- messages by name ----
 
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
