@@ -42,6 +42,15 @@ static class BattleKit
 		return guide;
 	}
 
+	// Story stage st01, live.
+	public static StoryBrain LiveStory()
+	{
+		Data();
+		StoryBrain brain = Story("st01");
+		Live();
+		return brain;
+	}
+
 	// The battle scene for brain type T (StoryBrain or NewPlayerGuidBrain on "Brain",
 	// UnlimitedBrain, SoldierBrain on objects of their own names), for the Brain.gameMode,
 	// currentStage and currentCharacter the caller has set. The brain starts on the next frame.

@@ -5,18 +5,10 @@ using Xunit;
 // Battle jobs of a story stage and the tutorial, on the scene BattleKit builds (issues 6 and 7).
 public class BattleTests
 {
-	static StoryBrain LiveStory()
-	{
-		BattleKit.Data();
-		StoryBrain brain = BattleKit.Story("st01");
-		BattleKit.Live();
-		return brain;
-	}
-
 	[Fact]
 	public void EnemiesSpawnAroundTheStageSetPointsAndAKillCountsWithItsPoints()
 	{
-		StoryBrain brain = LiveStory();
+		StoryBrain brain = BattleKit.LiveStory();
 		Host.Run(3);
 
 		SetPointVO[] points = DataLoad.getSetPointVOs("Scene01");
@@ -45,7 +37,7 @@ public class BattleTests
 	[Fact]
 	public void AHeroTouchingADroppedAttackItemHitsHarderForTenSeconds()
 	{
-		StoryBrain brain = LiveStory();
+		StoryBrain brain = BattleKit.LiveStory();
 		Host.Run(2);
 		foreach (string id in Brain.currentStage.stSoldierID)
 		{
@@ -71,7 +63,7 @@ public class BattleTests
 	[Fact]
 	public void TheBattleCameraFollowsTheHeroAsTheStickMovesIt()
 	{
-		LiveStory();
+		BattleKit.LiveStory();
 		Transform hero = BattleKit.Hero().transform;
 		CameraFollow follow = GameObject.Find("Main Camera").GetComponent<CameraFollow>();
 		Vector3 start = hero.position;
@@ -88,7 +80,7 @@ public class BattleTests
 	[Fact]
 	public void AnIdleHeroTouchingADroppedWeaponTakesIt()
 	{
-		StoryBrain brain = LiveStory();
+		StoryBrain brain = BattleKit.LiveStory();
 		Host.Run(2);
 		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropWeap = 100;
 		BattleKit.Kill(BattleKit.Enemies(brain)[0]);

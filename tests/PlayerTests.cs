@@ -5,14 +5,6 @@ using Xunit;
 // createPlayer equips: cloth00 with its default spear wp00.
 public class PlayerTests
 {
-	static StoryBrain LiveStory()
-	{
-		BattleKit.Data();
-		StoryBrain brain = BattleKit.Story("st01");
-		BattleKit.Live();
-		return brain;
-	}
-
 	// An enemy bullet reaching the hero, as the engine reports the trigger.
 	static void Shoot(StoryBrain brain, int damage)
 	{
@@ -24,7 +16,7 @@ public class PlayerTests
 	[Fact]
 	public void TheStickWalksTheHeroItsWayAtItsSpeedWithTheWalkEffectOn()
 	{
-		LiveStory();
+		BattleKit.LiveStory();
 		PlayerControl hero = BattleKit.Hero();
 		string[] clips = GameData.commondAniNames[GameData.weapons[Brain.currentCharacter.weaponID].weaponType];
 		VCAnalogJoystickBase stick = VCAnalogJoystickBase.GetInstance("stick");
@@ -54,7 +46,7 @@ public class PlayerTests
 	[Fact]
 	public void AnAttackStepHurtsTheEnemyInReachAndAPressDuringItChainsTheNextStep()
 	{
-		StoryBrain brain = LiveStory();
+		StoryBrain brain = BattleKit.LiveStory();
 		Host.Run(2);
 		EnemyControl enemy = BattleKit.Enemies(brain)[0].GetComponent<EnemyControl>();
 		// Past the enemy's spawn invulnerability.
@@ -95,7 +87,7 @@ public class PlayerTests
 	[Fact]
 	public void AHitCostsHpOnceInItsGodTimeALethalOneAsksForARevivalAndRebornRestoresTheHero()
 	{
-		StoryBrain brain = LiveStory();
+		StoryBrain brain = BattleKit.LiveStory();
 		PlayerControl hero = BattleKit.Hero();
 		brain.gameDataUpdate.Revive_Kuang = RevivePanel();
 		new GameObject("UIEvents").AddComponent<GameUIEvents>();
@@ -139,7 +131,7 @@ public class PlayerTests
 	[Fact]
 	public void TheSuperButtonCastsOnlyOnAFullMeterAndHidesTheWeaponWhileTheSkillPlays()
 	{
-		StoryBrain brain = LiveStory();
+		StoryBrain brain = BattleKit.LiveStory();
 		PlayerControl hero = BattleKit.Hero();
 		hero.GetComponent<SkillControl>().skills01 = new[] { Host.Prefab("EFF_Skill01_Hand"), Host.Prefab("EFF_Skill01_Foot") };
 		VCButtonBase super = VCButtonBase.GetInstance("super");
