@@ -36,6 +36,9 @@ public class PlayerControl : MonoBehaviour {
 
 	private int playerState;
 	private int hp;
+	private int maxHp;
+	private float hpRecovery;
+	private float recoveryTime;
 	private float speed;
 	private int damagePoint;
 	private float atkRate;
@@ -71,9 +74,11 @@ public class PlayerControl : MonoBehaviour {
 
 	public void initCloth(string clothName, string clothID, int hp, int maxHp, int speed, int atk, float atkRate, int skill, float skillCoefficient, string defaultWeaponID)
 	{
-		// Name, id, max HP, skill and default weapon are the brain's business; the hero keeps the
-		// numbers it fights with.
+		// Name, skill and default weapon are the brain's business; the hero keeps the numbers it
+		// fights and heals with.
 		this.hp = hp;
+		this.maxHp = maxHp;
+		hpRecovery = GameData.clothes[clothID].clothHpRecovery;
 		this.speed = speed;
 		damagePoint = atk;
 		this.atkRate = atkRate;
@@ -219,6 +224,7 @@ public class PlayerControl : MonoBehaviour {
 	{
 		if(GameStatus.isPause)
 			return;
+		Recover();
 		switch(playerState)
 		{
 			case 0:
@@ -316,6 +322,26 @@ public class PlayerControl : MonoBehaviour {
 	public void reborn()
 	{
 		ChangeState((int)playerStateEnum.Move);
+	}
+
+	/// <summary>
+	/// A living hero below its maximum regains the outfit's clothHpRecovery each second, and the
+	/// brain raises the HUD bars by the same.
+	/// </summary>
+	void Recover()
+	{
+		if(playerState == (int)playerStateEnum.Die || hp >= maxHp)
+		{
+			recoveryTime = 0;
+			return;
+		}
+		recoveryTime += Time.deltaTime;
+		if(recoveryTime < 1)
+			return;
+		recoveryTime -= 1;
+		int gain = System.Math.Min((int)hpRecovery, maxHp - hp);
+		hp += gain;
+		brain.playerReserve(gain);
 	}
 
 	void MoveBehavior()

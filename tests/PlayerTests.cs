@@ -108,7 +108,7 @@ public class PlayerTests
 
 		Host.Run(1.1f);
 		Assert.Equal(0, hero.GetState());
-		Shoot(brain, full - 30);
+		Shoot(brain, hero.GetHp());
 
 		Assert.Equal(2, hero.GetState());
 		Assert.True(GameStatus.isPause);
@@ -124,6 +124,28 @@ public class PlayerTests
 		Assert.Equal(0, hero.GetState());
 		Assert.False(GameStatus.isPause);
 		Shoot(brain, 30);
+		Assert.Equal(full, hero.GetHp());
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AHurtHeroRegainsItsOutfitsRecoveryEachSecondUpToItsMaximumAndTheHudFollows()
+	{
+		StoryBrain brain = BattleKit.LiveStory();
+		PlayerControl hero = BattleKit.Hero();
+		int full = hero.GetHp();
+		int rate = (int)GameData.clothes["cloth00"].clothHpRecovery;
+		UIProgressBar lastBar = GameObject.Find("HpNull3").transform.GetChild(0).GetComponent<UIProgressBar>();
+
+		Shoot(brain, 25);
+		Host.Run(1.05f);
+		Assert.Equal(full - 25 + rate, hero.GetHp());
+		Assert.Equal(1 - (25 - rate) / (full / 3f), lastBar.Value, 3);
+
+		Host.Run(2);
+		Assert.Equal(full, hero.GetHp());
+		Assert.Equal(1, lastBar.Value, 3);
+		Host.Run(1);
 		Assert.Equal(full, hero.GetHp());
 		Assert.Empty(Host.errors);
 	}
