@@ -181,6 +181,7 @@ static class BattleKit
 		{
 			GameObject e = Prefab(en.enID, typeof(EnemyControl), typeof(NavMeshAgent), typeof(Rigidbody), typeof(BoxCollider));
 			e.tag = "Enemy";
+			e.GetComponent<NavMeshAgent>().speed = 150;
 			Model(en.enType == 1 ? "Boss" : "DiRen").transform.parent = e.transform;
 			Child(e, "DirenVision", typeof(EnemyVision));
 			Resources.Register("Character/" + en.enID, e);

@@ -9,19 +9,22 @@ public class BattleTests
 	public void EnemiesSpawnAroundTheStageSetPointsAndAKillCountsWithItsPoints()
 	{
 		StoryBrain brain = BattleKit.LiveStory();
-		Host.Run(3);
-
 		SetPointVO[] points = DataLoad.getSetPointVOs("Scene01");
-		Assert.Equal(points.Length, brain.setPoints.Length);
-		Assert.NotEmpty(BattleKit.Enemies(brain));
-		for (int k = 0; k < points.Length; k++)
+		var seen = new HashSet<GameObject>();
+		for (int f = 0; f < 90; f++)
 		{
-			Assert.Equal(new Vector3(points[k].x, points[k].y, points[k].z), brain.setPoints[k].transform.position);
-			// Each slot's enemy stands on a ring of radius width - 50 around the point's spawn centre.
-			foreach (GameObject en in brain.spScripts[k].enemies)
-				if (en != null)
-					Assert.Equal(points[k].width - 50, Vector3.Distance(new Vector3(en.transform.position.x, 0, en.transform.position.z), new Vector3(points[k].createX, 0, points[k].createZ)), 2);
+			Host.Frame();
+			// Each slot's enemy appears on a ring of radius width - 50 around the point's spawn centre.
+			for (int k = 0; k < points.Length; k++)
+				foreach (GameObject en in brain.spScripts[k].enemies)
+					if (en != null && seen.Add(en))
+						Assert.Equal(points[k].width - 50, Vector3.Distance(new Vector3(en.transform.position.x, 0, en.transform.position.z), new Vector3(points[k].createX, 0, points[k].createZ)), 2);
 		}
+
+		Assert.Equal(points.Length, brain.setPoints.Length);
+		Assert.NotEmpty(seen);
+		for (int k = 0; k < points.Length; k++)
+			Assert.Equal(new Vector3(points[k].x, points[k].y, points[k].z), brain.setPoints[k].transform.position);
 
 		// The shipped data gives soldiers no money; here each is worth 30.
 		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropMoney = 30;
@@ -31,6 +34,26 @@ public class BattleTests
 		Assert.Equal(1, GameStatus.killEnemy);
 		Assert.Equal(30, GameStatus.points);
 		Host.Frame();
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AnEnemySpawnedAwayFromTheHeroWalksUpToItAndAttacks()
+	{
+		StoryBrain brain = BattleKit.LiveStory();
+		Host.Run(2);
+		Transform hero = BattleKit.Hero().transform;
+		GameObject far = BattleKit.Enemies(brain)[0];
+		foreach (GameObject en in BattleKit.Enemies(brain))
+			if (Vector3.Distance(en.transform.position, hero.position) > Vector3.Distance(far.transform.position, hero.position)) far = en;
+		EnemyControl enemy = far.GetComponent<EnemyControl>();
+		int reach = far.transform.FindChild("DirenVision").GetComponent<EnemyVision>().distance;
+		Assert.True(Vector3.Distance(far.transform.position, hero.position) > reach);
+
+		for (int i = 0; i < 300 && enemy.GetState() != (int)EnemyControl.enemyStateEnum.Attack; i++) Host.Frame();
+
+		Assert.Equal((int)EnemyControl.enemyStateEnum.Attack, enemy.GetState());
+		Assert.True(Vector3.Distance(far.transform.position, hero.position) <= reach);
 		Assert.Empty(Host.errors);
 	}
 

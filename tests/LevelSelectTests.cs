@@ -4,10 +4,11 @@ using Xunit;
 public class LevelSelectTests
 {
 	// A new save (levels given as unlocked too) with the data loaded, the level select screen
-	// built and started.
-	static void OpenLevelSelect(params int[] unlocked)
+	// built and started on the given platform (the desktop when none).
+	static void OpenLevelSelect(RuntimePlatform? platform = null, params int[] unlocked)
 	{
 		Scenes.Fresh();
+		if (platform != null) Application.platform = platform.Value;
 		DataLoad.getInstance().load();
 		foreach (int i in unlocked) GameData.userData.levels[i] = true;
 		Brain.currentStage = null;
@@ -51,6 +52,75 @@ public class LevelSelectTests
 
 		Assert.Equal("Demo", Application.loadedLevelName);
 		Assert.Equal(GameData.clothes[GameData.userData.curCloth].clothID, Brain.currentCharacter.clothID);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AFingerDragScrollsTheRowAndItSnapsToTheNextCard()
+	{
+		OpenLevelSelect();
+		Transform row = GameObject.Find("GlideDiTu").transform;
+
+		FingerGestures.RaiseFingerDown(0, new Vector2(480, 320));
+		FingerGestures.RaiseFingerDragBegin(0, new Vector2(480, 320), new Vector2(480, 320));
+		// The finger moves a pixel a frame.
+		for (int x = 479; x >= 477; x--)
+		{
+			FingerGestures.RaiseFingerDragMove(0, new Vector2(x, 320), new Vector2(-1, 0));
+			Host.Frame();
+		}
+		Assert.Equal(-3, row.position.x, 3);
+		FingerGestures.RaiseFingerDragEnd(0, new Vector2(477, 320));
+		Host.Run(2);
+
+		// Card 1 now stands at the centre.
+		Assert.Equal(-4, row.position.x, 3);
+		Assert.Equal(0, Card(1).position.x, 3);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void OnAnIPhoneATouchTapOnAnUnlockedCardOpensItsBriefing()
+	{
+		OpenLevelSelect(RuntimePlatform.IPhonePlayer);
+
+		Host.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Began));
+		Host.Frame();
+		Host.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Ended));
+		Host.Run(0.1f);
+
+		Assert.Same(GameData.sceneMap["Scene01"][0], Brain.currentStage);
+		Assert.NotNull(GameObject.Find("LevelTarget(Clone)"));
+		Assert.Empty(Host.errors);
+	}
+
+	// Off the iPhone, level 3 and up first offer a partner game instead of the briefing.
+	[Fact]
+	public void OnAndroidThePartnerGameOfferOfLevelThreeEndsInTheGamesOwnAnswer()
+	{
+		OpenLevelSelect(RuntimePlatform.Android, 2);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		GameObject frame = Host.Prefab("FreeDownLoadFrame");
+		GameObject dialog = Scenes.Child(frame, "FreeDownLoadFrame", typeof(FreeDownLoadGame));
+		FreeDownLoadGame offer = dialog.GetComponent<FreeDownLoadGame>();
+		offer.parent = frame;
+		offer.myText = Scenes.Child(dialog, "Text", typeof(SpriteText)).GetComponent<SpriteText>();
+		UIButton yes = Scenes.Child(dialog, "Yes", typeof(UIButton)).GetComponent<UIButton>();
+		yes.scriptWithMethodToInvoke = offer;
+		yes.methodToInvoke = "EZYes";
+		Resources.Register("UI/Public/FreeDownLoadFrame", frame);
+
+		Tap(488);
+		Host.Frame();
+		offer = GameObject.Find("FreeDownLoadFrame(Clone)").transform.FindChild("FreeDownLoadFrame").GetComponent<FreeDownLoadGame>();
+		// No partner server has named a game yet.
+		Assert.Contains("【】(unknown)", offer.myText.Text);
+		Assert.Null(Brain.currentStage);
+
+		offer.transform.FindChild("Yes").GetComponent<UIButton>().Click();
+		Host.Run(0.2f);
+
+		Assert.Null(GameObject.Find("FreeDownLoadFrame(Clone)"));
 		Assert.Empty(Host.errors);
 	}
 
@@ -99,7 +169,7 @@ public class LevelSelectTests
 	[Fact]
 	public void WinningAScenesLastStageUnlocksTheNextScene()
 	{
-		OpenLevelSelect(3);
+		OpenLevelSelect(null, 3);
 		string[,] ids = LevelInitializeData.stageIds;
 		Assert.Equal(GameData.sceneMap["Scene02"][0].stID, ids[1, 0]);
 

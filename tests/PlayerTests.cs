@@ -115,12 +115,16 @@ public class PlayerTests
 		GameObject revive = GameObject.Find("Revive_Kuang(Clone)");
 		Assert.NotNull(revive);
 
-		// Offline on a phone the first button revives at once.
+		// On Android with a network, the first button asks the partner server, which offers no
+		// game here, so the hero revives.
 		Application.platform = RuntimePlatform.Android;
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		revive.transform.FindChild("Revive_DiTu/Revive_Btn1").GetComponent<UIButton>().Click();
-		Host.Frame();
+		Host.Run(0.1f);
 
 		Assert.Equal(full, hero.GetHp());
+		for (int i = 1; i <= 3; i++)
+			Assert.Equal(1, GameObject.Find("HpNull" + i).transform.GetChild(0).GetComponent<UIProgressBar>().Value);
 		Assert.Equal(0, hero.GetState());
 		Assert.False(GameStatus.isPause);
 		Shoot(brain, 30);

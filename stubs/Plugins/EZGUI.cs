@@ -10,7 +10,10 @@ public class SpriteText : MonoBehaviour
 
 public class UIProgressBar : MonoBehaviour
 {
-    public float Value { get; set; }
+    float value;
+
+    // A bar is empty at 0 and full at 1, and keeps its value between them.
+    public float Value { get { return value; } set { this.value = Mathf.Clamp01(value); } }
 }
 
 public class UIPanelManager : MonoBehaviour { }

@@ -112,6 +112,9 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 
+        // This frame's touches; like the keys, they are cleared at the end of the frame.
+        public static void SetTouches(params Touch[] touches) { Input.touchList = touches; }
+
         // ---- messages by name ----
 
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();

@@ -82,7 +82,9 @@ namespace UnityEngine
         public string text { get { return ""; } }
     }
 
-    // No Java device is here: each call is recorded and answers the type's default.
+    // No Java device is here: each call is recorded; one that answers an object answers a new
+    // recording object, one that answers text answers empty text, as a device whose partner
+    // server has nothing to offer.
     public class AndroidJavaObject
     {
         public static List<string> calls = new List<string>();
@@ -93,9 +95,16 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { Record(methodName, args); }
 
-        public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return default(T); }
+        public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return Answer<T>(className + "." + methodName); }
 
-        public T GetStatic<T>(string fieldName) { calls.Add(className + "." + fieldName); return default(T); }
+        public T GetStatic<T>(string fieldName) { calls.Add(className + "." + fieldName); return Answer<T>(className + "." + fieldName); }
+
+        static T Answer<T>(string name)
+        {
+            if (typeof(T) == typeof(string)) return (T)(object)"";
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
+            return default(T);
+        }
 
         void Record(string methodName, object[] args) { calls.Add(className + "." + methodName + "(" + string.Join(", ", args) + ")"); }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine API (not Unity itself): NavMeshAgent and NavMesh (no navigation mesh: the agent holds what is set, queries answer with the given point).
+// Stand-in for the Unity 4 engine API (not Unity itself): NavMeshAgent and NavMesh (no navigation mesh: the agent walks straight to its destination, queries answer with the given point).
 namespace UnityEngine
 {
     public struct NavMeshHit
@@ -15,18 +15,29 @@ namespace UnityEngine
         }
     }
 
-    public class NavMeshAgent : Behaviour
+    // Walks its object straight toward the destination at its speed each frame, from
+    // SetDestination until Stop.
+    public class NavMeshAgent : MonoBehaviour
     {
+        bool moving;
+
         public int walkableMask { get; set; } = -1;
         public Vector3 destination { get; set; }
-        public bool isStopped { get; set; }
+        public float speed { get; set; }
 
         public bool SetDestination(Vector3 target)
         {
             destination = target;
+            moving = true;
             return true;
         }
 
-        public void Stop() { isStopped = true; }
+        public void Stop() { moving = false; }
+
+        void Update()
+        {
+            if (moving)
+                transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
+        }
     }
 }
