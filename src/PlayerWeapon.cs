@@ -232,6 +232,9 @@ public class PlayerWeapon : MonoBehaviour {
 				//脚本删除,回收池要删除
 				if(bScript != null){
 					bScript.refreshDropWeaponPool(gameObject);	
+					// Destroy waits for the end of the frame; a second physics step in this frame
+					// must not hand the weapon in again.
+					bScript = null;
 				}
 				Destroy(gameObject);
 			}
