@@ -25,7 +25,12 @@ public class BattleEndTests
 		EndInitializeData.isOneWin = true;
 		EndInitializeData.isGuide = false;
 		EndInitializeData.isWin = true;
+		ResultsScene();
+	}
 
+	// The results scene's objects and inspector prefabs; EndInitializeData starts on the frame.
+	static void ResultsScene()
+	{
 		AudioControl camera = Scenes.Audio("UICamera", "BGM");
 		camera.gameObject.AddComponent<Camera>();
 		new GameObject("End_Kuang");
@@ -64,6 +69,36 @@ public class BattleEndTests
 	static PresistantVO Saved()
 	{
 		return (PresistantVO)new GameDataReader().load(Application.persistentDataPath + "/XML_USER_DATA.xml", typeof(PresistantVO));
+	}
+
+	// The first shipped stage, as level select opens it on a new save, played by a hero who
+	// fights each enemy that comes until the goal ends the stage.
+	[Fact]
+	public void TheFirstShippedStageIsWonByKillsAndItsResultsPayCoinsAndUnlockTheNextStage()
+	{
+		BattleKit.Data();
+		StageVO first = GameData.sceneMap["Scene01"][0];
+		StoryBrain brain = BattleKit.Story(first.stID);
+		EndInitializeData.isOneWin = true;
+		BattleKit.Live();
+		for (int i = 0; i < 600 && Application.loadedLevelName != "EndCount"; i++)
+		{
+			if (BattleKit.Enemies(brain).Count > 0) BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+			else Host.Frame();
+		}
+
+		Assert.Equal("EndCount", Application.loadedLevelName);
+		Assert.True(EndInitializeData.isWin);
+		Assert.Equal(first.stEnemyTotal, GameStatus.killEnemy);
+		Assert.True(GameStatus.stars > 0);
+		ResultsScene();
+
+		PresistantVO saved = Saved();
+		Assert.True(EndInitializeData.totality > 0);
+		Assert.Equal(EndInitializeData.totality, saved.money);
+		Assert.True(saved.levelStars[0] > 0);
+		Assert.True(saved.levels[1]);
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]

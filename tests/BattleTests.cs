@@ -26,13 +26,14 @@ public class BattleTests
 		for (int k = 0; k < points.Length; k++)
 			Assert.Equal(new Vector3(points[k].x, points[k].y, points[k].z), brain.setPoints[k].transform.position);
 
-		// The shipped data gives soldiers no money; here each is worth 30.
-		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropMoney = 30;
-		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+		GameObject killed = BattleKit.Enemies(brain)[0];
+		int money = GameData.enemies[killed.name.Replace("(Clone)", "")].enDropMoney;
+		BattleKit.Kill(killed);
 		brain.finalComputeResult();
 
 		Assert.Equal(1, GameStatus.killEnemy);
-		Assert.Equal(30, GameStatus.points);
+		Assert.True(money > 0);
+		Assert.Equal(money, GameStatus.points);
 		Host.Frame();
 		Assert.Empty(Host.errors);
 	}
@@ -119,6 +120,23 @@ public class BattleTests
 		Assert.Same(dropped, brain.w);
 		Assert.Empty(BattleKit.DroppedWeapons());
 		Host.Frame();
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AWeaponLeftOnTheGroundForFifteenSecondsGoesAndFreesItsPlace()
+	{
+		StoryBrain brain = BattleKit.LiveStory();
+		Host.Run(2);
+		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropWeap = 100;
+		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+		GameObject dropped = BattleKit.DroppedWeapons()[0];
+
+		// Two physics steps a frame, as on a phone at 25 frames a second.
+		Host.Run(15.1f, 0.04f);
+
+		Assert.True(dropped == null);
+		Assert.Empty(BattleKit.DroppedWeapons());
 		Assert.Empty(Host.errors);
 	}
 
