@@ -101,14 +101,20 @@ public class BattleTests
 		Assert.Empty(Host.errors);
 	}
 
-	[Fact]
-	public void AnIdleHeroTouchingADroppedWeaponTakesIt()
+	// A live story stage whose first kill drops its weapon.
+	static GameObject KillForAWeapon(out StoryBrain brain)
 	{
-		StoryBrain brain = BattleKit.LiveStory();
+		brain = BattleKit.LiveStory();
 		Host.Run(2);
 		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropWeap = 100;
 		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
-		GameObject dropped = BattleKit.DroppedWeapons()[0];
+		return BattleKit.DroppedWeapons()[0];
+	}
+
+	[Fact]
+	public void AnIdleHeroTouchingADroppedWeaponTakesIt()
+	{
+		GameObject dropped = KillForAWeapon(out StoryBrain brain);
 		string droppedId = BattleKit.DroppedWeaponIds()[0];
 		PlayerControl hero = BattleKit.Hero();
 		Assert.Equal(0, hero.GetState());
@@ -126,11 +132,7 @@ public class BattleTests
 	[Fact]
 	public void AWeaponLeftOnTheGroundForFifteenSecondsGoesAndFreesItsPlace()
 	{
-		StoryBrain brain = BattleKit.LiveStory();
-		Host.Run(2);
-		foreach (string id in Brain.currentStage.stSoldierID) GameData.enemies[id].enDropWeap = 100;
-		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
-		GameObject dropped = BattleKit.DroppedWeapons()[0];
+		GameObject dropped = KillForAWeapon(out _);
 
 		// Two physics steps a frame, as on a phone at 25 frames a second.
 		Host.Run(15.1f, 0.04f);
