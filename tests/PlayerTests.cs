@@ -13,6 +13,12 @@ public class PlayerTests
 		Host.Send(bullet, "OnTriggerEnter", BattleKit.Hero().collider);
 	}
 
+	// The HUD's health bar i (1 to 3), which the brain puts under HpNull i.
+	static UIProgressBar HpBar(int i)
+	{
+		return GameObject.Find("HpNull" + i).transform.GetChild(0).GetComponent<UIProgressBar>();
+	}
+
 	[Fact]
 	public void TheStickWalksTheHeroItsWayAtItsSpeedWithTheWalkEffectOn()
 	{
@@ -93,7 +99,7 @@ public class PlayerTests
 		new GameObject("UIEvents").AddComponent<GameUIEvents>();
 		Host.Frame();
 		int full = hero.GetHp();
-		UIProgressBar lastBar = GameObject.Find("HpNull3").transform.GetChild(0).GetComponent<UIProgressBar>();
+		UIProgressBar lastBar = HpBar(3);
 
 		Shoot(brain, 30);
 		Assert.Equal(full - 30, hero.GetHp());
@@ -124,7 +130,7 @@ public class PlayerTests
 
 		Assert.Equal(full, hero.GetHp());
 		for (int i = 1; i <= 3; i++)
-			Assert.Equal(1, GameObject.Find("HpNull" + i).transform.GetChild(0).GetComponent<UIProgressBar>().Value);
+			Assert.Equal(1, HpBar(i).Value);
 		Assert.Equal(0, hero.GetState());
 		Assert.False(GameStatus.isPause);
 		Shoot(brain, 30);
@@ -139,7 +145,7 @@ public class PlayerTests
 		PlayerControl hero = BattleKit.Hero();
 		int full = hero.GetHp();
 		int rate = (int)GameData.clothes["cloth00"].clothHpRecovery;
-		UIProgressBar lastBar = GameObject.Find("HpNull3").transform.GetChild(0).GetComponent<UIProgressBar>();
+		UIProgressBar lastBar = HpBar(3);
 
 		Shoot(brain, 25);
 		Host.Run(1.05f);
