@@ -138,7 +138,7 @@ public class PlayerControl : MonoBehaviour {
 
 	public void editPlayerHp(int hp)
 	{
-		this.hp = hp;
+		this.hp = System.Math.Min(hp, maxHp);
 	}
 
 	public float GetSpeed()

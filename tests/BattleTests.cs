@@ -85,6 +85,30 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AHealthItemAtFullHpLeavesTheHeroAtItsMaximumSoTheHudStillMatchesAfterAHit()
+	{
+		StoryBrain brain = BattleKit.LiveStory();
+		Host.Run(2);
+		foreach (string id in Brain.currentStage.stSoldierID)
+		{
+			GameData.enemies[id].enDrop = 100;
+			GameData.enemies[id].enDropItemID = "item00";
+		}
+		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+		PlayerControl hero = BattleKit.Hero();
+		int full = hero.GetHp();
+
+		Host.Send(GameObject.Find("item00(Clone)").GetComponent<ItemControl>(), "OnTriggerEnter", hero.collider);
+		Host.Frame();
+		Assert.Equal(full, hero.GetHp());
+
+		PlayerTests.Shoot(brain, 25);
+		Assert.Equal(full - 25, hero.GetHp());
+		Assert.Equal(1 - 25 / (full / 3f), PlayerTests.HpBar(3).Value, 3);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
 	public void TheBattleCameraFollowsTheHeroAsTheStickMovesIt()
 	{
 		BattleKit.LiveStory();

@@ -6,7 +6,7 @@ using Xunit;
 public class PlayerTests
 {
 	// An enemy bullet reaching the hero, as the engine reports the trigger.
-	static void Shoot(StoryBrain brain, int damage)
+	internal static void Shoot(StoryBrain brain, int damage)
 	{
 		Bullet bullet = ((GameObject)Object.Instantiate(brain.bullet)).GetComponent<Bullet>();
 		bullet.initBullet(false, damage);
@@ -14,7 +14,7 @@ public class PlayerTests
 	}
 
 	// The HUD's health bar i (1 to 3), which the brain puts under HpNull i.
-	static UIProgressBar HpBar(int i)
+	internal static UIProgressBar HpBar(int i)
 	{
 		return GameObject.Find("HpNull" + i).transform.GetChild(0).GetComponent<UIProgressBar>();
 	}
