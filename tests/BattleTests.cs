@@ -58,18 +58,24 @@ public class BattleTests
 		Assert.Empty(Host.errors);
 	}
 
-	[Fact]
-	public void AHeroTouchingADroppedAttackItemHitsHarderForTenSeconds()
+	// A live story stage where the first kill drops the item given, which is returned.
+	static ItemControl KillForAnItem(string itemId, out StoryBrain brain)
 	{
-		StoryBrain brain = BattleKit.LiveStory();
+		brain = BattleKit.LiveStory();
 		Host.Run(2);
 		foreach (string id in Brain.currentStage.stSoldierID)
 		{
 			GameData.enemies[id].enDrop = 100;
-			GameData.enemies[id].enDropItemID = "item02";
+			GameData.enemies[id].enDropItemID = itemId;
 		}
 		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
-		ItemControl item = GameObject.Find("item02(Clone)").GetComponent<ItemControl>();
+		return GameObject.Find(itemId + "(Clone)").GetComponent<ItemControl>();
+	}
+
+	[Fact]
+	public void AHeroTouchingADroppedAttackItemHitsHarderForTenSeconds()
+	{
+		ItemControl item = KillForAnItem("item02", out StoryBrain brain);
 		PlayerControl hero = BattleKit.Hero();
 		int atk = GameData.clothes["cloth00"].clothAtk;
 
@@ -87,18 +93,11 @@ public class BattleTests
 	[Fact]
 	public void AHealthItemAtFullHpLeavesTheHeroAtItsMaximumSoTheHudStillMatchesAfterAHit()
 	{
-		StoryBrain brain = BattleKit.LiveStory();
-		Host.Run(2);
-		foreach (string id in Brain.currentStage.stSoldierID)
-		{
-			GameData.enemies[id].enDrop = 100;
-			GameData.enemies[id].enDropItemID = "item00";
-		}
-		BattleKit.Kill(BattleKit.Enemies(brain)[0]);
+		ItemControl item = KillForAnItem("item00", out StoryBrain brain);
 		PlayerControl hero = BattleKit.Hero();
 		int full = hero.GetHp();
 
-		Host.Send(GameObject.Find("item00(Clone)").GetComponent<ItemControl>(), "OnTriggerEnter", hero.collider);
+		Host.Send(item, "OnTriggerEnter", hero.collider);
 		Host.Frame();
 		Assert.Equal(full, hero.GetHp());
 
