@@ -49,9 +49,7 @@ public class Skill_01 : MonoBehaviour {
 				Destroy(hitEffectObj,2f);
 			}
 			
-			// The cast binds to GetSkillCoefficient alone, so a coefficient of 1.8 becomes 1
-			// before multiplying; with damage point 20 the result is 20, not 36.
-			int damage = (int)pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint();
+			int damage = (int)(pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint());
 							
 			eScript.Hurt(0,damage,1);				
 		}

@@ -37,8 +37,7 @@ public class Skill_02 : MonoBehaviour {
 		if(other.gameObject.CompareTag("Enemy") && other.gameObject.GetComponent("EnemyControl") != null){
 			EnemyControl eScript = other.gameObject.GetComponent("EnemyControl") as EnemyControl;
 			
-			// Only the coefficient is cast, so 1.9 times 40 deals 40.
-			int damage = (int)pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint();
+			int damage = (int)(pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint());
 				
 			eScript.Hurt(0,damage,1);
 		}

@@ -37,9 +37,7 @@ public class Skill_03 : MonoBehaviour {
 		if(other.gameObject.CompareTag("Enemy") && other.gameObject.GetComponent("EnemyControl") != null){
 			EnemyControl eScript = other.gameObject.GetComponent("EnemyControl") as EnemyControl;
 			
-			// The int cast truncates the coefficient before multiplying, e.g. 2.5 times 10 gives
-			// 20.
-			int damage = (int)pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint();
+			int damage = (int)(pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint());
 				
 			eScript.Hurt(0,damage,1);		
 		}

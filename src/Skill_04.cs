@@ -36,8 +36,7 @@ public class Skill_04 : MonoBehaviour {
 		if(other.gameObject.CompareTag("Enemy") && other.gameObject.GetComponent("EnemyControl") != null){
 			EnemyControl eScript = other.gameObject.GetComponent("EnemyControl") as EnemyControl;
 
-			// Coefficient is truncated to int first, so 1.5 times 30 gives 30.
-			int damage = (int)pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint();
+			int damage = (int)(pcScript.GetSkillCoefficient() * pcScript.GetDamagePoint());
 			
 			eScript.Hurt(0,damage,1);
 				

@@ -186,6 +186,40 @@ public class PlayerTests
 		Assert.Empty(Host.errors);
 	}
 
+	// Each outfit's skill effect (Skill_01 to Skill_04 on its prefab) hurts an enemy in it, inside
+	// the skill clip's hit window, by the outfit's coefficient times the hero's attack.
+	[Fact]
+	public void ASkillEffectHurtsAnEnemyInItByTheOutfitsCoefficientTimesTheAttack()
+	{
+		StoryBrain brain = BattleKit.LiveStory();
+		Host.Run(5);
+		PlayerControl hero = BattleKit.Hero();
+		GameObject effect = Host.Prefab("EFF_Skill01_Hand");
+		effect.AddComponent<Skill_01>().hitEff = Host.Prefab("EFF_Hit");
+		effect.AddComponent<Skill_02>();
+		effect.AddComponent<Skill_03>();
+		effect.AddComponent<Skill_04>();
+		hero.GetComponent<SkillControl>().skills01 = new[] { effect, Host.Prefab("EFF_Skill01_Foot") };
+		Brain.curSuperHp = 3;
+		VCButtonBase.GetInstance("super").Pressed = true;
+		Host.Frame();
+		Host.Frame();
+		GameObject cast = GameObject.Find("EFF_Skill01_Hand(Clone)");
+		MonoBehaviour[] skills = { cast.GetComponent<Skill_01>(), cast.GetComponent<Skill_02>(), cast.GetComponent<Skill_03>(), cast.GetComponent<Skill_04>() };
+		AnimationState clip = hero.model.animation[hero.GetPlayerSkillAni()];
+		clip.time = 7 * clip.length / hero.model.animation.GetClipCount();
+
+		Assert.Equal(4.5f, hero.GetSkillCoefficient());
+		for (int i = 0; i < skills.Length; i++)
+		{
+			EnemyControl enemy = BattleKit.Enemies(brain)[i].GetComponent<EnemyControl>();
+			int hp = enemy.GetHp();
+			Host.Send(skills[i], "OnTriggerStay", enemy.collider);
+			Assert.Equal(hp - (int)(4.5f * hero.GetDamagePoint()), enemy.GetHp());
+		}
+		Assert.Empty(Host.errors);
+	}
+
 	[Fact]
 	public void AGunStepShootsOneBulletFromTheHandAtTheNearestEnemy()
 	{
