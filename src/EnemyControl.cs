@@ -699,8 +699,8 @@ public class EnemyControl : MonoBehaviour {
 		{
 			// The shot is held back while the normalized time multiplied by the clip count lies
 			// outside the x to y window of frameForAttack.
-			if(GetFrameForAttack()[0] > enemyModel.animation[enemyAttackAni].normalizedTime * enemyModel.animation.GetClipCount())
-			if(GetFrameForAttack()[1] < enemyModel.animation[enemyAttackAni].normalizedTime * enemyModel.animation.GetClipCount())
+			if(GetFrameForAttack()[0] > enemyModel.animation[enemyAttackAni].normalizedTime * enemyModel.animation.GetClipCount()
+				|| GetFrameForAttack()[1] < enemyModel.animation[enemyAttackAni].normalizedTime * enemyModel.animation.GetClipCount())
 				return;
 		}
         if (isShooted)         
