@@ -1061,8 +1061,9 @@ public class SoldierBrain : Brain {
 								
 								// While the live-boss count stays below the current boss cap minus
 								// one, slots get bosses instead of soldiers. Example: cap 3 with 1
-								// boss alive spawns a boss, and with 2 alive spawns a soldier.
-								if(this.nowBossCount + 1 >= this.bossModeChangeCount ) {
+								// boss alive spawns a boss, and with 2 alive spawns a soldier. A
+								// stage without boss IDs always gets soldiers.
+								if(this.nowBossCount + 1 >= this.bossModeChangeCount || Brain.currentStage.stBossID.Length == 0) {
 									
 									EnemyVO	evo = GameData.enemies[enVOId] as EnemyVO;
 									GameObject currentEnemy = this.enPrefabs[indexOfEvo];
@@ -2373,7 +2374,7 @@ public class SoldierBrain : Brain {
 	
 	/// <summary>
 	/// Sets the finish flags before pausing so Update and checkGameFinish stop at once. isWin is
-	/// set false before the coroutine reads it after its first wait.
+	/// set false before the coroutine reads it.
 	/// </summary>
 	public override void playerDie() {
 		
@@ -2390,9 +2391,9 @@ public class SoldierBrain : Brain {
 		this.isPlayerDead = true;
 		this.setPause(true);
 		
-		this.StartCoroutine(this.finishToCountEnd() );
-		
 		EndInitializeData.isWin = this.isFinishTarget;
+		
+		this.StartCoroutine(this.finishToCountEnd() );
 		
 	}
 	

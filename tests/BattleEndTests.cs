@@ -55,12 +55,12 @@ public class BattleEndTests
 	}
 
 	// A mercenary (mode 2) or endless (mode 1) stage as mode select builds it, in a live battle.
-	static void ModeBattle<T>(int mode, string id, string name, int time, int a, int b, int c) where T : Brain
+	static void ModeBattle<T>(int mode, string id, string name, int time, int a, int b, int c, string[] bosses = null) where T : Brain
 	{
 		BattleKit.Data();
 		ClothVO cloth = GameData.clothes[GameData.userData.curCloth];
 		Brain.gameMode = mode;
-		Brain.currentStage = new StageVO(id, name, time, false, 999999999, 3, 6, new[] { "en00", "en07", "en14", "en35" }, 5, 5, new[] { "en15", "en20", "en25", "en28" }, new int[] { 30, 60, 90 }, a, b, c, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), "Scene01", 0);
+		Brain.currentStage = new StageVO(id, name, time, false, 999999999, 3, 6, new[] { "en00", "en07", "en14", "en35" }, 5, 5, bosses ?? new[] { "en15", "en20", "en25", "en28" }, new int[] { 30, 60, 90 }, a, b, c, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), "Scene01", 0);
 		Brain.currentCharacter = new CharacterVO(cloth.clothID, cloth.clothID, cloth.defaultWeaponID);
 		BattleKit.Scene<T>();
 		BattleKit.Live();
@@ -206,6 +206,23 @@ public class BattleEndTests
 		Assert.True(EndInitializeData.isWin);
 		Assert.Equal("stSoldier", GameStatus.curStage);
 		Assert.Equal(1, GameStatus.successLv);
+		Assert.Empty(Host.errors);
+	}
+
+	// A mercenary stage without boss IDs: from the second boss phase, 30 s in, the slots that would
+	// take a boss take soldiers.
+	[Fact]
+	public void AMercenaryStageWithoutBossesKeepsSpawningSoldiersInItsSecondBossPhase()
+	{
+		ModeBattle<SoldierBrain>(2, "stSoldier", "UnSoldier", 45, 420, 60, 210, new string[0]);
+		SoldierBrain brain = GameObject.Find("SoldierBrain").GetComponent<SoldierBrain>();
+		Host.Run(32);
+
+		foreach (GameObject enemy in BattleKit.Enemies(brain))
+			enemy.GetComponent<EnemyControl>().Hurt(0, 99999, 0);
+		Host.Run(3);
+
+		Assert.NotEmpty(BattleKit.Enemies(brain));
 		Assert.Empty(Host.errors);
 	}
 
