@@ -131,8 +131,8 @@ public class NewPlayerGuidBrain :StoryBrain {
 				// always use the skill being taught.
 				if (Brain.curSuperHp < 3)
 				{
-					Brain.curSuperHp = 3;
-					gameDataUpdate.AddSuperHp(3);
+					gameDataUpdate.AddSuperHp(3 - lastSuperHp);
+					Brain.curSuperHp = lastSuperHp = 3;
 				}
 				break;
 		}
@@ -353,9 +353,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 				// Ring is drawn 20 units inside the trigger sphere, so enemies start within the
 				// set point.
 				float _radius = ((SphereCollider)(setPoints[empSefInt].collider)).radius - 20;
-				// Mathf.Sin takes radians while arc is in degrees, so with num 5 the angles 0, 72,
-				// 144... rad scatter rather than form an even ring.
-				float arc = 360f/num ;//占据的圆周大小
+				float arc = 2 * Mathf.PI/num ;//占据的圆周大小
 				for(int i = 0;i < num; i++){
 					if(Brain.enemyCount>=enemyUpLimit){
 						break;
