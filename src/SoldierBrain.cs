@@ -1410,6 +1410,8 @@ public class SoldierBrain : Brain {
 		
 		Brain.enemyCount ++;
 		
+		haveCreatedEnemyCount ++;
+		
 		gameDataUpdate.CreateTipIcon(enemyObj, 0);
 		
 		
@@ -2980,9 +2982,7 @@ public class SoldierBrain : Brain {
 		
 		bool flag = false;
 		
-		System.Random rd = new System.Random();
-		
-		int result = rd.Next(1, 101);
+		int result = UnityEngine.Random.Range(1, 101);
 		
 		if(result >= 1 && result <= rate) {
 			flag = true;

@@ -2327,8 +2327,7 @@ public class StoryBrain :Brain
 		protected bool isBigOrDrop (int rate)
 		{
 			bool flag = false;
-			System.Random ra = new System.Random ();
-			int r = ra.Next (1, 101);
+			int r = UnityEngine.Random.Range (1, 101);
 			if (r >= 1 && r <= rate) {
 				flag = true;
 			}

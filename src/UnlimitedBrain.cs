@@ -975,6 +975,7 @@ public class UnlimitedBrain : Brain
 		bornEffObj.transform.localPosition = new Vector3(0,0,0);
 		enemyObjMap.Add(enemy,enID);
 		enemyCount++;
+		haveCreatedEnemyCount++;
 		gameDataUpdate.CreateTipIcon(enemy,0);
         return enemy;
 	}
@@ -2159,13 +2160,12 @@ public class UnlimitedBrain : Brain
     }
 
     /// <summary>
-    /// rate is a percentage: Next(1, 101) yields 1..100, so rate 30 is true 30 times in 100, 0 or
+    /// rate is a percentage: Range(1, 101) yields 1..100, so rate 30 is true 30 times in 100, 0 or
     /// less never, 100 or more always.
     /// </summary>
     protected bool isBigOrDrop(int rate) {
         bool flag = false;
-        System.Random rd = new System.Random();
-        int i = rd.Next(1, 101);
+        int i = UnityEngine.Random.Range(1, 101);
         if (i >= 1 && i <= rate)
         {
             flag = true;
