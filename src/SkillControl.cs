@@ -77,12 +77,12 @@ public class SkillControl : MonoBehaviour {
             switch (selectedSkill)
             {
                 case 0:
-                    Instantiate(skills01[0], playerHand.position, new Quaternion(0, 0, 0, 0));
+                    Instantiate(skills01[0], playerHand.position, Quaternion.identity);
                     Instantiate(skills01[1], playerFoot.position, playerFoot.rotation);
                     break;
                 case 1:
                     // This effect spawns at the world origin, not at the player.
-                    Instantiate(skills02[0], new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+                    Instantiate(skills02[0], new Vector3(0, 0, 0), Quaternion.identity);
                     Instantiate(skills02[1], playerFoot.position, playerFoot.rotation);
                     break;
                 case 2:
