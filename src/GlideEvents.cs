@@ -796,11 +796,11 @@ public class GlideEvents : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs after the install check passes. It uses rayCollideId, so a tap that happens in between
-	/// changes which stage opens.
+	/// Runs after the install check passes. It uses childId, the card tapped before the check, so
+	/// a tap that happens in between does not change which stage opens.
 	/// </summary>
 	public void LevelOpenTip(){
-		LevelDiTu login = transform.GetChild(rayCollideId).GetComponent<LevelDiTu>();
+		LevelDiTu login = transform.GetChild(childId).GetComponent<LevelDiTu>();
 		int tempX = (login.levelId - 1) / 4;
 		int tempY = (login.levelId - 1) % 4;
 		chooseStage(tempX);

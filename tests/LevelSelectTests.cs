@@ -94,6 +94,26 @@ public class LevelSelectTests
 		Assert.Empty(Host.errors);
 	}
 
+	// On an iPhone with a network, level 3 first asks the partner server, which offers nothing;
+	// the briefing then opens for the card tapped, though another card is touched meanwhile.
+	[Fact]
+	public void OnAnIPhoneLevelThreeOpensItsOwnBriefingAfterTheDownloadCheck()
+	{
+		OpenLevelSelect(RuntimePlatform.IPhonePlayer, 2);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		Host.SetTouches(new Touch(0, new Vector2(488, 320), TouchPhase.Began));
+		Host.Frame();
+		Host.SetTouches(new Touch(0, new Vector2(488, 320), TouchPhase.Ended));
+		Host.Frame();
+		Host.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Began));
+		Host.Run(0.1f);
+
+		Assert.Same(GameData.sceneMap["Scene01"][2], Brain.currentStage);
+		Assert.NotNull(GameObject.Find("LevelTarget(Clone)"));
+		Assert.Empty(Host.errors);
+	}
+
 	// Off the iPhone, level 3 and up first offer a partner game instead of the briefing.
 	[Fact]
 	public void OnAndroidThePartnerGameOfferOfLevelThreeEndsInTheGamesOwnAnswer()
