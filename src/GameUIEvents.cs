@@ -9,7 +9,7 @@ public class GameUIEvents : MonoBehaviour
 {
 
     /// <summary>
-    /// Declared for a key cooldown in fixed-update ticks; the shown code never resets
+    /// Declared for a key cooldown in frames; the shown code never resets
     /// KeyExitColdDown to it, so the countdown stays at zero.
     /// </summary>
     private const int KEY_COLD_DOWN = 10;
@@ -100,15 +100,12 @@ public class GameUIEvents : MonoBehaviour
 	// Update is called once per frame
 	void  Update ()
 	{
-	}
-	
-	void FixedUpdate ()
-	{
 		KeyColdDown();
 		if(Application.platform == RuntimePlatform.Android) {
 			// The curExitGameObj check keeps repeated Escape presses from stacking a second exit
-			// dialog while one is open.
-			if (Input.GetKeyDown(KeyCode.Escape) && curExitGameObj == null) {
+			// dialog while one is open; as when this ran in physics steps, nothing opens while
+			// time is stopped (the pause menu).
+			if (Input.GetKeyDown(KeyCode.Escape) && curExitGameObj == null && Time.timeScale > 0) {
 				GameObject ui = GameObject.Find ("UI");
                 curExitGameObj = (GameObject)GameObject.Instantiate(exitGameObj);
                 // Scale and the z offset of -50 put the dialog in front of the UI root at UI

@@ -190,6 +190,36 @@ public class BattleEndTests
 		Assert.Empty(Host.errors);
 	}
 
+	// On Android the back key opens the exit dialog, also on a frame shorter than a physics step
+	// (0.02 s); its No button closes it and the battle goes on.
+	[Fact]
+	public void OnAndroidTheBackKeyOpensTheExitDialogAndNoResumesTheBattle()
+	{
+		BattleKit.LiveStory();
+		Application.platform = RuntimePlatform.Android;
+		GameObject exit = Scenes.Prefab("ExitGame");
+		GameObject frame = Scenes.Child(exit, "ExitGameFrame");
+		Scenes.Child(frame, "ExitGameYes", typeof(UIButton));
+		Scenes.Child(frame, "ExitGameNo", typeof(UIButton));
+		GameObject.Find("UI").GetComponent<GameUIEvents>().exitGameObj = exit;
+
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame(0.001f);
+
+		GameObject dialog = GameObject.Find("ExitGame(Clone)");
+		Assert.NotNull(dialog);
+		Assert.True(GameStatus.isPause);
+		Assert.Equal(0f, Time.timeScale);
+
+		dialog.transform.FindChild("ExitGameFrame/ExitGameNo").GetComponent<UIButton>().Click();
+		Host.Frame();
+
+		Assert.Null(GameObject.Find("ExitGame(Clone)"));
+		Assert.False(GameStatus.isPause);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Host.errors);
+	}
+
 	// A mercenary stage as mode select builds it, with a 5 s clock instead of 45.
 	[Fact]
 	public void AMercenaryRunEndsWhenItsClockRunsOutAndReachesTheResults()
