@@ -53,7 +53,8 @@ public class ModelTipFrame : MonoBehaviour
 	void Update ()
 	{
 		pageTime += Time.deltaTime;
-		// Timer is reset after the page turn, so each page shows for about 4 seconds.
+		// Timer is reset on every page turn, by click or by time, so each page shows for about 4
+		// seconds.
 		if (pageTime >= 4.0f) {
 			EZClick();            
 			pageTime = 0.0f;
@@ -67,6 +68,7 @@ public class ModelTipFrame : MonoBehaviour
 	private void EZClick()
 	{
 		pageId++;
+		pageTime = 0.0f;
 		if (pageId == 1) {
 			if (modelType == 0) {
 				curEndlessLanguage2 = (GameObject)GameObject.Instantiate(endlessLanguage2);

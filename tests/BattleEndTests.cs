@@ -274,4 +274,27 @@ public class BattleEndTests
 		Assert.Equal(1, GameStatus.successLv);
 		Assert.Empty(Host.errors);
 	}
+
+	// The endless battle's two-page mode tip: a click turns the page, and the second page then
+	// shows for its own 4 seconds before the tip goes.
+	[Fact]
+	public void TheModeTipsSecondPageShowsFourSecondsAfterAClick()
+	{
+		Scenes.Fresh();
+		Brain.gameMode = 1;
+		GameObject tip = new GameObject("ModelTipFrame");
+		UIButton button = tip.AddComponent<UIButton>();
+		ModelTipFrame frame = tip.AddComponent<ModelTipFrame>();
+		frame.endlessLanguage1 = Scenes.Prefab("Endless1");
+		frame.endlessLanguage2 = Scenes.Prefab("Endless2");
+
+		Host.Run(3.5f);
+		button.Click();
+		Host.Run(3.5f);
+		Assert.NotNull(GameObject.Find("Endless2(Clone)"));
+
+		Host.Run(0.6f);
+		Assert.Null(GameObject.Find("ModelTipFrame"));
+		Assert.Empty(Host.errors);
+	}
 }
