@@ -56,8 +56,8 @@ public class ModelScrollList : MonoBehaviour {
                 tempObj.transform.parent = temp.transform;
                 UIButton tempBtn = tempObj.GetComponent<UIButton>();
                 tempBtn.scriptWithMethodToInvoke = this;
-                // Every claim button calls EZLingJiang0 whatever its row.
-                tempBtn.methodToInvoke = "EZLingJiang0";
+                // Each claim button calls its own row's EZLingJiang handler.
+                tempBtn.methodToInvoke = "EZLingJiang" + i;
 
                 GameObject tempObj1 = ((GameObject)Instantiate(fontObj));
                 SpriteText ss = tempObj1.GetComponent<SpriteText>();
