@@ -235,10 +235,9 @@ public class ModelSelectEvents : MonoBehaviour {
             for (int i = 0; i < 4; i++)
             {
                 int index = 0;
-                // Group i picks from indices 7i to 7i+5, so i=3 reaches at most index 26 of the 28
-                // regular names; Next's upper bound is exclusive, so the seventh name in each
-                // group is never chosen.
-                index = r.Next(7 * i, 7 * i + 6);
+                // Group i picks from indices 7i to 7i+6 (Next's upper bound is exclusive), so
+                // every one of the 28 regular names can be chosen.
+                index = r.Next(7 * i, 7 * i + 7);
                 tempStr3[i] = tempStr1[index];
             }
             for (int i = 0; i < 3; i++)
@@ -246,17 +245,16 @@ public class ModelSelectEvents : MonoBehaviour {
                 int index = 0;
                 if (i == 0)
                 {
-                    // Special picks come from indices 0-3, 5-8 and 10-11; indices 4, 9 and 12 are
-                    // never used.
-                    index = r.Next(0, 4);
+                    // Special picks come from indices 0-4, 5-9 and 10-12.
+                    index = r.Next(0, 5);
                 }
                 if (i == 1)
                 {
-                    index = r.Next(5, 9);
+                    index = r.Next(5, 10);
                 }
                 if (i == 2)
                 {
-                    index = r.Next(10, 12);
+                    index = r.Next(10, 13);
                 }
                 tempStr4[i] = tempStr2[index];
             }
@@ -355,8 +353,7 @@ public class ModelSelectEvents : MonoBehaviour {
             // =============== 随机敌人 ===============
             // 计算敌人编号字符串
             System.Random r = new System.Random();
-            // Same random stage and enemy draw as mercenary mode, with the same index ranges and
-            // excluded names.
+            // Same random stage and enemy draw as mercenary mode, with the same index ranges.
             int randIndex = r.Next(0, 4);
             if (randIndex >= 4)
                 randIndex = 3;
@@ -368,7 +365,7 @@ public class ModelSelectEvents : MonoBehaviour {
             for (int i = 0; i < 4; i++)
             {
                 int index = 0;
-                index = r.Next(7 * i, 7 * i + 6);
+                index = r.Next(7 * i, 7 * i + 7);
                 tempStr3[i] = tempStr1[index];
             }
             for (int i = 0; i < 3; i++)
@@ -376,15 +373,15 @@ public class ModelSelectEvents : MonoBehaviour {
                 int index = 0;
                 if (i == 0)
                 {
-                    index = r.Next(0, 4);
+                    index = r.Next(0, 5);
                 }
                 if (i == 1)
                 {
-                    index = r.Next(5, 9);
+                    index = r.Next(5, 10);
                 }
                 if (i == 2)
                 {
-                    index = r.Next(10, 12);
+                    index = r.Next(10, 13);
                 }
                 tempStr4[i] = tempStr2[index];
             }
