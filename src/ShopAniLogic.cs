@@ -42,7 +42,7 @@ public class ShopAniLogic : MonoBehaviour {
 	
 	private GameObject pointsCounter;
 	private GameObject[] pointsNumObjs;
-	private int lastPoints;
+	private int lastPoints = -1;
 	
 	// Use this for initialization
 	void Start () {
@@ -215,7 +215,7 @@ public class ShopAniLogic : MonoBehaviour {
 	/// Destroys the old digit objects and builds new ones under PointsCounter.
 	/// </summary>
 	public void PointsNum(int num) {
-		// lastPoints starts at 0, so a balance of 0 on entry never draws any digits.
+		// lastPoints starts at -1, below any balance, so the first call always draws the digits.
 		if (lastPoints == num) {
 			return;
 		}
