@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// End-of-battle input and timeout: any finger release or five seconds on screen leaves the scene,
-/// to stage select in mode 0 and mode select otherwise.
+/// to stage select in mode 0 and mode select otherwise; the return button leaves to mode select.
 /// </summary>
 public class EndEvents : MonoBehaviour
 {
@@ -99,6 +99,7 @@ public class EndEvents : MonoBehaviour
         {
             Application.LoadLevel("ModelSelect");
             isClickReturn = false;
+            return;
         }
 
         if (isClickNext)
@@ -114,8 +115,9 @@ public class EndEvents : MonoBehaviour
             isClickNext = false;
         }
 
-        // Runs on every finger up whether or not a button was hit, so any tap leaves the screen;
-        // when a flag was set this is a second LoadLevel in the same call.
+        // Runs on every finger up but the return button's, whether or not a button was hit, so
+        // any tap leaves the screen; after the next button this is a second LoadLevel of the same
+        // level.
         if (Brain.gameMode == 0)
         {
             Application.LoadLevel("SelectLevel");
