@@ -174,8 +174,8 @@ public class EndAniLogic : MonoBehaviour {
 		else if(isWin) {
 			countObj.SetActive(false);
 			winObj.SetActive(true);
-			// The win screen fades by 3 per frame, reaching 255 after 85 frames; the return button
-			// appears only then.
+			// The win screen fades by 3 per frame, reaching 255 after 85 frames; the return button,
+			// and the next-stage template unless in the guide, appear only then.
 			alpha +=3;
 			for(int i = 0; i < winObj.transform.childCount; i++) {
 				winObj.transform.GetChild(i).renderer.material.color = new Color(0.5f,0.5f,0.5f,alpha/255.0f);
@@ -183,6 +183,9 @@ public class EndAniLogic : MonoBehaviour {
 			if(alpha >= 255) {
 				if(EndInitializeData.isGuide) {
 					winMuBan.SetActive(false);
+				}
+				else {
+					winMuBan.SetActive(true);
 				}
 				winReturn.SetActive(true);
 			}
