@@ -300,15 +300,17 @@ public class GameDataReader  {
             Debug.Log("Delete");
 
             // CreateText writes UTF-8 text, matching the encoding used to serialize.
-            StreamWriter sw = fileInfo.CreateText();
-            string str = serializeObject(obj, clz);
-            sw.WriteLine(str);
-            sw.Close();
+            using (StreamWriter sw = fileInfo.CreateText())
+            {
+                string str = serializeObject(obj, clz);
+                sw.WriteLine(str);
+                sw.Close();
+            }
         }
         catch (Exception ex)
         {
             // Any failure in deleting, writing or serializing turns into false with a warning; the
-            // writer is not closed on that path.
+            // writer is closed on that path too.
             flag = false;
             Debug.LogWarning(ex.Message);
         }
@@ -331,17 +333,18 @@ public class GameDataReader  {
             // old content.
             fileInfo.Delete();
 
-            StreamWriter sw = fileInfo.CreateText();
-
-            // All objects are serialized as the one type clz; an object of another type makes the
-            // serializer throw and the whole save returns false.
-            foreach (object obj in objs)
+            using (StreamWriter sw = fileInfo.CreateText())
             {
-                string str = serializeObject(obj, clz);
-                sw.WriteLine(str);
-            }
+                // All objects are serialized as the one type clz; an object of another type makes
+                // the serializer throw, the writer is closed and the whole save returns false.
+                foreach (object obj in objs)
+                {
+                    string str = serializeObject(obj, clz);
+                    sw.WriteLine(str);
+                }
 
-            sw.Close();
+                sw.Close();
+            }
         }
         catch (Exception ex)
         {
@@ -391,19 +394,21 @@ public class GameDataReader  {
 
         try
         {
-            StreamReader sr = File.OpenText(path);
-            string str = null;
-            result = new List<object>();
-
-            // Each line is treated as one whole object, matching saveObjects, which writes one
-            // serialized object per line.
-            while ((str = sr.ReadLine()) != null)
+            using (StreamReader sr = File.OpenText(path))
             {
-                object obj = deserializeObject(str, clz);
-                result.Add(obj);
-            }
+                string str = null;
+                result = new List<object>();
 
-            sr.Close();
+                // Each line is treated as one whole object, matching saveObjects, which writes one
+                // serialized object per line.
+                while ((str = sr.ReadLine()) != null)
+                {
+                    object obj = deserializeObject(str, clz);
+                    result.Add(obj);
+                }
+
+                sr.Close();
+            }
         }
         catch (Exception ex)
         {
