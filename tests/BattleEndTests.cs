@@ -239,18 +239,19 @@ public class BattleEndTests
 		Assert.Empty(Host.errors);
 	}
 
-	// A mercenary stage without boss IDs: from the second boss phase, 30 s in, the slots that would
-	// take a boss take soldiers.
+	// A mercenary stage without boss IDs, on a 60 s clock: from the second boss phase, 30 s in,
+	// the slots that would take a boss take soldiers. A spawn lands up to 9.5 s after its pass and
+	// is invulnerable for 1 s, so the field is cleared at 41 s.
 	[Fact]
 	public void AMercenaryStageWithoutBossesKeepsSpawningSoldiersInItsSecondBossPhase()
 	{
-		ModeBattle<SoldierBrain>(2, "stSoldier", "UnSoldier", 45, 420, 60, 210, new string[0]);
+		ModeBattle<SoldierBrain>(2, "stSoldier", "UnSoldier", 60, 420, 60, 210, new string[0]);
 		SoldierBrain brain = GameObject.Find("SoldierBrain").GetComponent<SoldierBrain>();
-		Host.Run(32);
+		Host.Run(41);
 
 		foreach (GameObject enemy in BattleKit.Enemies(brain))
 			enemy.GetComponent<EnemyControl>().Hurt(0, 99999, 0);
-		Host.Run(3);
+		Host.Run(10);
 
 		Assert.NotEmpty(BattleKit.Enemies(brain));
 		Assert.Empty(Host.errors);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -192,7 +193,11 @@ public class PlayerTests
 	public void ASkillEffectHurtsAnEnemyInItByTheOutfitsCoefficientTimesTheAttack()
 	{
 		StoryBrain brain = BattleKit.LiveStory();
+		// One enemy comes a second; those of the first 5 s are past their spawn invulnerability
+		// once the skill is cast.
 		Host.Run(5);
+		List<GameObject> enemies = BattleKit.Enemies(brain);
+		Host.Run(1.1f);
 		PlayerControl hero = BattleKit.Hero();
 		GameObject effect = Host.Prefab("EFF_Skill01_Hand");
 		effect.AddComponent<Skill_01>().hitEff = Host.Prefab("EFF_Hit");
@@ -212,7 +217,7 @@ public class PlayerTests
 		Assert.Equal(4.5f, hero.GetSkillCoefficient());
 		for (int i = 0; i < skills.Length; i++)
 		{
-			EnemyControl enemy = BattleKit.Enemies(brain)[i].GetComponent<EnemyControl>();
+			EnemyControl enemy = enemies[i].GetComponent<EnemyControl>();
 			int hp = enemy.GetHp();
 			Host.Send(skills[i], "OnTriggerStay", enemy.collider);
 			Assert.Equal(hp - (int)(4.5f * hero.GetDamagePoint()), enemy.GetHp());
