@@ -26,6 +26,14 @@ public class LevelSelectTests
 		Host.Frame();
 	}
 
+	// A touch tap on an iPhone: the touch begins on one frame and ends on the next.
+	static void TouchTap(float x)
+	{
+		Host.SetTouches(new Touch(0, new Vector2(x, 320), TouchPhase.Began));
+		Host.Frame();
+		Host.SetTouches(new Touch(0, new Vector2(x, 320), TouchPhase.Ended));
+	}
+
 	static Transform Card(int i)
 	{
 		return GameObject.Find("GlideDiTu").transform.FindChild("Level_Kuang(Clone)" + i);
@@ -84,9 +92,7 @@ public class LevelSelectTests
 	{
 		OpenLevelSelect(RuntimePlatform.IPhonePlayer);
 
-		Host.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Began));
-		Host.Frame();
-		Host.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Ended));
+		TouchTap(480);
 		Host.Run(0.1f);
 
 		Assert.Same(GameData.sceneMap["Scene01"][0], Brain.currentStage);
@@ -102,9 +108,7 @@ public class LevelSelectTests
 		OpenLevelSelect(RuntimePlatform.IPhonePlayer, 2);
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		Host.SetTouches(new Touch(0, new Vector2(488, 320), TouchPhase.Began));
-		Host.Frame();
-		Host.SetTouches(new Touch(0, new Vector2(488, 320), TouchPhase.Ended));
+		TouchTap(488);
 		Host.Frame();
 		Host.SetTouches(new Touch(0, new Vector2(480, 320), TouchPhase.Began));
 		Host.Run(0.1f);
