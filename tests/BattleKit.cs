@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using static Scenes;
 
-// Builds a battle scene in code (shared/FLOWS.md Part 2 §6, the "battle kit"): the scene objects,
+// Builds a battle scene in code: the scene objects,
 // prefabs and inspector values that a brain's Start/initGame/createPlayer/createEnemies, the HUD
 // (GameUIDataUpdate, GameUIEvents) and the hero (PlayerControl) look up. Missing art stays
 // missing: prefabs are empty objects with just the children and components the scripts use.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Battle jobs of a story stage and the tutorial, on the scene BattleKit builds (issues 6 and 7).
+// Battle jobs of a story stage and the tutorial, on the scene BattleKit builds.
 public class BattleTests
 {
 	[Fact]
