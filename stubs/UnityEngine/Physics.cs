@@ -137,7 +137,6 @@ namespace UnityEngine
             hitInfo.point = ray.origin + d * best;
             hitInfo.distance = best;
             hitInfo.collider = nearest;
-            hitInfo.transform = nearest.transform;
             return true;
         }
 
