@@ -21,7 +21,6 @@ public static class FingerGestures
     public static void RaiseFingerDragBegin(int fingerIndex, Vector2 fingerPos, Vector2 startPos) { OnFingerDragBegin?.Invoke(fingerIndex, fingerPos, startPos); }
     public static void RaiseFingerDragMove(int fingerIndex, Vector2 fingerPos, Vector2 delta) { OnFingerDragMove?.Invoke(fingerIndex, fingerPos, delta); }
     public static void RaiseFingerDragEnd(int fingerIndex, Vector2 fingerPos) { OnFingerDragEnd?.Invoke(fingerIndex, fingerPos); }
-    public static void RaiseFingerSwipe(int fingerIndex, Vector2 startPos, SwipeDirection direction, float velocity) { OnFingerSwipe?.Invoke(fingerIndex, startPos, direction, velocity); }
 
     static void Clear()
     {

@@ -8,8 +8,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         public bool isSupported { get { return true; } }
-
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Material : Object
