@@ -10,7 +10,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; } = 1f;
-        public WrapMode wrapMode { get; set; }
     }
 
     // Time runs from the Time.time recorded at Play, scaled by speed. A Once clip stops when its
@@ -30,7 +29,6 @@ namespace UnityEngine
 
         public AnimationClip clip { get; private set; }
         public string name { get; private set; }
-        public WrapMode wrapMode { get; set; }
         public float length { get { return clip.length; } }
 
         public float speed
@@ -51,7 +49,7 @@ namespace UnityEngine
 
         WrapMode Mode
         {
-            get { return wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode != WrapMode.Default ? clip.wrapMode : owner.wrapMode; }
+            get { return owner.wrapMode; }
         }
 
         internal bool Running
@@ -76,7 +74,6 @@ namespace UnityEngine
     {
         List<AnimationState> states = new List<AnimationState>();
 
-        public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
 
         public AnimationState this[string name]
@@ -108,7 +105,6 @@ namespace UnityEngine
 
         public bool Play()
         {
-            if (clip != null) return Play(clip.name);
             return states.Count > 0 && Play(states[0].name);
         }
 
@@ -121,7 +117,7 @@ namespace UnityEngine
             AnimationState s = this[animation];
             if (s == null)
             {
-                AddClip(clip != null && clip.name == animation ? clip : null, animation);
+                AddClip(null, animation);
                 s = this[animation];
             }
             foreach (AnimationState other in states)
