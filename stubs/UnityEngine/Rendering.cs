@@ -1,6 +1,4 @@
 // Stand-in for the Unity 4 engine API (not Unity itself): Renderer, Material, Shader, Texture and Camera (nothing is drawn).
-using System;
-
 namespace UnityEngine
 {
     public class Texture : Object { }
