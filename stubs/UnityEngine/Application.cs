@@ -14,17 +14,17 @@ namespace UnityEngine
         public static string loadedLevelName { get; set; } = "";
         public static bool quitRequested;
 
-        static string dataPath;
+        static string persistentPath;
         public static string persistentDataPath
         {
             get
             {
-                if (dataPath == null)
-                    dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "stub-game");
-                Directory.CreateDirectory(dataPath);
-                return dataPath;
+                if (persistentPath == null)
+                    persistentPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "stub-game");
+                Directory.CreateDirectory(persistentPath);
+                return persistentPath;
             }
-            set { dataPath = value; }
+            set { persistentPath = value; }
         }
 
         public static void LoadLevel(string name) { Host.pendingLevel = name; }
