@@ -185,8 +185,7 @@ namespace UnityEngine
 
         internal static void Join(GameObject root)
         {
-            List<GameObject> tree = root.Tree(false);
-            GameObject.live.AddRange(tree);
+            GameObject.live.AddRange(root.Tree(false));
             foreach (GameObject g in root.Tree(true))
                 foreach (Component c in g.components.ToArray()) Awaken(c);
         }
