@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Battle jobs of a story stage and the tutorial, on the scene BattleKit builds.
+// Battles of a story stage and the tutorial, on the scene BattleKit builds.
 public class BattleTests
 {
 	[Fact]

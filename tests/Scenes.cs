@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 
-// Builds the scene objects and prefabs that the tests' jobs look up, as the engine's scenes would.
+// Builds the scene objects and prefabs that the game's scripts look up in the tests, as the engine's scenes would.
 static class Scenes
 {
 	// A clean engine and an empty save folder.
