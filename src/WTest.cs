@@ -128,10 +128,10 @@ public class WTest : MonoBehaviour {
 				// Prefabs are loaded from Resources/Character by the map key, so each clothShopMap
 				// key must equal a prefab name there; if none matches, the cast yields null and
 				// getModelFoot throws on it.
-				GameObject playerObj = Resources.Load("Character/"+key.ToString()) as GameObject;
+				GameObject playerObj = Resources.Load("Character/"+key) as GameObject;
 				// One shadow instance is made per key, so pressing the button again adds a second
 				// "Shadow" under the same foot.
-				GameObject guangbiaoPrefab = (GameObject)Instantiate (guangbiao) as GameObject;
+				GameObject guangbiaoPrefab = (GameObject)Instantiate (guangbiao);
 				guangbiaoPrefab.name = "Shadow";
 				// Parenting a scene instance under a transform of a loaded prefab asset is what
 				// gives each character model its "Shadow" child, placed at the foot's origin by
@@ -144,8 +144,8 @@ public class WTest : MonoBehaviour {
 			// (en00 to en21) must match prefab names under Resources/Character.
 			foreach(string key in GameData.enemies.Keys)
 			{
-				GameObject playerObj = Resources.Load("Character/"+key.ToString()) as GameObject;
-				GameObject guangbiaoPrefab = (GameObject)Instantiate (guangbiao) as GameObject;
+				GameObject playerObj = Resources.Load("Character/"+key) as GameObject;
+				GameObject guangbiaoPrefab = (GameObject)Instantiate (guangbiao);
 				guangbiaoPrefab.name = "Shadow";
 				guangbiaoPrefab.transform.parent = getModelFoot (playerObj);
 				guangbiaoPrefab.transform.localPosition = new Vector3 (0, 0, 0);
