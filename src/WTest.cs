@@ -131,13 +131,13 @@ public class WTest : MonoBehaviour {
 				GameObject playerObj = Resources.Load("Character/"+key) as GameObject;
 				// One shadow instance is made per key, so pressing the button again adds a second
 				// "Shadow" under the same foot.
-				GameObject guangbiaoPrefab = (GameObject)Instantiate (guangbiao);
-				guangbiaoPrefab.name = "Shadow";
+				GameObject shadow = (GameObject)Instantiate (guangbiao);
+				shadow.name = "Shadow";
 				// Parenting a scene instance under a transform of a loaded prefab asset is what
 				// gives each character model its "Shadow" child, placed at the foot's origin by
 				// the next line.
-				guangbiaoPrefab.transform.parent = getModelFoot (playerObj);
-				guangbiaoPrefab.transform.localPosition = new Vector3 (0, 0, 0);
+				shadow.transform.parent = getModelFoot (playerObj);
+				shadow.transform.localPosition = new Vector3 (0, 0, 0);
 			}
 
 			// Same steps as the outfit loop, keyed by enemy ID; the enemy keys written by Save
@@ -145,10 +145,10 @@ public class WTest : MonoBehaviour {
 			foreach(string key in GameData.enemies.Keys)
 			{
 				GameObject playerObj = Resources.Load("Character/"+key) as GameObject;
-				GameObject guangbiaoPrefab = (GameObject)Instantiate (guangbiao);
-				guangbiaoPrefab.name = "Shadow";
-				guangbiaoPrefab.transform.parent = getModelFoot (playerObj);
-				guangbiaoPrefab.transform.localPosition = new Vector3 (0, 0, 0);
+				GameObject shadow = (GameObject)Instantiate (guangbiao);
+				shadow.name = "Shadow";
+				shadow.transform.parent = getModelFoot (playerObj);
+				shadow.transform.localPosition = new Vector3 (0, 0, 0);
 			}
 
 
