@@ -356,7 +356,7 @@ public class GlideEvents : MonoBehaviour {
 		
 		if(isSpringback){
 			springbackSpeed -= springbackSpeed1;
-			transform.Translate(Vector3.right * (float)dir * springbackSpeed);
+			transform.Translate(Vector3.right * dir * springbackSpeed);
 			if(springbackSpeed <= 0f){
 				tempSBSpeed -= 0.01f;
 				if(springbackCount == 0){
@@ -368,7 +368,7 @@ public class GlideEvents : MonoBehaviour {
 			}
 		}else{
 			springbackSpeed += springbackSpeed1;
-			transform.Translate(Vector3.right * (float)dir * springbackSpeed);
+			transform.Translate(Vector3.right * dir * springbackSpeed);
 			if(springbackSpeed >= 0f){
 				tempSBSpeed -= 0.015f;
 				springbackSpeed = tempSBSpeed;
@@ -860,13 +860,13 @@ public class GlideEvents : MonoBehaviour {
 				{
 					if(Input.GetTouch(0).phase == TouchPhase.Began){
 						ClickDown(touch.position);
-						touchTempPos = (Vector3)touch.position;
+						touchTempPos = touch.position;
 					}
 					if(Input.GetTouch(0).phase == TouchPhase.Ended){
 						ClickUp(touch.position);
 						ClickMoveEnd(touch.position);
 					}
-					if(Input.GetTouch(0).phase == TouchPhase.Moved && Mathf.Abs(Vector3.Distance(touchTempPos, (Vector3)touch.position)) > 10){
+					if(Input.GetTouch(0).phase == TouchPhase.Moved && Mathf.Abs(Vector3.Distance(touchTempPos, touch.position)) > 10){
 
 						if(!isGlideing){
 							ClickMoveBegin(touch.position);
