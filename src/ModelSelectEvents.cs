@@ -94,13 +94,13 @@ public class ModelSelectEvents : MonoBehaviour {
             audioBrain = GameObject.Find("AudioBrain(Clone)");
             if (audioBrain != null)
             {
-                ac = (AudioControl)audioBrain.GetComponent<AudioControl>();
+                ac = audioBrain.GetComponent<AudioControl>();
             }
             else
             {
                 UnityEngine.Object audioBrainPrefab = Resources.Load("BGM/AudioBrain");
                 audioBrain = Instantiate(audioBrainPrefab) as GameObject;
-                ac = (AudioControl)audioBrain.GetComponent<AudioControl>();
+                ac = audioBrain.GetComponent<AudioControl>();
                 // The new instance survives scene loads, which is why later visits find it by name
                 // instead of creating another.
                 DontDestroyOnLoad(audioBrain);
