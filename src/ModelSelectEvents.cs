@@ -169,7 +169,7 @@ public class ModelSelectEvents : MonoBehaviour {
 
             // Stage, regular enemies and special enemies are drawn at random for each run.
             string[] stageStrArray = new string[] { "Scene01", "Scene02", "Scene03", "Scene04" };
-            string[] tempStr1 = new string[]
+            string[] soldierIDPool = new string[]
         {
             "en00",
             "en01",
@@ -204,7 +204,7 @@ public class ModelSelectEvents : MonoBehaviour {
 
         };
 
-            string[] tempStr2 = new string[]
+            string[] bossIDPool = new string[]
         {
             "en15",
             "en16",
@@ -228,9 +228,9 @@ public class ModelSelectEvents : MonoBehaviour {
             if (randIndex >= 4)
                 randIndex = 3;
             // 普通敌人编号
-            string[] tempStr3 = new string[4];
+            string[] soldierIDs = new string[4];
             // 特殊敌人编号
-            string[] tempStr4 = new string[4];
+            string[] bossIDs = new string[4];
 
             for (int i = 0; i < 4; i++)
             {
@@ -238,7 +238,7 @@ public class ModelSelectEvents : MonoBehaviour {
                 // Group i picks from indices 7i to 7i+6 (Next's upper bound is exclusive), so
                 // every one of the 28 regular names can be chosen.
                 index = r.Next(7 * i, 7 * i + 7);
-                tempStr3[i] = tempStr1[index];
+                soldierIDs[i] = soldierIDPool[index];
             }
             for (int i = 0; i < 3; i++)
             {
@@ -256,12 +256,12 @@ public class ModelSelectEvents : MonoBehaviour {
                 {
                     index = r.Next(10, 13);
                 }
-                tempStr4[i] = tempStr2[index];
+                bossIDs[i] = bossIDPool[index];
             }
             // The fourth special enemy is always en28.
-            tempStr4[3] = "en28";
+            bossIDs[3] = "en28";
             // =============== 随机敌人 ===============
-            Brain.currentStage = new StageVO("stSoldier", "UnSoldier", 45, false, 999999999, 3, 6, tempStr3, 5, 5, tempStr4, new int[] { 30, 60, 90 }, 420, 60, 210, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), stageStrArray[randIndex], 0);
+            Brain.currentStage = new StageVO("stSoldier", "UnSoldier", 45, false, 999999999, 3, 6, soldierIDs, 5, 5, bossIDs, new int[] { 30, 60, 90 }, 420, 60, 210, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), stageStrArray[randIndex], 0);
             Brain.gameMode = 2;
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
             CharacterVO tempC = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
@@ -299,7 +299,7 @@ public class ModelSelectEvents : MonoBehaviour {
             ac.getAudioSource("ES").PlayOneShot(ac.btnPress);
 
             string[] stageStrArray = new string[] { "Scene01", "Scene02", "Scene03", "Scene04" };
-            string[] tempStr1 = new string[]
+            string[] soldierIDPool = new string[]
         {
             "en00",
             "en01",
@@ -334,7 +334,7 @@ public class ModelSelectEvents : MonoBehaviour {
 
         };
 
-            string[] tempStr2 = new string[]
+            string[] bossIDPool = new string[]
         {
             "en15",
             "en16",
@@ -358,15 +358,15 @@ public class ModelSelectEvents : MonoBehaviour {
             if (randIndex >= 4)
                 randIndex = 3;
             // 普通敌人编号
-            string[] tempStr3 = new string[4];
+            string[] soldierIDs = new string[4];
             // 特殊敌人编号
-            string[] tempStr4 = new string[4];
+            string[] bossIDs = new string[4];
 
             for (int i = 0; i < 4; i++)
             {
                 int index = 0;
                 index = r.Next(7 * i, 7 * i + 7);
-                tempStr3[i] = tempStr1[index];
+                soldierIDs[i] = soldierIDPool[index];
             }
             for (int i = 0; i < 3; i++)
             {
@@ -383,11 +383,11 @@ public class ModelSelectEvents : MonoBehaviour {
                 {
                     index = r.Next(10, 13);
                 }
-                tempStr4[i] = tempStr2[index];
+                bossIDs[i] = bossIDPool[index];
             }
-            tempStr4[3] = "en28";
+            bossIDs[3] = "en28";
             // =============== 随机敌人 ===============
-            Brain.currentStage = new StageVO("stUnlimited", "Unlimited", 0, false, 999999999, 3, 6, tempStr3, 5, 5, tempStr4, new int[] { 30, 60, 90 }, 400, 40, 150, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), stageStrArray[randIndex], 0);
+            Brain.currentStage = new StageVO("stUnlimited", "Unlimited", 0, false, 999999999, 3, 6, soldierIDs, 5, 5, bossIDs, new int[] { 30, 60, 90 }, 400, 40, 150, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), stageStrArray[randIndex], 0);
             // Endless mode is gameMode 1; mercenary mode is 2.
             Brain.gameMode = 1;
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
