@@ -98,8 +98,7 @@ public class ModelSelectEvents : MonoBehaviour {
             }
             else
             {
-                UnityEngine.Object audioBrainPrefab = Resources.Load("BGM/AudioBrain");
-                audioBrain = Instantiate(audioBrainPrefab) as GameObject;
+                audioBrain = Instantiate(Resources.Load("BGM/AudioBrain")) as GameObject;
                 ac = audioBrain.GetComponent<AudioControl>();
                 // The new instance survives scene loads, which is why later visits find it by name
                 // instead of creating another.
@@ -264,8 +263,7 @@ public class ModelSelectEvents : MonoBehaviour {
             Brain.currentStage = new StageVO("stSoldier", "UnSoldier", 45, false, 999999999, 3, 6, soldierIDs, 5, 5, bossIDs, new int[] { 30, 60, 90 }, 420, 60, 210, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), stageStrArray[randIndex], 0);
             Brain.gameMode = 2;
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
-            CharacterVO tempC = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
-            Brain.currentCharacter = tempC;
+            Brain.currentCharacter = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
             // Destroying the persistent music object stops menu music before entering battle.
             Destroy(audioBrain);
             // The stage prefab ID doubles as the scene name, so the chosen scene must be in the
@@ -391,8 +389,7 @@ public class ModelSelectEvents : MonoBehaviour {
             // Endless mode is gameMode 1; mercenary mode is 2.
             Brain.gameMode = 1;
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
-            CharacterVO tempC = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
-            Brain.currentCharacter = tempC;
+            Brain.currentCharacter = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
             Destroy(audioBrain);
             Application.LoadLevel(Brain.currentStage.stagePrefabID);
         }
