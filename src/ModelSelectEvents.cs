@@ -32,7 +32,7 @@ public class ModelSelectEvents : MonoBehaviour {
     private GameObject btn2Shadow;
     private float scaleBtn = 1.1f;
     public GameObject setupObject;
-    private GameObject so;
+    private GameObject curSetupObj;
     private bool isEnterSetupState = false;
     public System.Collections.Generic.Dictionary<string, StageVO> stages;
     public System.Collections.Generic.Dictionary<string, CharacterVO> characters;
@@ -139,10 +139,10 @@ public class ModelSelectEvents : MonoBehaviour {
         {
             // The panel is destroyed only after its closing animation finishes, then the settings
             // icon is rewired so it can reopen.
-            if (!so.animation.IsPlaying("Model_Setup_Exit"))
+            if (!curSetupObj.animation.IsPlaying("Model_Setup_Exit"))
             {
-                Destroy(so);
-                so = null;
+                Destroy(curSetupObj);
+                curSetupObj = null;
                 GameObject tempBtnIconSheZhi = GameObject.Find("Select_Ico_SheZhi");
                 UIBtnChangePanel tempUiIconSheZhi = tempBtnIconSheZhi.GetComponent<UIBtnChangePanel>();
                 tempUiIconSheZhi.methodToInvoke = "EZSetup";
@@ -400,17 +400,17 @@ public class ModelSelectEvents : MonoBehaviour {
         ac.getAudioSource("ES").PlayOneShot(ac.btnPress);
         // Each settings press creates a new panel, so the icon is disabled below until the panel
         // closes.
-        so = (GameObject)Instantiate(setupObject);
+        curSetupObj = (GameObject)Instantiate(setupObject);
 
         #region 退出按钮
-        UIButton setupExitButton = so.GetComponent<UIButton>();
+        UIButton setupExitButton = curSetupObj.GetComponent<UIButton>();
         setupExitButton.scriptWithMethodToInvoke = this;
         setupExitButton.methodToInvoke = "EZSetupExit";
-        so.animation.Play("Model_Setup");
+        curSetupObj.animation.Play("Model_Setup");
         #endregion
 
         #region 音效按钮
-        curSoundObj = so.transform.FindChild("Setup_Sound").gameObject;
+        curSoundObj = curSetupObj.transform.FindChild("Setup_Sound").gameObject;
         UIButton tempCurSoundUiButton = curSoundObj.GetComponent<UIButton>();
         tempCurSoundUiButton.scriptWithMethodToInvoke = this;
         tempCurSoundUiButton.methodToInvoke = "EZSetupSound";
@@ -426,7 +426,7 @@ public class ModelSelectEvents : MonoBehaviour {
         #endregion
 
         #region 音乐按钮
-        curMusicObj = so.transform.FindChild("Setup_Music").gameObject;
+        curMusicObj = curSetupObj.transform.FindChild("Setup_Music").gameObject;
         UIButton tempCurMusicUiButton = curMusicObj.GetComponent<UIButton>();
         tempCurMusicUiButton.scriptWithMethodToInvoke = this;
         tempCurMusicUiButton.methodToInvoke = "EZSetupMusic";
@@ -441,7 +441,7 @@ public class ModelSelectEvents : MonoBehaviour {
         #endregion
 
         #region 工作人员按钮
-        GameObject tempGzryObj = so.transform.FindChild("Setup_GongZuoRenYuan").gameObject;
+        GameObject tempGzryObj = curSetupObj.transform.FindChild("Setup_GongZuoRenYuan").gameObject;
         UIButton tempGzryUiButton = tempGzryObj.GetComponent<UIButton>();
         tempGzryUiButton.scriptWithMethodToInvoke = this;
         tempGzryUiButton.methodToInvoke = "EZSetupGongZuoRenYuan";
@@ -464,9 +464,9 @@ public class ModelSelectEvents : MonoBehaviour {
     void EZSetupExit()
     {
         // Ignores exit while the opening animation plays so the two animations cannot overlap.
-        if (so.animation.IsPlaying("Model_Setup"))
+        if (curSetupObj.animation.IsPlaying("Model_Setup"))
             return;
-        so.animation.Play("Model_Setup_Exit");
+        curSetupObj.animation.Play("Model_Setup_Exit");
         ac.getAudioSource("ES").PlayOneShot(ac.btnPress);
         isSetupExit = true;
     }
