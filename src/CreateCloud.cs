@@ -45,7 +45,7 @@ public class CreateCloud : MonoBehaviour {
 
             cloudPrefab.transform.position = pos;
             //设置速度
-            CloudMove script = cloudPrefab.AddComponent<CloudMove>() as CloudMove;
+            CloudMove script = cloudPrefab.AddComponent<CloudMove>();
             //随机速度
             script.moveSpeed = speed[randCloud%4];
             //添加到数组
