@@ -27,29 +27,29 @@ public class CreateCloud : MonoBehaviour {
         //创建是为0时create云
         if (isCreateCloud == 0)
         {
-            GameObject cloudPrefab = null;
+            GameObject cloud = null;
             // The parity of randCloud (0 to 9) picks both the prefab and the depth: even gives
             // cloudObj1 at z -0.3, odd gives cloudObj2 at z -5. randCloud % 4 picks the speed.
             int randCloud = Random.Range(0, 10);
             //创建云
             if (randCloud % 2 == 0)
             {
-                cloudPrefab = (GameObject)Instantiate(cloudObj1);
+                cloud = (GameObject)Instantiate(cloudObj1);
             }
             else if (randCloud % 2 == 1)
             {
-                cloudPrefab = (GameObject)Instantiate(cloudObj2);
+                cloud = (GameObject)Instantiate(cloudObj2);
             }
             //创建坐标
             Vector3 pos = new Vector3(-6F, Random.Range(-2.4F,2.4F), depthZ[randCloud % 2]);
 
-            cloudPrefab.transform.position = pos;
+            cloud.transform.position = pos;
             //设置速度
-            CloudMove script = cloudPrefab.AddComponent<CloudMove>();
+            CloudMove script = cloud.AddComponent<CloudMove>();
             //随机速度
             script.moveSpeed = speed[randCloud%4];
             //添加到数组
-            cloudList.Add(cloudPrefab);
+            cloudList.Add(cloud);
         }
     }
 
