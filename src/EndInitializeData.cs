@@ -113,8 +113,8 @@ public class EndInitializeData : MonoBehaviour
         // Mode 2 shows the time frame, all other modes the kill frame.
         if (Brain.gameMode == 2)
         {
-            GameObject killFrameObjc = (GameObject)Instantiate(TimeFrameObj);
-            killFrameObjc.transform.parent = endFrameObj.transform;
+            GameObject timeFrameObjc = (GameObject)Instantiate(TimeFrameObj);
+            timeFrameObjc.transform.parent = endFrameObj.transform;
 
             CreateLiveTime(curEndKuang);
         }
