@@ -11,7 +11,7 @@ public class UIScreenFixer : MonoBehaviour {
 		float ratio = ((float)Screen.width)/((float)Screen.height);
 		// Only screens wider than the 5:3 base of 800x480 are changed, and only x is stretched.
 		// 854x480 gives 1.0675, while 1920x1080 gives 2.4, which is capped at 1.08.
-		if (ratio > (5.0f/3.0f)) {//016 mi3
+		if (ratio > (BaseWidth/BaseHeight)) {//016 mi3
 			float resultScaleRatio;
 			
 			resultScaleRatio = ((float)Screen.width)/BaseWidth;
