@@ -177,11 +177,11 @@ public class ShopInitializeData : MonoBehaviour
             renWuObj[i].transform.localScale = new Vector3(0.04f, 0.04f, 0.04f);
             renWuObj[i].transform.position = kuang.transform.position + new Vector3(-1.2f, -0.85f, - 1);
             renWuObj[i].transform.parent = kuang.transform;
-            Transform ttt = renWuObj[i].transform.FindChild("Bip01").FindChild("Bip01 Pelvis").FindChild("Bip01 Spine");
+            Transform spine = renWuObj[i].transform.FindChild("Bip01").FindChild("Bip01 Pelvis").FindChild("Bip01 Spine");
             // The texture is set on the spine bone's renderer, so each model needs the Bip01 >
             // Bip01 Pelvis > Bip01 Spine path and a renderer there. TexturePath(i) selects the
             // skin for card i.
-            ttt.gameObject.renderer.material.mainTexture = Resources.Load("Texture/" + TexturePath(i)) as Texture;
+            spine.gameObject.renderer.material.mainTexture = Resources.Load("Texture/" + TexturePath(i)) as Texture;
 
             curRenWuBuy[i] = (GameObject)Instantiate(renWuBuy);
             curRenWuBuy[i].transform.position = kuang.transform.position + new Vector3(-1.6f, -1.9f, -1);
