@@ -100,15 +100,15 @@ public class CreateNum {
     /// <param name="num">Number.传入的数字</param>
     /// <param name="pos">Position.放置在世界的位置</param>
     /// <param name="numDistance">Number distance.两个数之间的距离</param>
-    public GameObject[] GetNumCreateObj(int num, Vector3 pos,Vector3 scale, float numDistance, GameObject parent,GameObject[] numObjs)
+    public GameObject[] GetNumCreateObj(int num, Vector3 pos,Vector3 scale, float numDistance, GameObject parent,GameObject[] digitPrefabs)
     {
 
-        // numObjs is a template table indexed by digit value (digit 0 at index 0). It needs an
+        // digitPrefabs is a template table indexed by digit value (digit 0 at index 0). It needs an
         // entry for every digit that appears, and each sprite is cloned from it.
         if (num == 0)
         {
             GameObject[] numObjs1 = new GameObject[1];
-            numObjs1[0] = (GameObject)Object.Instantiate(numObjs[0]);
+            numObjs1[0] = (GameObject)Object.Instantiate(digitPrefabs[0]);
             numObjs1[0].transform.position = pos;
             numObjs1[0].transform.localScale = scale;
             if (parent != null)
@@ -132,7 +132,7 @@ public class CreateNum {
         for (int i = tempId - 1; i >= 0; i--)
         {
             //创建对象
-            numObj[i] = (GameObject)Object.Instantiate(numObjs[temps[i]]);
+            numObj[i] = (GameObject)Object.Instantiate(digitPrefabs[temps[i]]);
             //设置位置
             int distanceNum = tempId - 1 - i;
             numObj[i].transform.position = pos + new Vector3(distanceNum * numDistance, 0, 0);
