@@ -63,10 +63,9 @@ public class CreateNum {
         tempId = 0;
         while (num>0)
         {
-            int temp1 = num % 10;
             // Digits are stored least significant first. For example, 305 gives temps {5, 0, 3}
             // and tempId 3.
-            temps[tempId] = temp1;
+            temps[tempId] = num % 10;
 
             tempId++;
             num /= 10;
@@ -121,8 +120,7 @@ public class CreateNum {
         tempId = 0;
         while (num > 0)
         {
-            int temp1 = num % 10;
-            temps[tempId] = temp1;
+            temps[tempId] = num % 10;
 
             tempId++;
             num /= 10;
