@@ -39,14 +39,14 @@ public class AudioControl : MonoBehaviour {
 	/// Returns null when no channel has that name; the first match wins on duplicates.
 	/// </summary>
 	public AudioSource getAudioSource(string name){
-		AudioSource as_a = null;
+		AudioSource source = null;
 		for(int i = 0 ; i < audiosNames.Length ; i++){
 			if(audiosNames[i].Equals(name)){
-				as_a = audios[i];
+				source = audios[i];
 				break;
 			}
 		}
-		return as_a;
+		return source;
 	}
 
 	/// <summary>
