@@ -21,9 +21,9 @@ public class SceneInitializeData : MonoBehaviour {
 		{
 			if(isLockScene[i])
 			{
-				GameObject b=(GameObject)Instantiate(suoTouObject);
-				b.transform.position=sceneKuang[i].transform.position+new Vector3(0,0,-0.1f);
-				b.transform.parent=sceneKuang[i].transform;
+				GameObject suoTou=(GameObject)Instantiate(suoTouObject);
+				suoTou.transform.position=sceneKuang[i].transform.position+new Vector3(0,0,-0.1f);
+				suoTou.transform.parent=sceneKuang[i].transform;
 			}
 		}
 	}
