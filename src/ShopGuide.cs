@@ -193,17 +193,17 @@ public class ShopGuide : MonoBehaviour {
 	private void CreateGuideTipBuyPlayer() {
 		curGuideTipBuyPlayer = Instantiate(guideTipBuyPlayer) as GameObject;
 		GameObject BuyRobot = curGuideTipBuyPlayer.transform.FindChild("RenWu_Buy").gameObject;
-		UIButton bJFDuButton01 = BuyRobot.GetComponent<UIButton>();
-		bJFDuButton01.scriptWithMethodToInvoke = this;
-		bJFDuButton01.methodToInvoke = "EZBuyPlayer";
+		UIButton buyButton = BuyRobot.GetComponent<UIButton>();
+		buyButton.scriptWithMethodToInvoke = this;
+		buyButton.methodToInvoke = "EZBuyPlayer";
 	}
 	
 	private void CreateGuideTipChangePlayer() {
 		curGuideTipChangePlayer = Instantiate(guideTipChangePlayer) as GameObject;
 		GameObject SelectRobot = curGuideTipChangePlayer.transform.FindChild("RenWu_Select").gameObject;
-		UIButton sJFDuButton01 = SelectRobot.GetComponent<UIButton>();
-		sJFDuButton01.scriptWithMethodToInvoke = this;
-		sJFDuButton01.methodToInvoke = "EZChangePlayer";
+		UIButton selectButton = SelectRobot.GetComponent<UIButton>();
+		selectButton.scriptWithMethodToInvoke = this;
+		selectButton.methodToInvoke = "EZChangePlayer";
 	}
 	
 	private void CreateGuideTipWeaponPanel() {
@@ -223,17 +223,17 @@ public class ShopGuide : MonoBehaviour {
 	private void CreateGuideTipBuyWeapon() {
 		curGuideTipBuyWeapon = Instantiate(guideTipBuyWeapon) as GameObject;
 		GameObject BuyWeapon = curGuideTipBuyWeapon.transform.FindChild("RenWu_Buy").gameObject;
-		UIButton bJFDuButton02 = BuyWeapon.GetComponent<UIButton>();
-		bJFDuButton02.scriptWithMethodToInvoke = this;
-		bJFDuButton02.methodToInvoke = "EZBuyWeapon";
+		UIButton buyButton = BuyWeapon.GetComponent<UIButton>();
+		buyButton.scriptWithMethodToInvoke = this;
+		buyButton.methodToInvoke = "EZBuyWeapon";
 	}
 	
 	private void CreateGuideTipExit() {
 		curGuideTipExit = Instantiate(guideTipExit) as GameObject;
 		GameObject removeSceneButton = curGuideTipExit.transform.FindChild("Return").gameObject;
-		UIButton exitJFDuButton = removeSceneButton.GetComponent<UIButton>();
-		exitJFDuButton.scriptWithMethodToInvoke = this;
-		exitJFDuButton.methodToInvoke = "EZExit";
+		UIButton exitButton = removeSceneButton.GetComponent<UIButton>();
+		exitButton.scriptWithMethodToInvoke = this;
+		exitButton.methodToInvoke = "EZExit";
 	}
 	
 	private void CreatGuideTipClickJFD() {
@@ -247,9 +247,9 @@ public class ShopGuide : MonoBehaviour {
 	private void CreateGuideTipJFDPlayer() {
 		curGuideTipJFDPlayer = Instantiate(guideTipJFDPlayer) as GameObject;
 		GameObject BuyJFDRobot = curGuideTipJFDPlayer.transform.FindChild("RenWu_JFD1").gameObject;
-		UIButton bJFDuButton = BuyJFDRobot.GetComponent<UIButton>();
-		bJFDuButton.scriptWithMethodToInvoke = this;
-		bJFDuButton.methodToInvoke = "EZJFDPlayer";
+		UIButton jfdButton = BuyJFDRobot.GetComponent<UIButton>();
+		jfdButton.scriptWithMethodToInvoke = this;
+		jfdButton.methodToInvoke = "EZJFDPlayer";
 	}
 	
 	private void EZClickJFD() {
