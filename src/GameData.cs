@@ -287,7 +287,7 @@ public class GameDataReader  {
     /// <returns></returns>
     public bool save(object obj, string path, Type clz)
     {
-        bool flag = true;
+        bool success = true;
 
         try
         {
@@ -311,11 +311,11 @@ public class GameDataReader  {
         {
             // Any failure in deleting, writing or serializing turns into false with a warning; the
             // writer is closed on that path too.
-            flag = false;
+            success = false;
             Debug.LogWarning(ex.Message);
         }
 
-        return flag;
+        return success;
     }
 
     /// <param name="objs">物件貯列表</param>
@@ -324,7 +324,7 @@ public class GameDataReader  {
     /// <returns></returns>
     public bool saveObjects(object[] objs, string path, Type clz)
     {
-        bool flag = true;
+        bool success = true;
 
         try
         {
@@ -348,11 +348,11 @@ public class GameDataReader  {
         }
         catch (Exception ex)
         {
-            flag = false;
+            success = false;
             Debug.LogWarning(ex.Message);
         }
 
-        return flag;
+        return success;
     }
 
     /// <param name="path	">檔案路徑</param>
@@ -428,7 +428,7 @@ public class GameDataReader  {
     /// <param name="sourcePath">被抄路徑 (包含檔名)(Resources)</param>
     public bool copyGameData(string targetPath, string sourcePath)
     {
-        bool flag = true;
+        bool success = true;
 
         try
         {
@@ -451,12 +451,12 @@ public class GameDataReader  {
         }
         catch (Exception ex)
         {
-            flag = false;
+            success = false;
             // This failure logs as an error, where the save and load methods only log warnings.
             Debug.LogError(ex.Message);
         }
 
-        return flag;
+        return success;
     }
 }
 #endregion
