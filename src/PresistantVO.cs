@@ -52,8 +52,8 @@ public class PresistantVO
 	/// <summary>
 	/// Passing true builds a new-game save; false leaves every array null.
 	/// </summary>
-	public PresistantVO(bool flag){
-		if (flag) {
+	public PresistantVO(bool isNewGame){
+		if (isNewGame) {
 			Achievements = new bool[1];
 			isJFDOpen000 = false;
 			isJFDOpen001 = false;
