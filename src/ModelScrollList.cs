@@ -30,30 +30,30 @@ public class ModelScrollList : MonoBehaviour {
     {        
         for(int i=0;i<itemNum;i++)
         {
-            GameObject temp=null;
+            GameObject kuang=null;
             // Even and odd rows alternate between the two frame prefabs.
             if(i%2==0)
             {
-                temp=((GameObject)Instantiate(kuangObj1));
+                kuang=((GameObject)Instantiate(kuangObj1));
             }
             else
             {
-                temp = ((GameObject)Instantiate(kuangObj2));
+                kuang = ((GameObject)Instantiate(kuangObj2));
             }
             
             if(isLock[i])
             {
                 // Darkens every direct child of a locked frame; each child needs a renderer.
-                for(int j=0;j<temp.transform.childCount;j++)
+                for(int j=0;j<kuang.transform.childCount;j++)
                 {
-                    temp.transform.GetChild(j).renderer.material.color = new Color(0.15f, 0.15f, 0.15f);
+                    kuang.transform.GetChild(j).renderer.material.color = new Color(0.15f, 0.15f, 0.15f);
                 }
             }
             else
             {
                 GameObject tempObj = ((GameObject)Instantiate(lingJiangObj));
-                tempObj.transform.position = temp.transform.position + new Vector3(1.15f, 2.3f, -3);
-                tempObj.transform.parent = temp.transform;
+                tempObj.transform.position = kuang.transform.position + new Vector3(1.15f, 2.3f, -3);
+                tempObj.transform.parent = kuang.transform;
                 UIButton tempBtn = tempObj.GetComponent<UIButton>();
                 tempBtn.scriptWithMethodToInvoke = this;
                 // Each claim button calls its own row's EZLingJiang handler.
@@ -62,33 +62,33 @@ public class ModelScrollList : MonoBehaviour {
                 GameObject tempObj1 = ((GameObject)Instantiate(fontObj));
                 SpriteText ss = tempObj1.GetComponent<SpriteText>();
                 ss.text = "123456";
-                tempObj1.transform.position = temp.transform.position + new Vector3(0, 2.3f, -3.5f);
-                tempObj1.transform.parent = temp.transform;
+                tempObj1.transform.position = kuang.transform.position + new Vector3(0, 2.3f, -3.5f);
+                tempObj1.transform.parent = kuang.transform;
 
                 // Levels 3, 2 and 1 pick the gold, silver and bronze cup prefabs; any other value
                 // adds no cup.
                 if (beiDengJi[i] == 3)
                 {
                     GameObject tempJinBeiObj = ((GameObject)Instantiate(jinBeiObject));
-                    tempJinBeiObj.transform.position = temp.transform.position + new Vector3(-1.28f, 2.35f, -3);
-                    tempJinBeiObj.transform.parent = temp.transform;
+                    tempJinBeiObj.transform.position = kuang.transform.position + new Vector3(-1.28f, 2.35f, -3);
+                    tempJinBeiObj.transform.parent = kuang.transform;
                 }
                 else if (beiDengJi[i] == 2)
                 {
                     GameObject tempYinBeiObj = ((GameObject)Instantiate(YinBeiObject));
-                    tempYinBeiObj.transform.position = temp.transform.position + new Vector3(-1.28f, 2.35f, -3);
-                    tempYinBeiObj.transform.parent = temp.transform;
+                    tempYinBeiObj.transform.position = kuang.transform.position + new Vector3(-1.28f, 2.35f, -3);
+                    tempYinBeiObj.transform.parent = kuang.transform;
                 }
                 else if (beiDengJi[i] == 1)
                 {
                     GameObject tempTongBeiObj = ((GameObject)Instantiate(TongBeiObject));
-                    tempTongBeiObj.transform.position = temp.transform.position + new Vector3(-1.28f, 2.35f, -3);
-                    tempTongBeiObj.transform.parent = temp.transform;
+                    tempTongBeiObj.transform.position = kuang.transform.position + new Vector3(-1.28f, 2.35f, -3);
+                    tempTongBeiObj.transform.parent = kuang.transform;
                 }
             }
 
             // Frames are added after decoration so their children move with them in the list.
-            list.AddItem(temp);
+            list.AddItem(kuang);
             
             
         }
