@@ -347,15 +347,15 @@ public class GlideEvents : MonoBehaviour {
 	/// branches.
 	/// </summary>
 	private void SpringbackKuang(int dir, float subValue, bool isSpeediness){
-		float springbackSpeed1 = 0f;
+		float springbackStep = 0f;
 		if(isSpeediness){
-			springbackSpeed1 = 0.0035f;
+			springbackStep = 0.0035f;
 		}else{
-			springbackSpeed1 = 0.0035f;
+			springbackStep = 0.0035f;
 		}
 		
 		if(isSpringback){
-			springbackSpeed -= springbackSpeed1;
+			springbackSpeed -= springbackStep;
 			transform.Translate(Vector3.right * dir * springbackSpeed);
 			if(springbackSpeed <= 0f){
 				tempSBSpeed -= 0.01f;
@@ -367,7 +367,7 @@ public class GlideEvents : MonoBehaviour {
 				springbackCount ++;
 			}
 		}else{
-			springbackSpeed += springbackSpeed1;
+			springbackSpeed += springbackStep;
 			transform.Translate(Vector3.right * dir * springbackSpeed);
 			if(springbackSpeed >= 0f){
 				tempSBSpeed -= 0.015f;
