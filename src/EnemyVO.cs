@@ -35,7 +35,7 @@ public class EnemyVO
 	public EnemyVO(string name,string id,int enType,string wpId,int hp,
 	               int speed, int scan, int atkArea, bool ai,int atk, 
 	               float atkRate, int drop, string dropItemId,int dropWp, int dropMoney , string textureId,
-	               int weapAct, float atkAniSpd, string fID ){
+	               int weapAct, float atkAniSpd, string prefabID ){
 		this.enName = name;
 		this.enID = id;
 		this.enType = enType;
@@ -54,6 +54,6 @@ public class EnemyVO
 		this.enTextureID = textureId;
 		this.enWeapAct = weapAct;
 		this.enAtkAniSpd = atkAniSpd;
-		this.enPrefadID = fID;
+		this.enPrefadID = prefabID;
 	}
 }	
