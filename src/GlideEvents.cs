@@ -207,8 +207,7 @@ public class GlideEvents : MonoBehaviour {
 				// x holds the snap target set in GetRayCollide and ClickMoveEnd; RR stops at x, RL
 				// at x - distance, LL at x, LR at x + distance.
 				if (transform.position.x >= x) {
-					Vector3 temp = new Vector3(x, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x, transform.position.y, transform.position.z);
 					// Each bounce starts at 0.04 and the move ends once SpringbackKuang has
 					// drained tempSBSpeed to zero or below.
 					tempSBSpeed = 0.04f;
@@ -231,8 +230,7 @@ public class GlideEvents : MonoBehaviour {
 
 				if(tempSBSpeed <= 0f){
 					isRRightMove = false;
-					Vector3 temp = new Vector3(x, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x, transform.position.y, transform.position.z);
 					isSpringbackRR = false;
 					// x is zeroed only after the row is pinned to its final slot, because the next
 					// grab recomputes it from the current position.
@@ -245,8 +243,7 @@ public class GlideEvents : MonoBehaviour {
 
 			if(!isSpringbackRL){
 				if (transform.position.x <= x - distance) {
-					Vector3 temp = new Vector3(x-distance, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x-distance, transform.position.y, transform.position.z);
 					tempSBSpeed = 0.04f;
 					springbackSpeed = tempSBSpeed;
 					isSpringback = true;
@@ -264,8 +261,7 @@ public class GlideEvents : MonoBehaviour {
 
 				if(tempSBSpeed <= 0f){
 					isRLeftMove = false;
-					Vector3 temp = new Vector3(x-distance, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x-distance, transform.position.y, transform.position.z);
 					isSpringbackRL = false;
 					x = 0;
 				}
@@ -274,8 +270,7 @@ public class GlideEvents : MonoBehaviour {
 			
 			if(!isSpringbackLL){
 				if (transform.position.x <= x) {
-					Vector3 temp = new Vector3(x, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x, transform.position.y, transform.position.z);
 					tempSBSpeed = 0.04f;
 					springbackSpeed = tempSBSpeed;
 					isSpringback = true;
@@ -297,8 +292,7 @@ public class GlideEvents : MonoBehaviour {
 
 				if(tempSBSpeed <= 0f){
 					isLLeftMove = false;
-					Vector3 temp = new Vector3(x, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x, transform.position.y, transform.position.z);
 					isSpringbackLL = false;
 
 					x = 0;
@@ -309,8 +303,7 @@ public class GlideEvents : MonoBehaviour {
 			
 			if(!isSpringbackLR){
 				if (transform.position.x >= x + distance) {
-					Vector3 temp = new Vector3(x+distance, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x+distance, transform.position.y, transform.position.z);
 					tempSBSpeed = 0.04f;
 					springbackSpeed = tempSBSpeed;
 					isSpringback = true;
@@ -328,8 +321,7 @@ public class GlideEvents : MonoBehaviour {
 
 				if(tempSBSpeed <= 0f){
 					isLRightMove = false;
-					Vector3 temp = new Vector3(x+distance, transform.position.y, transform.position.z);
-					transform.position = temp;
+					transform.position = new Vector3(x+distance, transform.position.y, transform.position.z);
 					isSpringbackLR = false;
 					x = 0;
 				}
@@ -1157,17 +1149,13 @@ public class GlideEvents : MonoBehaviour {
 	
 	private void SBCorrect(){
 		if (isRRightMove) {
-			Vector3 temp = new Vector3(x, transform.position.y, transform.position.z);
-			transform.position = temp;
+			transform.position = new Vector3(x, transform.position.y, transform.position.z);
 		}else if(isRLeftMove){
-			Vector3 temp = new Vector3(x-distance, transform.position.y, transform.position.z);
-			transform.position = temp;
+			transform.position = new Vector3(x-distance, transform.position.y, transform.position.z);
 		}else if(isLLeftMove){
-			Vector3 temp = new Vector3(x, transform.position.y, transform.position.z);
-			transform.position = temp;
+			transform.position = new Vector3(x, transform.position.y, transform.position.z);
 		}else if(isLRightMove){
-			Vector3 temp = new Vector3(x+distance, transform.position.y, transform.position.z);
-			transform.position = temp;
+			transform.position = new Vector3(x+distance, transform.position.y, transform.position.z);
 		}
 	}
 	
