@@ -2500,8 +2500,6 @@ public class SoldierBrain : Brain {
 	
 	private int zoomCount = 0;
 	
-	private static Dictionary<string, int> bg;
-	
 	private CameraFollow sf;
 	
 	/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -218,8 +217,6 @@ public class StoryBrain :Brain
 		private Dictionary<string, AudioClip> bossHurtSounds;
 
 		private TransparentCamera tc;
-
-		private static Dictionary<string, int> bh;
 
 		/// <summary>
 		/// Runs teardown only in gameMode 0. It restores the time scale, clears shared state and

@@ -117,7 +117,6 @@ public class UnlimitedBrain : Brain
     private Dictionary<string, AudioClip> bossCreateSounds;
     private Dictionary<string, AudioClip> bossHurtSounds;
     private int zoomCount = 0;
-    private static Dictionary<string, int> bi;
     /// <summary>
     /// clearParameters resets the statics for the next round; an exception there is only logged so
     /// the unload and collect still run.
