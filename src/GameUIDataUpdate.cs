@@ -839,7 +839,6 @@ public class GameUIDataUpdate : MonoBehaviour {
 		}
 	}
 	GameObject curUnlimitedTipLanguage;
-	int jjk;
 	/**
 	 * 创建无限提示文字，Boss提示显示时等待
 	 */
