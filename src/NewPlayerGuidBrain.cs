@@ -385,12 +385,12 @@ public class NewPlayerGuidBrain :StoryBrain {
 	
 	private GameObject createEnemy(Vector3 position, SetPoint spScript, int i, GameObject key, string enID, bool isHuge){
 		Quaternion rotation = new Quaternion(0,0,0,0);
-		GameObject enemy = (GameObject)(GameObject)Instantiate(key, position, rotation);//select appropriate prefab
-		EnemyControl ec = (EnemyControl)(EnemyControl)enemy.GetComponent("EnemyControl");
+		GameObject enemy = (GameObject)Instantiate(key, position, rotation);//select appropriate prefab
+		EnemyControl ec = (EnemyControl)enemy.GetComponent("EnemyControl");
 		ec.player = playerContainer;
 		GameObject enemyMesh =enemy.transform.FindChild("DiRen").gameObject;
 		GameObject enemyVision = enemy.transform.FindChild("DirenVision").gameObject;
-		EnemyVision ev = (EnemyVision)(EnemyVision)enemyVision.GetComponent("EnemyVision");
+		EnemyVision ev = (EnemyVision)enemyVision.GetComponent("EnemyVision");
 		ev.player = playerContainer;
 		ev.enemyMain  = enemy;
 		ev.enemyModel = enemyMesh;
