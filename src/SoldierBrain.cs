@@ -1234,7 +1234,7 @@ public class SoldierBrain : Brain {
 					// turn about Y.
 					boss.transform.rotation = new Quaternion(0,180,0,0);
 					
-					EnemyControl ec = (EnemyControl)(object)boss.GetComponent("EnemyControl");
+					EnemyControl ec = (EnemyControl)boss.GetComponent("EnemyControl");
 					ec.player = this.playerContainer;
 					
 					GameObject enemyVision = boss.transform.FindChild("DirenVision").gameObject;
@@ -1244,7 +1244,7 @@ public class SoldierBrain : Brain {
 						ec.SetIsUseRangeWeapon(true);
 					}
 					
-					EnemyVision ev = (EnemyVision)(object)enemyVision.GetComponent("EnemyVision");
+					EnemyVision ev = (EnemyVision)enemyVision.GetComponent("EnemyVision");
 					ev.player = this.playerContainer;
 					ev.enemyMain = boss;
 					ev.enemyModel = enemyModel;
@@ -1337,7 +1337,7 @@ public class SoldierBrain : Brain {
 		enemyObj.transform.parent = generalContainer.transform;
 		
 		
-		EnemyControl enemyControl = (EnemyControl)(object)enemyObj.GetComponent("EnemyControl");
+		EnemyControl enemyControl = (EnemyControl)enemyObj.GetComponent("EnemyControl");
 		enemyControl.player = this.playerContainer;
 		
 		GameObject enemyModel = enemyObj.transform.FindChild("DiRen").gameObject;
@@ -1345,7 +1345,7 @@ public class SoldierBrain : Brain {
 		GameObject enemyVision = enemyObj.transform.FindChild("DirenVision").gameObject;
 		
 		
-		EnemyVision ev = (EnemyVision)(object)enemyVision.GetComponent("EnemyVision");
+		EnemyVision ev = (EnemyVision)enemyVision.GetComponent("EnemyVision");
 		ev.player = this.playerContainer;
 		ev.enemyMain = enemyObj;
 		ev.enemyModel = enemyModel;
@@ -2514,7 +2514,7 @@ public class SoldierBrain : Brain {
 		
 		GameObject enemyVision = boss.transform.FindChild("DirenVision").gameObject;
 		
-		EnemyVision ev = (EnemyVision)(object)enemyVision.GetComponent("EnemyVision");
+		EnemyVision ev = (EnemyVision)enemyVision.GetComponent("EnemyVision");
 		
 		boss.transform.localScale = new Vector3(2f, 2f, 2f);
 		ev.distance = ev.distance * 2;
