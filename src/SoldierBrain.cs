@@ -644,7 +644,7 @@ public class SoldierBrain : Brain {
 				for(int i = 0; i < Brain.currentStage.stSoldierID.Length; i ++) {
 					
 					string enID = Brain.currentStage.stSoldierID[i];
-					EnemyVO enVO = GameData.enemies[enID] as EnemyVO;
+					EnemyVO enVO = GameData.enemies[enID];
 					
 					// The order of enPrefabs matches stSoldierID, because createEnemies uses the
 					// index from randomID into both lists.
@@ -662,7 +662,7 @@ public class SoldierBrain : Brain {
 				for(int i = 0; i < Brain.currentStage.stBossID.Length; i ++) {
 					
 					string bossID = Brain.currentStage.stBossID[i];
-					EnemyVO bossVO = GameData.enemies[bossID] as EnemyVO;
+					EnemyVO bossVO = GameData.enemies[bossID];
 					
 					// The order of bossPrefabs matches stBossID, because createBoss uses the same
 					// random index into both lists.
@@ -866,7 +866,7 @@ public class SoldierBrain : Brain {
 		
 		for(int i = 0; i < createEnemyPoint.Length; i ++) {
 			
-			SetPointVO spVO = Brain.currentStage.setPoint[i] as SetPointVO;
+			SetPointVO spVO = Brain.currentStage.setPoint[i];
 			
 			createEnemyPoint[i] = new Vector3(spVO.createX, spVO.createY, spVO.createZ);
 			
@@ -929,7 +929,7 @@ public class SoldierBrain : Brain {
 		
 		gameDataUpdate.init();
 		
-		ClothVO cloth = GameData.clothes[Brain.currentCharacter.clothID] as ClothVO;
+		ClothVO cloth = GameData.clothes[Brain.currentCharacter.clothID];
 		
 		gameDataUpdate.CreatePlayerIcon(this.getPlayerIcon(cloth.clothPrefabID));
 		
@@ -939,7 +939,7 @@ public class SoldierBrain : Brain {
 		
 		gameDataUpdate.PlayerLevelNum(int.Parse(lvString2));
 		
-		WeaponVO weapon = GameData.weapons[Brain.currentCharacter.weaponID] as WeaponVO;
+		WeaponVO weapon = GameData.weapons[Brain.currentCharacter.weaponID];
 		
 		string lvString = weapon.wpName.Substring(weapon.wpName.Length - 1);
 		
@@ -1065,7 +1065,7 @@ public class SoldierBrain : Brain {
 								// stage without boss IDs always gets soldiers.
 								if(this.nowBossCount + 1 >= this.bossModeChangeCount || Brain.currentStage.stBossID.Length == 0) {
 									
-									EnemyVO	evo = GameData.enemies[enVOId] as EnemyVO;
+									EnemyVO	evo = GameData.enemies[enVOId];
 									GameObject currentEnemy = this.enPrefabs[indexOfEvo];
 									Texture enTex = null;
 									
@@ -1219,7 +1219,7 @@ public class SoldierBrain : Brain {
 						rdResult = Brain.currentStage.stBossID.Length - 1;
 					}
 					string key = Brain.currentStage.stBossID[rdResult];
-					EnemyVO evo = GameData.enemies[key] as EnemyVO;
+					EnemyVO evo = GameData.enemies[key];
 					
 					GameObject boss = UnityEngine.Object.Instantiate(bossPrefabs[rdResult]) as GameObject;
 					
@@ -1389,7 +1389,7 @@ public class SoldierBrain : Brain {
 			
 		}
 		
-		EnemyVO evo = GameData.enemies[enID] as EnemyVO;
+		EnemyVO evo = GameData.enemies[enID];
                    
 		if(flagB) {
 			enemyControl.initAttackSystem((int)(evo.enHp * (1.0f + this.upgradePow)), (int)(evo.enHp * (1.0f + this.upgradePow)), (int)evo.enAtkRate, evo.enAtkAniSpd, 
@@ -1465,7 +1465,7 @@ public class SoldierBrain : Brain {
 		
 		Brain.currentCharacter.weaponID = newDefaultWpID;
 		
-		WeaponVO wpData = GameData.weapons[Brain.currentCharacter.weaponID] as WeaponVO;
+		WeaponVO wpData = GameData.weapons[Brain.currentCharacter.weaponID];
 		
 		GameObject weapon = (GameObject)(Instantiate(Resources.Load("Weapon/" + wpData.weaponPrefabID)));
 		
@@ -1849,7 +1849,7 @@ public class SoldierBrain : Brain {
 		
 		if(!"".Equals(enID)) {
 			
-			EnemyVO evoT = GameData.enemies[enID] as EnemyVO;
+			EnemyVO evoT = GameData.enemies[enID];
 			
 			string weaponID = evoT.enWeapID;
 			
@@ -1919,7 +1919,7 @@ public class SoldierBrain : Brain {
 		
 		if(!"".Equals(enID)) {
 			
-			EnemyVO evoT = GameData.enemies[enID] as EnemyVO;
+			EnemyVO evoT = GameData.enemies[enID];
 			
 			string itemID = evoT.enDropItemID;
 			
@@ -1961,7 +1961,7 @@ public class SoldierBrain : Brain {
 	/// </summary>
 	public void resetDefaultWeapon() {
 		
-		WeaponVO wVO = GameData.weapons[newDefaultWpID] as WeaponVO;
+		WeaponVO wVO = GameData.weapons[newDefaultWpID];
 		
 		GameObject weapon = Instantiate(Resources.Load("Weapon/" + wVO.weaponPrefabID)) as GameObject;
 		weapon.collider.enabled = true;
@@ -2021,7 +2021,7 @@ public class SoldierBrain : Brain {
 		
 		Brain.currentCharacter.weaponID = wpID;
 		
-		WeaponVO wpData = GameData.weapons[Brain.currentCharacter.weaponID] as WeaponVO;
+		WeaponVO wpData = GameData.weapons[Brain.currentCharacter.weaponID];
 		
 		weapObj.transform.parent = this.getModelRightHandWeap(p);
 		weapObj.transform.localPosition = new Vector3(0, 0, 0);
@@ -2204,7 +2204,7 @@ public class SoldierBrain : Brain {
 		dropWeapons.RemoveAt(indexOf);
 		
 		
-		WeaponVO wpData = GameData.weapons[Brain.currentCharacter.weaponID] as WeaponVO;
+		WeaponVO wpData = GameData.weapons[Brain.currentCharacter.weaponID];
 		
 		weapObj.transform.parent = this.getModelRightHandWeap(p);
 		weapObj.transform.localPosition = new Vector3(0, 0, 0);
@@ -3157,7 +3157,7 @@ public class SoldierBrain : Brain {
 	/// </summary>
 	public void computeStarCount(GameObject en, string enId) {
 		
-		EnemyVO evo = GameData.enemies[enId] as EnemyVO;
+		EnemyVO evo = GameData.enemies[enId];
 		
 		if(evo.enType == 0) {
 			
