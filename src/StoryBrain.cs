@@ -1080,7 +1080,7 @@ public class StoryBrain :Brain
 				p.tag = "Player";
 
 				Transform headContainer = p.transform.FindChild ("Bip01").FindChild ("Bip01 Pelvis").FindChild ("Bip01 Spine");
-				((GameObject)headContainer.gameObject).renderer.material.mainTexture = Resources.Load ("Texture/" + clothVO.clothTextureID)as Texture;
+				headContainer.gameObject.renderer.material.mainTexture = Resources.Load ("Texture/" + clothVO.clothTextureID)as Texture;
 			
 				this.p = p;
 			
@@ -1395,8 +1395,8 @@ public class StoryBrain :Brain
 				string effectID = getItemEffID (ic.itemName);
 				
 				string shiquID = "EFF_Item_ShiQu";
-				GameObject sciqr = (GameObject)Resources.Load ("ItemEff/" + shiquID) as GameObject;
-				GameObject sc = (GameObject)Instantiate (sciqr) as GameObject;
+				GameObject sciqr = (GameObject)Resources.Load ("ItemEff/" + shiquID);
+				GameObject sc = (GameObject)Instantiate (sciqr);
 				Transform objt = getModelFoot (p);
 				sc.transform.parent = objt;
 				sc.transform.localPosition = new Vector3 (0, 0, 0);
@@ -1405,7 +1405,7 @@ public class StoryBrain :Brain
 					// While the stage-clear invincibility effect is shown, a picked-up item05 adds
 					// no second invincibility effect.
 					if (!("item05".Equals (ic.itemName) && isSetGodPowerEff)) {
-						GameObject effObject = (GameObject)Resources.Load ("ItemEff/" + effectID) as GameObject;
+						GameObject effObject = (GameObject)Resources.Load ("ItemEff/" + effectID);
 						// If the item's effect resource is missing, the item is destroyed without
 						// applying its stat change.
 						if (effObject == null) {
@@ -1415,7 +1415,7 @@ public class StoryBrain :Brain
 						if ("item05".Equals (ic.itemName)) {
 							removeGodEff ();
 						}
-						GameObject eff = (GameObject)Instantiate (effObject) as GameObject;
+						GameObject eff = (GameObject)Instantiate (effObject);
 						eff.transform.parent = objt;
 						eff.transform.localPosition = new Vector3 (0, 0, 0);
 						eff.transform.localRotation = new Quaternion (0, 0, 0, 0);
@@ -1887,8 +1887,8 @@ public class StoryBrain :Brain
 			gamePlayTime = Brain.currentStage.stTime;
 			pcScript.reborn();
 			removeGodEff();
-			GameObject type2 = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi") as GameObject;
-			GameObject makeEff = (GameObject)Instantiate (type2) as GameObject;
+			GameObject type2 = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi");
+			GameObject makeEff = (GameObject)Instantiate (type2);
 			makeEff.transform.parent = getModelFoot(p);
 			makeEff.transform.localPosition = new Vector3 (0, 0, 0);
 			makeEff.transform.localRotation = new Quaternion (0, 0, 0, 0);
@@ -2667,7 +2667,7 @@ public class StoryBrain :Brain
 			}
 			yield return new WaitForSeconds(2.5f);
 			GameObject obj =  GameObject.Find ("UI");
-			GameUIEvents guiEvents = obj.GetComponent<GameUIEvents>() as GameUIEvents;
+			GameUIEvents guiEvents = obj.GetComponent<GameUIEvents>();
 			guiEvents.clearVCS();
 			if(!GameData.userData.isPassGuideGame){
 				EndInitializeData.isGuide = true;
@@ -2755,7 +2755,7 @@ private void removeGodEff ()
 	Transform enVision = getModelFoot (p);
 	Transform eff = enVision.FindChild (type);
 	if (eff != null) {
-		GameObject go = ((GameObject)eff.gameObject);
+		GameObject go = eff.gameObject;
 		if (go != null) {
 		Destroy (go);
 		}
@@ -2769,8 +2769,8 @@ private void removeGodEff ()
 /// </summary>
 private void setGodEff(){
 	if(!isSetGodPowerEff){
-		GameObject type2 = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi") as GameObject;
-		GameObject eff2 = (GameObject)Instantiate (type2) as GameObject;
+		GameObject type2 = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi");
+		GameObject eff2 = (GameObject)Instantiate (type2);
 		eff2.transform.parent = getModelFoot(p);
 		eff2.transform.localPosition = new Vector3 (0, 0, 0);
 		eff2.transform.localRotation = new Quaternion (0, 0, 0, 0);
