@@ -154,12 +154,12 @@ public class GameUIEvents : MonoBehaviour
 	public void KeyPress() {
 		foreach (GameObject vControl in vControls) {
 			if (vControl.GetComponent("VCButtonEzgui") != null) {
-				VCButtonEzgui vc = (VCButtonEzgui)(vControl.GetComponent("VCButtonEzgui") as VCButtonEzgui);
+				VCButtonEzgui vc = vControl.GetComponent("VCButtonEzgui") as VCButtonEzgui;
 				vc.clearVcName();
 			}
 			
 			if (vControl.GetComponent("VCAnalogJoystickEzgui") != null) {
-				VCAnalogJoystickEzgui vc = (VCAnalogJoystickEzgui)(vControl.GetComponent("VCAnalogJoystickEzgui") as VCAnalogJoystickEzgui);
+				VCAnalogJoystickEzgui vc = vControl.GetComponent("VCAnalogJoystickEzgui") as VCAnalogJoystickEzgui;
 				vc.clearVcName();
 			}
 			Destroy(vControl);
@@ -171,12 +171,12 @@ public class GameUIEvents : MonoBehaviour
 	public void KeyPress(string sceneName) {
 		foreach (GameObject vControl in vControls) {
 			if (vControl.GetComponent("VCButtonEzgui") != null) {
-				VCButtonEzgui vc = (VCButtonEzgui)(vControl.GetComponent("VCButtonEzgui") as VCButtonEzgui);
+				VCButtonEzgui vc = vControl.GetComponent("VCButtonEzgui") as VCButtonEzgui;
 				vc.clearVcName();
 			}
 			
 			if (vControl.GetComponent("VCAnalogJoystickEzgui") != null) {
-				VCAnalogJoystickEzgui vc = (VCAnalogJoystickEzgui)(vControl.GetComponent("VCAnalogJoystickEzgui") as VCAnalogJoystickEzgui);
+				VCAnalogJoystickEzgui vc = vControl.GetComponent("VCAnalogJoystickEzgui") as VCAnalogJoystickEzgui;
 				vc.clearVcName();
 			}
 			Destroy(vControl);
@@ -192,12 +192,12 @@ public class GameUIEvents : MonoBehaviour
 	public void clearVCS() {
 		foreach (GameObject vControl in vControls) {
 			if (vControl.GetComponent("VCButtonEzgui") != null) {
-				VCButtonEzgui vc = (VCButtonEzgui)(vControl.GetComponent("VCButtonEzgui") as VCButtonEzgui);
+				VCButtonEzgui vc = vControl.GetComponent("VCButtonEzgui") as VCButtonEzgui;
 				vc.clearVcName();
 			}
 			
 			if (vControl.GetComponent("VCAnalogJoystickEzgui") != null) {
-				VCAnalogJoystickEzgui vc = (VCAnalogJoystickEzgui)(vControl.GetComponent("VCAnalogJoystickEzgui") as VCAnalogJoystickEzgui);
+				VCAnalogJoystickEzgui vc = vControl.GetComponent("VCAnalogJoystickEzgui") as VCAnalogJoystickEzgui;
 				vc.clearVcName();
 			}
 			Destroy(vControl);
