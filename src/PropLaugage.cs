@@ -64,7 +64,7 @@ public class PropLaugage : MonoBehaviour
 		
 		// Only label 3 watches the weapon, removing itself once the weapon is in hand.
 		if (laugageId == 3) {
-			pScript = (PlayerWeapon)model.GetComponent("PlayerWeapon") as PlayerWeapon;
+			pScript = model.GetComponent("PlayerWeapon") as PlayerWeapon;
 		}
 	}
 	
@@ -122,7 +122,7 @@ public class PropLaugage : MonoBehaviour
 		// Destroying a label advances the new-player guide when it is at step 3 or 5; this assumes
 		// a "Brain" object with that component.
 		GameObject gameObject1 = GameObject.Find("Brain");
-		NewPlayerGuidBrain newPlayerGuidBrain = (NewPlayerGuidBrain)gameObject1.GetComponent("NewPlayerGuidBrain") as NewPlayerGuidBrain;
+		NewPlayerGuidBrain newPlayerGuidBrain = gameObject1.GetComponent("NewPlayerGuidBrain") as NewPlayerGuidBrain;
 		if (newPlayerGuidBrain.guideStep == 3 || newPlayerGuidBrain.guideStep == 5) {
 			newPlayerGuidBrain.nextStep();
 		}
