@@ -121,8 +121,8 @@ public class PropLaugage : MonoBehaviour
 	{
 		// Destroying a label advances the new-player guide when it is at step 3 or 5; this assumes
 		// a "Brain" object with that component.
-		GameObject gameObject1 = GameObject.Find("Brain");
-		NewPlayerGuidBrain newPlayerGuidBrain = gameObject1.GetComponent("NewPlayerGuidBrain") as NewPlayerGuidBrain;
+		GameObject brainObj = GameObject.Find("Brain");
+		NewPlayerGuidBrain newPlayerGuidBrain = brainObj.GetComponent("NewPlayerGuidBrain") as NewPlayerGuidBrain;
 		if (newPlayerGuidBrain.guideStep == 3 || newPlayerGuidBrain.guideStep == 5) {
 			newPlayerGuidBrain.nextStep();
 		}
