@@ -39,13 +39,13 @@ public class PlayerFollow : MonoBehaviour
 	{
 		transform.rotation = Quaternion.Euler(0, 0, 0);
 
-		Vector3 vector3 = camera3D.WorldToScreenPoint(model.transform.position);
+		Vector3 screenPos = camera3D.WorldToScreenPoint(model.transform.position);
 		// Negative z means the model is behind the camera, so the label stays where it was.
-		if (vector3.z < 0) {
+		if (screenPos.z < 0) {
 			return;
 		}
 		
-		Vector2 point = vector3;
+		Vector2 point = screenPos;
 		point.x *= rate;
 		point.y *= rate;
 		point.x += UI.transform.position.x - screenW / 2 * rate;

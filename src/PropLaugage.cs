@@ -74,12 +74,12 @@ public class PropLaugage : MonoBehaviour
 		
 		transform.rotation = Quaternion.Euler(0, 0, 0);
 
-		Vector3 vector3 = camera3D.WorldToScreenPoint(model.transform.position);
-		if (vector3.z < 0) {
+		Vector3 screenPos = camera3D.WorldToScreenPoint(model.transform.position);
+		if (screenPos.z < 0) {
 			return;
 		}
 		
-		Vector2 point = vector3;
+		Vector2 point = screenPos;
 		point.x *= rate;
 		point.y *= rate;
 		point.x += UI.transform.position.x - screenW / 2 * rate;

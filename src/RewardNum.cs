@@ -44,12 +44,12 @@ public class RewardNum : MonoBehaviour
 		transform.rotation = Quaternion.Euler(0, 0, 0);
 
 		// Positioned once at spawn; afterwards it only drifts up, not following the model.
-		Vector3 vector3 = camera3D.WorldToScreenPoint(model.transform.position);
-		if (vector3.z < 0) {
+		Vector3 screenPos = camera3D.WorldToScreenPoint(model.transform.position);
+		if (screenPos.z < 0) {
 			return;
 		}
 		
-		Vector2 point = vector3;
+		Vector2 point = screenPos;
 		point.x *= rate;
 		point.y *= rate;
 		point.x += UI.transform.position.x - screenW / 2 * rate;
