@@ -137,7 +137,7 @@ public class BossHp : MonoBehaviour {
 		}
 		
 		//使用归一化坐标系计算compass玩家图片需要移动的距离
-		Vector2 temp = (Vector2)target;
+		Vector2 temp = target;
 		temp.x *= rate;
 		temp.y *= rate;
 		
