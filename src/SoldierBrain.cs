@@ -1476,8 +1476,7 @@ public class SoldierBrain : Brain {
 		w = weapon;
 		w.collider.enabled = true;
 		
-		Transform temp = weapon.transform.FindChild("EFF_Weap_01");
-		wEff01 = temp;
+		wEff01 = weapon.transform.FindChild("EFF_Weap_01");
 		if(GameData.weapons[wpData.wpID].weaponEffect != null && !"".Equals(GameData.weapons[wpData.wpID].weaponEffect)) {
 			
 			GameObject effect = Instantiate(weaponEffs[GameData.weapons[wpData.wpID].weaponEffect]) as GameObject;
@@ -1577,8 +1576,7 @@ public class SoldierBrain : Brain {
 				
 				GameObject effect = Instantiate(weaponEffs[GameData.weapons[wpData.wpID].weaponEffect + "-L"]) as GameObject;
 				
-				Transform temp2 = weapon2.transform.FindChild("EFF_Weap_01");
-				wEff01_2 = temp2;
+				wEff01_2 = weapon2.transform.FindChild("EFF_Weap_01");
 				
 				effect.transform.parent = wEff01_2;
 				effect.transform.localPosition = new Vector3(0, 0, 0);
@@ -1718,9 +1716,7 @@ public class SoldierBrain : Brain {
 		
 		GameObject tailEffect = Instantiate(weaponTails) as GameObject;
 		
-		Transform temp = wEff01;
-		
-		tailEffect.transform.parent = temp;
+		tailEffect.transform.parent = wEff01;
 		tailEffect.transform.localPosition = new Vector3(0, 0, 0);
 		tailEffect.transform.localRotation = new Quaternion(0, 0, 0, 0);
 		
@@ -1730,9 +1726,7 @@ public class SoldierBrain : Brain {
 			
 			GameObject tailEffect2 = Instantiate(weaponTails2) as GameObject;
 			
-			Transform temp2 = wEff01_2;
-			
-			tailEffect2.transform.parent = temp2;
+			tailEffect2.transform.parent = wEff01_2;
 			tailEffect2.transform.localPosition = new Vector3(0, 0, 0);
 			tailEffect2.transform.localRotation = new Quaternion(0, 0, 0, 0);
 		}
@@ -2030,8 +2024,7 @@ public class SoldierBrain : Brain {
 		w = weapObj;
 		w.collider.enabled = true;
 		
-		Transform temp = weapObj.transform.FindChild("EFF_Weap_01");
-		wEff01 = temp;
+		wEff01 = weapObj.transform.FindChild("EFF_Weap_01");
 		
 		
 		if(wpData.weaponEffect != null && !"".Equals(wpData.weaponEffect)) {
@@ -2120,8 +2113,7 @@ public class SoldierBrain : Brain {
 				
 				GameObject effect = Instantiate(weaponEffs[GameData.weapons[wpData.wpID].weaponEffect + "-L"]) as GameObject;
 				
-				Transform temp2 = weapon2.transform.FindChild("EFF_Weap_01");
-				wEff01_2 = temp2;
+				wEff01_2 = weapon2.transform.FindChild("EFF_Weap_01");
 				
 				effect.transform.parent = wEff01_2;
 				effect.transform.localPosition = new Vector3(0, 0, 0);
@@ -2315,8 +2307,7 @@ public class SoldierBrain : Brain {
 				
 				GameObject effect = Instantiate(weaponEffs[GameData.weapons[wpData.wpID].weaponEffect + "-L"]) as GameObject;
 				
-				Transform temp2 = weapon2.transform.FindChild("EFF_Weap_01");
-				wEff01_2 = temp2;
+				wEff01_2 = weapon2.transform.FindChild("EFF_Weap_01");
 				
 				effect.transform.parent = wEff01_2;
 				effect.transform.localPosition = new Vector3(0, 0, 0);
