@@ -84,8 +84,7 @@ public class TargetEvents : MonoBehaviour {
             // scene.
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
             Debug.Log("GameData.userData.curCloth::" + GameData.userData.curCloth);
-            CharacterVO tempC = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
-            Brain.currentCharacter = tempC;
+            Brain.currentCharacter = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
             Application.LoadLevel("Demo");
         }
         if (isClickRefresh)
@@ -101,8 +100,7 @@ public class TargetEvents : MonoBehaviour {
         {
             isClickKaiShi = false;
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
-            CharacterVO tempC = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
-            Brain.currentCharacter = tempC;
+            Brain.currentCharacter = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
             Application.LoadLevel("Demo");
         }
     }
