@@ -524,8 +524,7 @@ public class EnemyControl : MonoBehaviour {
 	public void Damage(int damage)
 	{
 		// No floor at zero; hp can go negative and CheckDie treats it as dead.
-		int preHp = hp - damage;
-		SetHp(preHp);
+		SetHp(hp - damage);
 		SetGodTime(30);
 		// When the hit is lethal CheckDie has already switched to Die, so the hurt animation is
 		// skipped.
@@ -535,8 +534,7 @@ public class EnemyControl : MonoBehaviour {
 	
 	public void FullDamage(int damage)
 	{
-		int preHp = hp - damage;
-		SetHp(preHp);
+		SetHp(hp - damage);
 		SetGodTime(30);
 		if(!CheckDie())
 		ChangeState((int)enemyStateEnum.FullHurt);//check attack way and use relevant animation
@@ -550,8 +548,7 @@ public class EnemyControl : MonoBehaviour {
 	{
 		// Knock-up damage goes straight to Fly without a death check. Death is checked only after
 		// Fly ends, because CheckDie skips the Fly state.
-		int preHp = this.hp - hp;
-		SetHp(preHp);
+		SetHp(this.hp - hp);
 		// Longer invulnerability than a normal hit (100 against 30 ticks) covers the time spent in
 		// the air.
 		SetGodTime(100);
