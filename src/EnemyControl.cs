@@ -4,8 +4,7 @@ using System.Collections;
 public class EnemyControl : MonoBehaviour {		
 
 	/// <summary>
-	/// The numbers match the cases in Update, ChangeState and EnemyVision, which compare raw ints,
-	/// so they must not be renumbered.
+	/// EnemyWeapon compares GetState() with the raw ints, so they must not be renumbered.
 	/// </summary>
 	public enum enemyStateEnum
 	{
@@ -91,7 +90,7 @@ public class EnemyControl : MonoBehaviour {
 	public void init(Vector3 backPoint, int status)
 	{
 		SetBackPoint(backPoint);
-		SetState(0);//(int)enemyStateEnum.Move
+		SetState((int)enemyStateEnum.Move);
 	}
 	
 	public void initAttackSystem(int maxHp, int hp, float ackRate, float atkAniSpeed, int speed, int damage)
@@ -136,31 +135,31 @@ public class EnemyControl : MonoBehaviour {
 		CheckDie();
 		switch(enemyState)
 		{
-			case 0:
+			case (int)enemyStateEnum.Move:
 				MoveBehavior();
 				break;
-			case 1:
+			case (int)enemyStateEnum.Attack:
                 AttackBehavior();
 				break;
-			case 2:
+			case (int)enemyStateEnum.Hurt:
 				HurtBehavior();
 				break;
-			case 3:
+			case (int)enemyStateEnum.Die:
 				DieBehavior();
 				break;
-			case 4:
+			case (int)enemyStateEnum.Fly:
 				FlyBehavior();
 				break;
-			case 5:
+			case (int)enemyStateEnum.Idle:
 				IdleBehavior();
 				break;
-			case 6:
+			case (int)enemyStateEnum.Patrol:
 				PatrolBehavior();
 				break;
-            case 7:
+            case (int)enemyStateEnum.Monitor:
                 MonitorBehavior();
                 break;
-			case 8:
+			case (int)enemyStateEnum.FullHurt:
 				FullHurtBehavior();
 				break;
 			default:
@@ -443,10 +442,10 @@ public class EnemyControl : MonoBehaviour {
 			return;
         switch (state)
         {
-            case 0://move 移动状态
+            case (int)enemyStateEnum.Move://move 移动状态
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
 				break;
-            case 1://attack  攻击状态
+            case (int)enemyStateEnum.Attack://attack  攻击状态
                 rigidbody.velocity = Vector3.zero;
                 eNav.Stop();
                 // Freezing Y keeps the stopped body from sliding or falling while it attacks, is
@@ -463,7 +462,7 @@ public class EnemyControl : MonoBehaviour {
                 preState = GetState();
 
                 break;
-            case 2://hurt  受伤状态
+            case (int)enemyStateEnum.Hurt://hurt  受伤状态
                 rigidbody.velocity = Vector3.zero;
                 eNav.Stop();
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation
@@ -472,7 +471,7 @@ public class EnemyControl : MonoBehaviour {
                 enemyModel.animation.Play(enemyHurtAni);//播放受伤动画 
                 enemyModel.animation.wrapMode = WrapMode.Once;
                 break;
-            case 3://die 死亡状态
+            case (int)enemyStateEnum.Die://die 死亡状态
                 rigidbody.velocity = Vector3.zero;
                 eNav.Stop();
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation
@@ -484,7 +483,7 @@ public class EnemyControl : MonoBehaviour {
                 // CheckDie skips enemies that are already in Die.
                 bScript.enemyDie(this.gameObject);//调用Brain的enemyDie函数 
                 break;
-            case 4://fly 被击飞状态
+            case (int)enemyStateEnum.Fly://fly 被击飞状态
                 rigidbody.velocity = Vector3.zero;
                 eNav.Stop();
                 // Lets FlyBehavior start one Flying coroutine for this launch.
@@ -496,18 +495,18 @@ public class EnemyControl : MonoBehaviour {
                 // Y is left unfrozen so the upward impulse can lift the body.
                 rigidbody.AddForce(Vector3.up * 15000);
                 break;
-            case 5://idle  空闲状态
+            case (int)enemyStateEnum.Idle://idle  空闲状态
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
                 break;
-            case 6://patrol  巡逻状态
+            case (int)enemyStateEnum.Patrol://patrol  巡逻状态
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
                 isBackToPoint = true;//判断是否返回原点
                 break;
-            case 7://monitor 监视状态
+            case (int)enemyStateEnum.Monitor://monitor 监视状态
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
                 monitorCount = 300;
                 break;
-            case 8://全身受伤
+            case (int)enemyStateEnum.FullHurt://全身受伤
                 rigidbody.velocity = Vector3.zero;
                 eNav.Stop();
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation

@@ -21,7 +21,7 @@ public class EnemyVision : MonoBehaviour {
 		// Only Move is acted on, so the state check inside that case can never be true.
 		switch(eScript.GetState())
 		{
-			case 0://Move
+			case (int)EnemyControl.enemyStateEnum.Move:
 				if(eScript.GetState() == (int)EnemyControl.enemyStateEnum.Hurt ||
 					eScript.GetState() == (int)EnemyControl.enemyStateEnum.Fly)
 					return;
@@ -32,15 +32,15 @@ public class EnemyVision : MonoBehaviour {
                     eScript.ChangeState((int)EnemyControl.enemyStateEnum.Attack);
                 }
 				break;
-			case 1://Attack
+			case (int)EnemyControl.enemyStateEnum.Attack:
 				break;
-			case 2://Hurt
+			case (int)EnemyControl.enemyStateEnum.Hurt:
 				return;
-			case 3://Die
+			case (int)EnemyControl.enemyStateEnum.Die:
 				return;
-			case 5://Idle
+			case (int)EnemyControl.enemyStateEnum.Idle:
 				break;
-			case 7://Monitor
+			case (int)EnemyControl.enemyStateEnum.Monitor:
 				break;
 			default:
 				return;

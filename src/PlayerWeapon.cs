@@ -322,7 +322,7 @@ public class PlayerWeapon : MonoBehaviour {
 			EnemyControl eScript = other.gameObject.GetComponent("EnemyControl") as EnemyControl;
 			
 			//死亡 和 BOSS 摇摆动作 不减少血
-			if(eScript.GetState() == 3 || eScript.GetState() == 4){
+			if(eScript.GetState() == (int)EnemyControl.enemyStateEnum.Die || eScript.GetState() == (int)EnemyControl.enemyStateEnum.Fly){
 				return;
 			}
 			
@@ -355,7 +355,7 @@ public class PlayerWeapon : MonoBehaviour {
 			EnemyControl eScript = other.gameObject.GetComponent("EnemyControl") as EnemyControl;
 			
 			//死亡 和 BOSS 摇摆动作 不减少血
-			if(eScript.GetState() == 2 || eScript.GetState() == 3 || eScript.GetState() == 4){
+			if(eScript.GetState() == (int)EnemyControl.enemyStateEnum.Hurt || eScript.GetState() == (int)EnemyControl.enemyStateEnum.Die || eScript.GetState() == (int)EnemyControl.enemyStateEnum.Fly){
 				return;
 			}
 			

@@ -40,9 +40,9 @@ public class Skill_01 : MonoBehaviour {
 		//被打物体有Enemy的Tag并且有EnemyControl的script
 		if(other.gameObject.CompareTag("Enemy") && other.gameObject.GetComponent("EnemyControl") != null){
 			EnemyControl eScript = other.gameObject.GetComponent("EnemyControl") as EnemyControl;
-			// No hit effect for enemies in states 2, 3 or 4, but damage below is still applied to
+			// No hit effect for hurt, dead or flying enemies, but damage below is still applied to
 			// them.
-			if(eScript.GetState() != 3 && eScript.GetState() != 4 && eScript.GetState() != 2){
+			if(eScript.GetState() != (int)EnemyControl.enemyStateEnum.Die && eScript.GetState() != (int)EnemyControl.enemyStateEnum.Fly && eScript.GetState() != (int)EnemyControl.enemyStateEnum.Hurt){
 				Vector3 hitEffectPos = new Vector3(other.transform.position.x,other.transform.position.y + 28,other.transform.position.z);
 				GameObject hitEffectObj = (GameObject)Instantiate(hitEff,hitEffectPos,other.transform.rotation);
 				
