@@ -8,9 +8,6 @@ using UnityEngine;
 /// </summary>
 public class PlayerControl : MonoBehaviour {
 
-	/// <summary>
-	/// PlayerWeapon and the brains compare GetState() with these raw ints.
-	/// </summary>
 	public enum playerStateEnum
 	{
 		Move = 0,
@@ -227,16 +224,16 @@ public class PlayerControl : MonoBehaviour {
 		Recover();
 		switch(playerState)
 		{
-			case 0:
+			case (int)playerStateEnum.Move:
 				MoveBehavior();
 				break;
-			case 1:
+			case (int)playerStateEnum.Attack:
 				AttackBehavior();
 				break;
-			case 3:
+			case (int)playerStateEnum.Skill:
 				SkillBehavior();
 				break;
-			case 4:
+			case (int)playerStateEnum.Hurt:
 				HurtBehavior();
 				break;
 		}
@@ -268,7 +265,7 @@ public class PlayerControl : MonoBehaviour {
 		playerState = state;
 		switch(state)
 		{
-			case 1://attack 攻击
+			case (int)playerStateEnum.Attack://attack 攻击
 				isCombo = false;
 				isShooted = false;
 				SetWalkEff(false);
@@ -277,20 +274,20 @@ public class PlayerControl : MonoBehaviour {
 				brain.showTail();
 				brain.showAttEffect(hit - 1);
 				break;
-			case 2://die 死亡
+			case (int)playerStateEnum.Die://die 死亡
 				SetWalkEff(false);
 				model.animation.Play(playerDieAni, PlayMode.StopAll);
 				model.animation.wrapMode = WrapMode.Once;
 				// The brain is told once, at the switch to Die; Hurt ignores a dead hero.
 				brain.playerDie();
 				break;
-			case 3://super skill 大招
+			case (int)playerStateEnum.Skill://super skill 大招
 				SetWalkEff(false);
 				model.animation.Play(playerSkillAni, PlayMode.StopAll);
 				model.animation.wrapMode = WrapMode.Once;
 				brain.setWeaponEnable(false);
 				break;
-			case 4://hurt 受伤
+			case (int)playerStateEnum.Hurt://hurt 受伤
 				SetWalkEff(false);
 				model.animation.Play(playerHurtAni, PlayMode.StopAll);
 				model.animation.wrapMode = WrapMode.Once;

@@ -266,18 +266,18 @@ public class PlayerWeapon : MonoBehaviour {
 		//判断当前武器状态
 		switch(pcScript.GetState()){
 		//待机状态
-		case 0:
+		case (int)PlayerControl.playerStateEnum.Move:
 			break;
 		//攻击状态
-		case 1:
+		case (int)PlayerControl.playerStateEnum.Attack:
 			//攻击
 			AttackBehaviorForTriggerEnter(other);
 			break;
 		//死亡
-		case 2:
+		case (int)PlayerControl.playerStateEnum.Die:
 			break;
 		//技能
-		case 3:
+		case (int)PlayerControl.playerStateEnum.Skill:
 			break;
 		}
 	}
@@ -287,7 +287,7 @@ public class PlayerWeapon : MonoBehaviour {
 		//如果没拿起
 		if(!GetIsInHand()){
 			//判断碰到的物体是不是玩家，从而是否开始 捡起
-			if(other.gameObject.CompareTag("Player") && pcScript.GetState() == 0){
+			if(other.gameObject.CompareTag("Player") && pcScript.GetState() == (int)PlayerControl.playerStateEnum.Move){
 				//获得Brain的脚本
 				Brain br = brain.GetComponent<Brain>();
 				//武器换用
@@ -297,17 +297,17 @@ public class PlayerWeapon : MonoBehaviour {
 			//判断当前武器状态
 			switch(pcScript.GetState()){
 			//待机状态
-			case 0:
+			case (int)PlayerControl.playerStateEnum.Move:
 				break;
 			//攻击状态
-			case 1:
+			case (int)PlayerControl.playerStateEnum.Attack:
 				//攻击
 				AttackBehaviorForTriggerStay(other);
 				break;
 			//死亡
-			case 2:
+			case (int)PlayerControl.playerStateEnum.Die:
 				break;
-			case 3:
+			case (int)PlayerControl.playerStateEnum.Skill:
 				break;
 				
 				

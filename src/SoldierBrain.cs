@@ -3457,7 +3457,7 @@ public class SoldierBrain : Brain {
 	/// </summary>
 	private IEnumerator setCameraFollowTarget(Transform target, AudioClip bossAudio) {
 		
-		if(isZoom() && timeCountForBoss - lastCameraMoveTime >= 10f && zoomCount < 5 && pcScript.GetState() != 4) {
+		if(isZoom() && timeCountForBoss - lastCameraMoveTime >= 10f && zoomCount < 5 && pcScript.GetState() != (int)PlayerControl.playerStateEnum.Hurt) {
 			
 			lastCameraMoveTime = timeCountForBoss;
 			

@@ -2805,9 +2805,9 @@ private IEnumerator waitToResetCameraFollowTarget(float scd, GameObject targetOb
 
 	private IEnumerator setCameraFollowTarget(Transform target, AudioClip bossAudio){
 		// The pan only happens in the stages listed in isCanBeZoomLevel, at most once every 5 s of
-		// boss time, and not while the player is in state 4. Otherwise the boss warning plays with
+		// boss time, and not while the player is hurt. Otherwise the boss warning plays with
 		// no pause.
-		if (isCanBeZoomLevel() && timeCountForBoss - lastCameraMoveTime >= 5.0f && pcScript.GetState() != 4) {
+		if (isCanBeZoomLevel() && timeCountForBoss - lastCameraMoveTime >= 5.0f && pcScript.GetState() != (int)PlayerControl.playerStateEnum.Hurt) {
 			lastCameraMoveTime = timeCountForBoss;
 				
 		setPause(true);

@@ -2567,7 +2567,7 @@ public class UnlimitedBrain : Brain
     private IEnumerator setCameraFollowTarget(Transform target,AudioClip bossAudio) {
         // isZoom always returns false, so only the else branch runs: a short wait, the boss banner
         // and the warning sound.
-        if (isZoom() && (this.timeCountForBoss - this.lastCameraMoveTime) >= 10 && this.zoomCount < 5 && pcScript.GetState() != 4)
+        if (isZoom() && (this.timeCountForBoss - this.lastCameraMoveTime) >= 10 && this.zoomCount < 5 && pcScript.GetState() != (int)PlayerControl.playerStateEnum.Hurt)
         {
             this.lastCameraMoveTime = this.timeCountForBoss;
             setPause(true);
