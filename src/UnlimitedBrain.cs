@@ -1045,26 +1045,26 @@ public class UnlimitedBrain : Brain
 		}
 		
 		
-		PlayerWeapon w2 = w.GetComponent("PlayerWeapon") as PlayerWeapon;
-		w2.playerContainer = playerContainer;
+		PlayerWeapon pw = w.GetComponent("PlayerWeapon") as PlayerWeapon;
+		pw.playerContainer = playerContainer;
 		
-		w2.PackUpWeapon(true);
-		w2.brain = this.gameObject;
-		w2.bScript = this;
+		pw.PackUpWeapon(true);
+		pw.brain = this.gameObject;
+		pw.bScript = this;
 		this.pcScript.InitSkillAni(pAniName);
 		pcScript.initCloth(cVO.clothName,cVO.clothID,cVO.clothHp,cVO.clothHp,cVO.clothSpeed,
 		                   cVO.clothAtk,cVO.clothAtkRate,cVO.clothSkill,cVO.clothSkillCoefficient,
 		                   cVO.defaultWeaponID);
 		pcScript.bulletPrefab = bullet;
-		w2.pcScript = pcScript;
+		pw.pcScript = pcScript;
 		
-		w2.WeaponInit(GameData.commondAniNames[wVO.weaponType][0],
+		pw.WeaponInit(GameData.commondAniNames[wVO.weaponType][0],
 		                   GameData.commondAniNames[wVO.weaponType][1],
 		                   GameData.commondAniNames[wVO.weaponType][2],
 		                   GameData.atkAniNames[wVO.weaponType],
 		                   GameData.commondAniNames[wVO.weaponType][4],
 		                   animation);
-		w2.InitAttackSystem(wVO.wpChAtk,
+		pw.InitAttackSystem(wVO.wpChAtk,
 		                          getIsControlMovingInAttack(wVO.weaponType),
 		                          getIsMovingAttack(wVO.weaponType),
 		                          getFrameForAttackMove(wVO.weaponType),
@@ -1100,13 +1100,13 @@ public class UnlimitedBrain : Brain
 			}
 			
             
-            PlayerWeapon w4 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
-			w4.playerContainer = playerContainer;
+            PlayerWeapon pw2 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
+			pw2.playerContainer = playerContainer;
 			
-			w4.PackUpWeapon(true);
-			w4.brain = this.gameObject;
-			w4.bScript = this;
-			w4.pcScript = pcScript;
+			pw2.PackUpWeapon(true);
+			pw2.brain = this.gameObject;
+			pw2.bScript = this;
+			pw2.pcScript = pcScript;
 		}
 		
         GameObject bornEffObj = Instantiate(bornEff) as GameObject;
@@ -1294,13 +1294,13 @@ public class UnlimitedBrain : Brain
 				}
 				weaponObj.transform.position=pos;
 				weaponObj.tag="Weapon";
-	            PlayerWeapon w2 = weaponObj.GetComponent("PlayerWeapon") as PlayerWeapon;
-				w2.PackUpWeapon(false);
-				w2.brain = this.gameObject;
-				w2.bScript = this;
-				w2.playerContainer =  playerContainer;
-				w2.pcScript = pcScript;
-				w2.isShop = false;
+	            PlayerWeapon pw = weaponObj.GetComponent("PlayerWeapon") as PlayerWeapon;
+				pw.PackUpWeapon(false);
+				pw.brain = this.gameObject;
+				pw.bScript = this;
+				pw.playerContainer =  playerContainer;
+				pw.pcScript = pcScript;
+				pw.isShop = false;
 				
 				dropWeapons.Add(weaponObj);
 				dropWeaponID.Add(wID);
@@ -1359,12 +1359,12 @@ public class UnlimitedBrain : Brain
 				
 		weaponObj.collider.enabled = true;
 		weaponObj.tag="Weapon";
-        PlayerWeapon w2 = weaponObj.GetComponent("PlayerWeapon") as PlayerWeapon;
-		w2.PackUpWeapon(false);
-		w2.brain = this.gameObject;
-		w2.bScript = this;
-		w2.playerContainer =  playerContainer;
-		w2.pcScript = pcScript;
+        PlayerWeapon pw = weaponObj.GetComponent("PlayerWeapon") as PlayerWeapon;
+		pw.PackUpWeapon(false);
+		pw.brain = this.gameObject;
+		pw.bScript = this;
+		pw.playerContainer =  playerContainer;
+		pw.pcScript = pcScript;
 		changeWeapon(weaponObj, wVO.wpID);
 	}
 	#endregion
@@ -1440,19 +1440,19 @@ public class UnlimitedBrain : Brain
 		}
 		
 		
-		PlayerWeapon w2 = weapObj.GetComponent("PlayerWeapon") as PlayerWeapon;
-		w2.playerContainer = playerContainer;
+		PlayerWeapon pw = weapObj.GetComponent("PlayerWeapon") as PlayerWeapon;
+		pw.playerContainer = playerContainer;
 		
-		w2.PackUpWeapon(true);
-		w2.pcScript = pcScript;
-		w2.WeaponInit(GameData.commondAniNames[wVO.weaponType][0],
+		pw.PackUpWeapon(true);
+		pw.pcScript = pcScript;
+		pw.WeaponInit(GameData.commondAniNames[wVO.weaponType][0],
 		                   GameData.commondAniNames[wVO.weaponType][1],
 		                   GameData.commondAniNames[wVO.weaponType][2],
 		                   GameData.atkAniNames[wVO.weaponType],
 		                   GameData.commondAniNames[wVO.weaponType][4],
 		                   animation);
 		
-		w2.InitAttackSystem(wVO.wpChAtk,
+		pw.InitAttackSystem(wVO.wpChAtk,
 		                          getIsControlMovingInAttack(wVO.weaponType),
 		                          getIsMovingAttack(wVO.weaponType),
 		                          getFrameForAttackMove(wVO.weaponType),
@@ -1481,12 +1481,12 @@ public class UnlimitedBrain : Brain
 				
 			}
 			
-            PlayerWeapon w4 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
-			w4.playerContainer = playerContainer;
+            PlayerWeapon pw2 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
+			pw2.playerContainer = playerContainer;
 			
-			w4.PackUpWeapon(true);
-			w4.bScript = this;
-			w4.pcScript = pcScript;
+			pw2.PackUpWeapon(true);
+			pw2.bScript = this;
+			pw2.pcScript = pcScript;
 		}
 		
 		string lvID = wVO.wpName.Substring(wVO.wpName.Length - 1);
@@ -1580,19 +1580,19 @@ public class UnlimitedBrain : Brain
 		}
 		
 		
-		PlayerWeapon w2 = weapObj.GetComponent("PlayerWeapon") as PlayerWeapon;
-		w2.playerContainer = playerContainer;
+		PlayerWeapon pw = weapObj.GetComponent("PlayerWeapon") as PlayerWeapon;
+		pw.playerContainer = playerContainer;
 		
-		w2.PackUpWeapon(true);
-		w2.bScript = this;
-		w2.pcScript = pcScript;
-		w2.WeaponInit(GameData.commondAniNames[wVO.weaponType][0],
+		pw.PackUpWeapon(true);
+		pw.bScript = this;
+		pw.pcScript = pcScript;
+		pw.WeaponInit(GameData.commondAniNames[wVO.weaponType][0],
 		                   GameData.commondAniNames[wVO.weaponType][1],
 		                   GameData.commondAniNames[wVO.weaponType][2],
 		                   GameData.atkAniNames[wVO.weaponType],
 		                   GameData.commondAniNames[wVO.weaponType][4],
 		                   animation);
-		w2.InitAttackSystem(wVO.wpChAtk,
+		pw.InitAttackSystem(wVO.wpChAtk,
 		                          getIsControlMovingInAttack(wVO.weaponType),
 		                          getIsMovingAttack(wVO.weaponType),
 		                          getFrameForAttackMove(wVO.weaponType),
@@ -1627,11 +1627,11 @@ public class UnlimitedBrain : Brain
 				
 			}
 			
-            PlayerWeapon w4 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
-			w4.playerContainer = playerContainer;
+            PlayerWeapon pw2 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
+			pw2.playerContainer = playerContainer;
 			
-			w4.PackUpWeapon(true);
-			w4.pcScript = pcScript;
+			pw2.PackUpWeapon(true);
+			pw2.pcScript = pcScript;
 		}
 		
 		string lvID = wVO.wpName.Substring(wVO.wpName.Length - 1);
