@@ -1189,15 +1189,15 @@ public class UnlimitedBrain : Brain
 		if(weaponTails==null){
 			return;
 		}
-		GameObject w3 = Instantiate(weaponTails) as GameObject;
-		w3.transform.parent = wEff01;
-		w3.transform.localPosition = new Vector3(0,0,0);
-		w3.transform.localRotation = new Quaternion(0,0,0,0);
+		GameObject tail = Instantiate(weaponTails) as GameObject;
+		tail.transform.parent = wEff01;
+		tail.transform.localPosition = new Vector3(0,0,0);
+		tail.transform.localRotation = new Quaternion(0,0,0,0);
 		if(GameData.weapons[currentCharacter.weaponID].weaponType==2){
-			GameObject w4 = Instantiate(weaponTails2) as GameObject;
-			w4.transform.parent = wEff01_2;
-			w4.transform.localPosition = new Vector3(0,0,0);
-			w4.transform.localRotation = new Quaternion(0,0,0,0);
+			GameObject tail2 = Instantiate(weaponTails2) as GameObject;
+			tail2.transform.parent = wEff01_2;
+			tail2.transform.localPosition = new Vector3(0,0,0);
+			tail2.transform.localRotation = new Quaternion(0,0,0,0);
 		}
 	}
 	
@@ -1209,10 +1209,10 @@ public class UnlimitedBrain : Brain
 		if(attackEffect[index]==null){
 			return;
 		}
-		GameObject w3 = Instantiate(attackEffect[index]) as GameObject;
-		w3.transform.parent = getModelFoot(p);
-		w3.transform.localPosition = new Vector3(0,0,0);
-		w3.transform.localRotation = new Quaternion(0,0,0,0);
+		GameObject attackEff = Instantiate(attackEffect[index]) as GameObject;
+		attackEff.transform.parent = getModelFoot(p);
+		attackEff.transform.localPosition = new Vector3(0,0,0);
+		attackEff.transform.localRotation = new Quaternion(0,0,0,0);
 	}
 	
 	
