@@ -2016,9 +2016,9 @@ public class StoryBrain :Brain
 					// together.
 					if(Time.time - lastBossHurtSound> 3.0f){
 						lastBossHurtSound = Time.time;
-						AudioClip ac = bossHurtSounds[enId];
-						if(null!=ac){
-							this.ac.getAudioSource("PV").PlayOneShot(ac);
+						AudioClip hurtClip = bossHurtSounds[enId];
+						if(null!=hurtClip){
+							this.ac.getAudioSource("PV").PlayOneShot(hurtClip);
 						}
 					}
 				}
