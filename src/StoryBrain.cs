@@ -2750,10 +2750,10 @@ private void initPlayerPosition(){
 /// </summary>
 private void removeGodEff ()
 {
-	string type = getItemEffID ("item05");
-	type = type + "(Clone)";
-	Transform enVision = getModelFoot (p);
-	Transform eff = enVision.FindChild (type);
+	string effName = getItemEffID ("item05");
+	effName = effName + "(Clone)";
+	Transform foot = getModelFoot (p);
+	Transform eff = foot.FindChild (effName);
 	if (eff != null) {
 		GameObject go = eff.gameObject;
 		if (go != null) {
