@@ -1887,12 +1887,12 @@ public class StoryBrain :Brain
 			gamePlayTime = Brain.currentStage.stTime;
 			pcScript.reborn();
 			removeGodEff();
-			GameObject type2 = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi");
-			GameObject makeEff = (GameObject)Instantiate (type2);
+			GameObject godEffPrefab = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi");
+			GameObject makeEff = (GameObject)Instantiate (godEffPrefab);
 			makeEff.transform.parent = getModelFoot(p);
 			makeEff.transform.localPosition = new Vector3 (0, 0, 0);
 			makeEff.transform.localRotation = new Quaternion (0, 0, 0, 0);
-			type2 = null;
+			godEffPrefab = null;
 			Resources.UnloadUnusedAssets ();
 			pcScript.editGodTime(250);
 			godTimeCount = 250;
@@ -2769,12 +2769,12 @@ private void removeGodEff ()
 /// </summary>
 private void setGodEff(){
 	if(!isSetGodPowerEff){
-		GameObject type2 = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi");
-		GameObject eff2 = (GameObject)Instantiate (type2);
+		GameObject godEffPrefab = (GameObject)Resources.Load ("ItemEff/EFF_Item_WuDi");
+		GameObject eff2 = (GameObject)Instantiate (godEffPrefab);
 		eff2.transform.parent = getModelFoot(p);
 		eff2.transform.localPosition = new Vector3 (0, 0, 0);
 		eff2.transform.localRotation = new Quaternion (0, 0, 0, 0);
-		type2 = null;
+		godEffPrefab = null;
 		isSetGodPowerEff = true;
 		Resources.UnloadUnusedAssets ();
 	}
