@@ -1614,9 +1614,9 @@ public class SoldierBrain : Brain {
 		shadow.transform.localPosition = new Vector3(0, 0, 0);
 		this.playerShadow = null;
 		
-		Transform eff4 = getModelFoot(player);
+		Transform foot = getModelFoot(player);
 		GameObject walkEff = Instantiate(this.playerWalkEff) as GameObject;
-		walkEff.transform.parent = eff4;
+		walkEff.transform.parent = foot;
 		walkEff.transform.localPosition = new Vector3(0,0,0);
 		walkEff.transform.localRotation = new Quaternion(0,0,0,0);
 		
@@ -1632,7 +1632,7 @@ public class SoldierBrain : Brain {
 		pcScript.InitHit();
 		
 		GameObject itemEff = Instantiate(Resources.Load("ItemEff/EFF_Item_WuDi")) as GameObject;
-		itemEff.transform.parent = eff4;
+		itemEff.transform.parent = foot;
 		itemEff.transform.localPosition = new Vector3(0, 0, 0);
 		itemEff.transform.localRotation = new Quaternion(0,0,0,0);
 		
@@ -1790,9 +1790,9 @@ public class SoldierBrain : Brain {
 		
 		GameObject itemEff2 = Instantiate(Resources.Load("ItemEff/" + effID2)) as GameObject;
 		
-		Transform eff4 = getModelFoot(p);
+		Transform foot = getModelFoot(p);
 		
-		itemEff2.transform.parent = eff4;
+		itemEff2.transform.parent = foot;
 		itemEff2.transform.localPosition = new Vector3(0, 0, 0);
 		itemEff2.transform.localRotation = new Quaternion(0, 0, 0, 0);
 		
@@ -1813,7 +1813,7 @@ public class SoldierBrain : Brain {
 			
 			
 			
-			itemEff.transform.parent = eff4;
+			itemEff.transform.parent = foot;
 			
 			itemEff.transform.localPosition = new Vector3(0, 0, 0);
 			itemEff.transform.localRotation = new Quaternion(0, 0, 0, 0);

@@ -1234,8 +1234,8 @@ public class UnlimitedBrain : Brain
         
         
         GameObject itemEffObj = Instantiate(Resources.Load("ItemEff/"+eID)) as GameObject;
-        Transform pTransform = getModelFoot(p);
-        itemEffObj.transform.parent = pTransform;
+        Transform foot = getModelFoot(p);
+        itemEffObj.transform.parent = foot;
         itemEffObj.transform.localPosition = new Vector3(0, 0, 0);
         itemEffObj.transform.localRotation = new Quaternion(0, 0, 0, 0);
 
@@ -1249,7 +1249,7 @@ public class UnlimitedBrain : Brain
                 return;
             }
             GameObject itemEff = Instantiate(itemEffPrefab) as GameObject;
-            itemEff.transform.parent = pTransform;
+            itemEff.transform.parent = foot;
             itemEff.transform.localPosition = new Vector3(0, 0, 0);
             itemEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
 			
