@@ -1375,7 +1375,7 @@ public class SoldierBrain : Brain {
 			enemyControl.init(position, 0);
 		}
 		
-		bool flagB = false;
+		bool isBig = false;
 		
 		// Roll against the stage's big-soldier percentage. A big soldier has 1.8× scale and double
 		// vision range, and its stats are the same as normal.
@@ -1385,13 +1385,13 @@ public class SoldierBrain : Brain {
 			
 			ev.distance = ev.distance * 2;
 			
-			flagB = true;
+			isBig = true;
 			
 		}
 		
 		EnemyVO evo = GameData.enemies[enID];
                    
-		if(flagB) {
+		if(isBig) {
 			enemyControl.initAttackSystem((int)(evo.enHp * (1.0f + this.upgradePow)), (int)(evo.enHp * (1.0f + this.upgradePow)), (int)evo.enAtkRate, evo.enAtkAniSpd, 
 		                                  (int)(evo.enSpeed * (1.0f + this.upgradePow)), (int)(evo.enAtk * (1.0f + this.upgradePow) ));
 		}else {

@@ -952,17 +952,17 @@ public class UnlimitedBrain : Brain
 		}else{
 			enemyControl.init(position,0);
 		}
-		bool bigOrDrField = false;
+		bool isBig = false;
 		// A stSoldierBig percent of soldiers spawn at 1.8 scale with double sight range.
 		if(isBigOrDrop(currentStage.stSoldierBig)){
 		 	enemy.transform.localScale = new Vector3(1.8F,1.8F,1.8F);
 			enemyV.distance=enemyV.distance*2;
-			bigOrDrField = true;
+			isBig = true;
 		}
 		
 		EnemyVO evo = GameData.enemies[enID];
 		
-		if(bigOrDrField){
+		if(isBig){
 			enemyControl.initAttackSystem((int)(evo.enHp*(1+upgradePow)), (int)(evo.enHp * (1 + upgradePow)), (int)evo.enAtkRate, evo.enAtkAniSpd, (int)(evo.enSpeed * (1 + upgradePow)), (int)(evo.enAtk * (1 + upgradePowAtk)));
 		}else{
 			enemyControl.initAttackSystem((int)(evo.enHp*(1+upgradePow)), (int)(evo.enHp * (1 + upgradePow)), (int)evo.enAtkRate, evo.enAtkAniSpd, (int)(evo.enSpeed * (1 + upgradePow)), (int)(evo.enAtk * (1 + upgradePowAtk)));
