@@ -994,7 +994,7 @@ public class SoldierBrain : Brain {
 			
 			while(currentEnemyPointIndex < spScripts.Length) {
 				
-				bool flag = false;
+				bool hasFreeSlot = false;
 				
 				if(spScripts[currentEnemyPointIndex].GetSetPointState() == 1) {
 					currentEnemyPointIndex ++;
@@ -1004,7 +1004,7 @@ public class SoldierBrain : Brain {
 					
 					if(spScripts[currentEnemyPointIndex].enemies[i] == null) {
 						
-						flag = true;
+						hasFreeSlot = true;
 						
 						break;
 					}
@@ -1013,7 +1013,7 @@ public class SoldierBrain : Brain {
 				}
 				
 				
-				if(flag) {
+				if(hasFreeSlot) {
 					
 					break;
 					
@@ -1171,7 +1171,7 @@ public class SoldierBrain : Brain {
 		
 		while(currentEnemyPointIndex < spScripts.Length && flagOp) {
 			
-			bool flag = false;
+			bool hasFreeSlot = false;
 			
 			if(spScripts[currentEnemyPointIndex].GetSetPointState() == 1) {
 				currentEnemyPointIndex ++;
@@ -1182,7 +1182,7 @@ public class SoldierBrain : Brain {
 				
 				if(spScripts[currentEnemyPointIndex].enemies[j] == null) {
 					
-					flag = true;
+					hasFreeSlot = true;
 					
 					// Stops, with nothing created, once the boss count has reached the current
 					// cap.
@@ -1312,7 +1312,7 @@ public class SoldierBrain : Brain {
 				
 			}
 			
-			if(flag) {
+			if(hasFreeSlot) {
 				break;
 			}
 			

@@ -794,19 +794,19 @@ public class StoryBrain :Brain
 				Vector3 pos = createEnemyPoint[0];
 				int currentEnemyPointIndex = 0;
 				for(;currentEnemyPointIndex < spScripts.Length; ){
-					bool flag = false;
+					bool hasFreeSlot = false;
 					if(spScripts[currentEnemyPointIndex].GetSetPointState() == 1){
 						currentEnemyPointIndex ++;
 						continue;
 					}
 					for(int i=0; i<spScripts[currentEnemyPointIndex].enemies.Length; i++){
 						if(null == spScripts[currentEnemyPointIndex].enemies[i]){
-							flag = true;
+							hasFreeSlot = true;
 							break;
 						}
 					}
 					
-					if(flag){
+					if(hasFreeSlot){
 						break;
 					}
 					currentEnemyPointIndex ++;
