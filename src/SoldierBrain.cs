@@ -1038,7 +1038,7 @@ public class SoldierBrain : Brain {
 					
 					{
 						
-						int rdNum = spScripts[currentEnemyPointIndex].enemies.Length;
+						int enemyPointEnemyTotal = spScripts[currentEnemyPointIndex].enemies.Length;
 						
 						
 						
@@ -1047,11 +1047,11 @@ public class SoldierBrain : Brain {
 						// gives 90° apart.
 						float radius = Brain.currentStage.setPoint[currentEnemyPointIndex].width - 50;
 						
-						float angle = 6.2831855f / rdNum;
+						float angle = 6.2831855f / enemyPointEnemyTotal;
 						
-						int startIndex = UnityEngine.Random.Range(0, rdNum);
+						int startIndex = UnityEngine.Random.Range(0, enemyPointEnemyTotal);
 						
-						for(int i = startIndex; i < rdNum; i ++) {
+						for(int i = startIndex; i < enemyPointEnemyTotal; i ++) {
 							
 							if(Brain.enemyCount >= this.enemyUpLimit) {
 								break;

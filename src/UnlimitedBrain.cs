@@ -730,14 +730,14 @@ public class UnlimitedBrain : Brain
 					int indexOfEvo=0;
 					string enVOId = randomID(currentStage.stSoldierID,out indexOfEvo);
 					if(indexOfEvo!=-1 && enVOId!=null && !"".Equals(enVOId)){
-						int num = spScripts[currentEnemyPointIndex].enemies.Length;
+						int enemyPointEnemyTotal = spScripts[currentEnemyPointIndex].enemies.Length;
 						// Soldiers stand on a circle 50 units inside the set point width, one slot
 						// per angle step. Example: 4 slots give 2π/4, about 1.571 rad apart.
 						float radius = currentStage.setPoint[currentEnemyPointIndex].width-50;
-						float angle = 6.28318548F/num;
+						float angle = 6.28318548F/enemyPointEnemyTotal;
 						// Starts at a random slot and fills to the end, so earlier slots wait for
 						// a later pass.
-						for(int i=UnityEngine.Random.Range(0,num);i<num;i++){
+						for(int i=UnityEngine.Random.Range(0,enemyPointEnemyTotal);i<enemyPointEnemyTotal;i++){
 							if(enemyCount>=enemyUpLimit){
 								break;
 							}
