@@ -1047,7 +1047,7 @@ public class SoldierBrain : Brain {
 						// gives 90° apart.
 						float radius = Brain.currentStage.setPoint[currentEnemyPointIndex].width - 50;
 						
-						float angle = 6.2831855f / enemyPointEnemyTotal;
+						float angle = 2 * Mathf.PI / enemyPointEnemyTotal;
 						
 						int startIndex = UnityEngine.Random.Range(0, enemyPointEnemyTotal);
 						

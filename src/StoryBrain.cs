@@ -822,7 +822,7 @@ public class StoryBrain :Brain
 						// width minus 50, and the slots are spaced evenly: with 4 slots the angle
 						// is 2π/4, or 90°.
 						float radius = Brain.currentStage.setPoint[currentEnemyPointIndex].width-50;
-						float angle = 6.2831855f/enemyPointEnemyTotal;
+						float angle = 2 * Mathf.PI/enemyPointEnemyTotal;
 						for (int i=UnityEngine.Random.Range(0,enemyPointEnemyTotal); i< enemyPointEnemyTotal; i++) {
 							if(Brain.enemyCount>= enemyUpLimit){
 								break;

@@ -734,7 +734,7 @@ public class UnlimitedBrain : Brain
 						// Soldiers stand on a circle 50 units inside the set point width, one slot
 						// per angle step. Example: 4 slots give 2π/4, about 1.571 rad apart.
 						float radius = currentStage.setPoint[currentEnemyPointIndex].width-50;
-						float angle = 6.28318548F/enemyPointEnemyTotal;
+						float angle = 2 * Mathf.PI/enemyPointEnemyTotal;
 						// Starts at a random slot and fills to the end, so earlier slots wait for
 						// a later pass.
 						for(int i=UnityEngine.Random.Range(0,enemyPointEnemyTotal);i<enemyPointEnemyTotal;i++){
