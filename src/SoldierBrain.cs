@@ -1154,22 +1154,22 @@ public class SoldierBrain : Brain {
 		this.isCreatingBoss = true;
 		
 		
-		bool flagOp = true;
+		bool canCreateBoss = true;
 		
 		
 		
 		if(Brain.currentStage.stBossID.Length == 0) {
-			flagOp = false;
+			canCreateBoss = false;
 		}
 		
 		// The enemy cap is checked only for delayed spawns.
 		if(lazyTime > 0 && Brain.enemyCount >= this.enemyUpLimit) {
-			flagOp = false;
+			canCreateBoss = false;
 		}
 		
 		int currentEnemyPointIndex = 0;
 		
-		while(currentEnemyPointIndex < spScripts.Length && flagOp) {
+		while(currentEnemyPointIndex < spScripts.Length && canCreateBoss) {
 			
 			bool hasFreeSlot = false;
 			

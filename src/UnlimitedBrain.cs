@@ -784,16 +784,16 @@ public class UnlimitedBrain : Brain
             yield return new WaitForSeconds(lazyTime * i);
         }
         isCreatingBoss = true;
-        bool flagOp = true;
+        bool canCreateBoss = true;
         if (currentStage.stBossID.Length == 0) {
-            flagOp=false;
+            canCreateBoss=false;
         }
         if (lazyTime>0&&enemyCount >= enemyUpLimit)
         {
-            flagOp = false;
+            canCreateBoss = false;
         }
         int currentEnemyPointIndex =  0;
-        for (; currentEnemyPointIndex < spScripts.Length&&flagOp; currentEnemyPointIndex++)
+        for (; currentEnemyPointIndex < spScripts.Length&&canCreateBoss; currentEnemyPointIndex++)
         {
             bool isBreak = false;
             if (spScripts[currentEnemyPointIndex].GetSetPointState() == 1)
