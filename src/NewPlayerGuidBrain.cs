@@ -345,14 +345,14 @@ public class NewPlayerGuidBrain :StoryBrain {
 		if(Brain.enemyCount<=0){//if no more remined enemies next creating closure should false
 			isCreatingAI = true;//set true when begining creating ai
 			Vector3 _v3 = createEnemyPoint[0];
-			int empSefInt= 0;
-			if(empSefInt<spScripts.Length){
-				_v3 = createEnemyPoint[empSefInt];
+			int currentEnemyPointIndex= 0;
+			if(currentEnemyPointIndex<spScripts.Length){
+				_v3 = createEnemyPoint[currentEnemyPointIndex];
 				EnemyVO enVO = GameData.enemies["en44"];
 				GameObject prefab = enPrefab;
 				// Ring is drawn 20 units inside the trigger sphere, so enemies start within the
 				// set point.
-				float _radius = ((SphereCollider)(setPoints[empSefInt].collider)).radius - 20;
+				float _radius = ((SphereCollider)(setPoints[currentEnemyPointIndex].collider)).radius - 20;
 				float arc = 2 * Mathf.PI/num ;//占据的圆周大小
 				for(int i = 0;i < num; i++){
 					if(Brain.enemyCount>=enemyUpLimit){
@@ -361,15 +361,15 @@ public class NewPlayerGuidBrain :StoryBrain {
 					
 					// Enemy slot i is reused only when empty; the slot index doubles as the ring
 					// position.
-					if(spScripts[empSefInt].enemies[i]==null&&playerContainer!=null){
+					if(spScripts[currentEnemyPointIndex].enemies[i]==null&&playerContainer!=null){
 						//create enemy at each setpoint
 						Vector3 _v32 = new Vector3(_v3.x,_v3.y,_v3.z);
 						_v32.x = _v3.x +  Mathf.Sin(arc*i) * _radius;
 						_v32.z = _v3.z +  Mathf.Cos(arc*i) * _radius;
 						roundCount = 0;
-						GameObject temp = createEnemy(_v32,spScripts[empSefInt], i , prefab, enVO.enID, isHuge);
+						GameObject temp = createEnemy(_v32,spScripts[currentEnemyPointIndex], i , prefab, enVO.enID, isHuge);
 						setPointEnemyIndex.Add(temp, i);//hold the key
-						setPointIndex.Add(temp, empSefInt);	
+						setPointIndex.Add(temp, currentEnemyPointIndex);	
 					}
 				}
 				prefab = null;
