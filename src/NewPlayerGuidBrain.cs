@@ -367,9 +367,9 @@ public class NewPlayerGuidBrain :StoryBrain {
 						_v32.x = _v3.x +  Mathf.Sin(arc*i) * _radius;
 						_v32.z = _v3.z +  Mathf.Cos(arc*i) * _radius;
 						roundCount = 0;
-						GameObject temp = createEnemy(_v32,spScripts[currentEnemyPointIndex], i , prefab, enVO.enID, isHuge);
-						setPointEnemyIndex.Add(temp, i);//hold the key
-						setPointIndex.Add(temp, currentEnemyPointIndex);	
+						GameObject enemy = createEnemy(_v32,spScripts[currentEnemyPointIndex], i , prefab, enVO.enID, isHuge);
+						setPointEnemyIndex.Add(enemy, i);//hold the key
+						setPointIndex.Add(enemy, currentEnemyPointIndex);	
 					}
 				}
 				prefab = null;
