@@ -167,12 +167,12 @@ public class NewPlayerGuidBrain :StoryBrain {
 		gameDataUpdate.CreatePlayerIcon(getPlayerIcon(clothVO.clothPrefabID));
 		// Level number is the last character of the name, e.g. a name ending in "3" gives level 3;
 		// a non-digit ending makes int.Parse throw.
-		string ss1 = clothVO.clothName.Substring(clothVO.clothName.Length -1);
-		gameDataUpdate.PlayerLevelNum(int.Parse(ss1));
+		string clothLevel = clothVO.clothName.Substring(clothVO.clothName.Length -1);
+		gameDataUpdate.PlayerLevelNum(int.Parse(clothLevel));
 	
 		WeaponVO wpVO = GameData.weapons[Brain.currentCharacter.weaponID];
-		string ss3 = wpVO.wpName.Substring(wpVO.wpName.Length -1);
-		gameDataUpdate.ChangeWeaponIcon(getWeaponIcon(wpVO.weaponPrefabID), int.Parse(ss3));
+		string weaponLevel = wpVO.wpName.Substring(wpVO.wpName.Length -1);
+		gameDataUpdate.ChangeWeaponIcon(getWeaponIcon(wpVO.weaponPrefabID), int.Parse(weaponLevel));
 		gameDataUpdate.PointsNum(0);
 		GameUIDataUpdate.gameTime = Brain.currentStage.stTime;
 		gameDataUpdate.countTimeBegin();
