@@ -215,10 +215,10 @@ public class GameUIDataUpdate : MonoBehaviour {
 			if(playerHpPb[i].Value<(1*hp/maxPHp) && i != 0 ){//非第１管
 				
 				//还少多少刚好满足下一管
-				float itway = (1*hp/maxPHp) - playerHpPb[i].Value;
+				float overflow = (1*hp/maxPHp) - playerHpPb[i].Value;
 				
 				//减去上一管血
-				playerHpPb[i-1].Value -= itway;
+				playerHpPb[i-1].Value -= overflow;
 			}
 				//减去当前血管的值
 			playerHpPb[i].Value -= (1*hp/maxPHp);
@@ -242,10 +242,10 @@ public class GameUIDataUpdate : MonoBehaviour {
 			if(playerHpPb[i].Value+(1*hp/maxPHp)>1 && i!=maxPlayerHp - 1){//非最后一管
 				
 				//还少多少刚好满足下一管
-				float itway = playerHpPb[i].Value+(1*hp/maxPHp) - 1;
+				float overflow = playerHpPb[i].Value+(1*hp/maxPHp) - 1;
 				
 				//加上一管
-				playerHpPb[i+1].Value += itway;
+				playerHpPb[i+1].Value += overflow;
 			}
 			
 			//加上当前血管的值
