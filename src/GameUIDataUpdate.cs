@@ -273,7 +273,7 @@ public class GameUIDataUpdate : MonoBehaviour {
 		// replayed only after the other one has been destroyed, which is why the Destroy calls
 		// above run first in the frame.
 		if(repeatUnlimitedTipLanguage && curBossComeOnObj == null){
-			CUTL(tempPromoteCount);
+			ShowUnlimitedTipLanguage(tempPromoteCount);
 			repeatUnlimitedTipLanguage = false;
 		}
 		if(repeatBossComeOn && curUnlimitedTipLanguage == null){
@@ -849,7 +849,7 @@ public class GameUIDataUpdate : MonoBehaviour {
 			tempPromoteCount = promoteCount;
 			repeatUnlimitedTipLanguage = true;
 		}else{
-			CUTL(promoteCount);
+			ShowUnlimitedTipLanguage(promoteCount);
 		}
 	}
 	bool repeatUnlimitedTipLanguage;
@@ -858,7 +858,7 @@ public class GameUIDataUpdate : MonoBehaviour {
 	/// <summary>
 	/// Only one tip can exist at a time. A call made while one is already shown is ignored.
 	/// </summary>
-	private void CUTL(int promoteCount){
+	private void ShowUnlimitedTipLanguage(int promoteCount){
 		if(curUnlimitedTipLanguage == null){
 			curUnlimitedTipLanguage = (GameObject) Instantiate(UnlimitedTipLanguage);
 			curUnlimitedTipLanguage.transform.parent = UIParent.transform;
