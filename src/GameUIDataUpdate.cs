@@ -277,7 +277,7 @@ public class GameUIDataUpdate : MonoBehaviour {
 			repeatUnlimitedTipLanguage = false;
 		}
 		if(repeatBossComeOn && curUnlimitedTipLanguage == null){
-			CBCO();
+			ShowBossComeOn();
 			repeatBossComeOn = false;
 		}
 		
@@ -889,11 +889,11 @@ public class GameUIDataUpdate : MonoBehaviour {
 		if(curUnlimitedTipLanguage != null){//不能在顶层:所以等待
 			repeatBossComeOn = true;
 		}else{
-			CBCO();
+			ShowBossComeOn();
 		}
 	}
 	
-	private void CBCO(){
+	private void ShowBossComeOn(){
 		if(curBossComeOnObj == null){
 			curBossComeOnObj = (GameObject) Instantiate(BossComeOn);
 			curBossComeOnObj.transform.position = curBossComeOnObj.transform.position+ UIParent.transform.position ;
