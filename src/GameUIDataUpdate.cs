@@ -724,17 +724,17 @@ public class GameUIDataUpdate : MonoBehaviour {
 			isDestoryLaugagerKillEnemy = true;//播完才销毁
 		}
 	}
-	int DLKEAplha = 255;
+	int killEnemyTipAlpha = 255;
 	private void DestoryLaugagerKillEnemyIng(){
 		if(isDestoryLaugagerKillEnemy){
-			curLanguageKillEnemyObj.renderer.material.color = new Color(0.5f,0.5f,0.5f,DLKEAplha/255f);
+			curLanguageKillEnemyObj.renderer.material.color = new Color(0.5f,0.5f,0.5f,killEnemyTipAlpha/255f);
 			// The fade loses 5 alpha a frame, so it lasts 51 frames.
-			DLKEAplha -= 5;
-			if(DLKEAplha <= 0){
+			killEnemyTipAlpha -= 5;
+			if(killEnemyTipAlpha <= 0){
 				Destroy(curLanguageKillEnemyObj);
 				curLanguageKillEnemyObj = null;	
 				isDestoryLaugagerKillEnemy = false;
-				DLKEAplha = 255;
+				killEnemyTipAlpha = 255;
 			}
 		}
 		
@@ -755,16 +755,16 @@ public class GameUIDataUpdate : MonoBehaviour {
 			isDestoryLaugagerClickSuperBtn = true;
 		}
 	}
-	int DLCSAplha = 255;
+	int clickSuperBtnTipAlpha = 255;
 	private void DestoryLaugagerClickSuperBtnIng(){
 		if(isDestoryLaugagerClickSuperBtn){
-			curLanguageClickSuperBtn.renderer.material.color = new Color(0.5f,0.5f,0.5f,DLCSAplha/255f);
-			DLCSAplha -= 5;
-			if(DLCSAplha <= 0){
+			curLanguageClickSuperBtn.renderer.material.color = new Color(0.5f,0.5f,0.5f,clickSuperBtnTipAlpha/255f);
+			clickSuperBtnTipAlpha -= 5;
+			if(clickSuperBtnTipAlpha <= 0){
 				Destroy(curLanguageClickSuperBtn);
 				curLanguageClickSuperBtn = null;	
 				isDestoryLaugagerClickSuperBtn = false;
-				DLCSAplha = 255;
+				clickSuperBtnTipAlpha = 255;
 			}
 		}
 		
