@@ -9,8 +9,8 @@ public class GameUIEvents : MonoBehaviour
 {
 
     /// <summary>
-    /// Declared for a key cooldown in frames; the shown code never resets
-    /// KeyExitColdDown to it, so the countdown stays at zero.
+    /// Declared for a key cooldown in frames; nothing resets KeyExitColdDown to it, so the
+    /// countdown stays at zero.
     /// </summary>
     private const int KEY_COLD_DOWN = 10;
     private int KeyExitColdDown = 0;
@@ -103,8 +103,7 @@ public class GameUIEvents : MonoBehaviour
 		KeyColdDown();
 		if(Application.platform == RuntimePlatform.Android) {
 			// The curExitGameObj check keeps repeated Escape presses from stacking a second exit
-			// dialog while one is open; as when this ran in physics steps, nothing opens while
-			// time is stopped (the pause menu).
+			// dialog while one is open; nothing opens while time is stopped (the pause menu).
 			if (Input.GetKeyDown(KeyCode.Escape) && curExitGameObj == null && Time.timeScale > 0) {
 				GameObject ui = GameObject.Find ("UI");
                 curExitGameObj = (GameObject)GameObject.Instantiate(exitGameObj);

@@ -32,7 +32,7 @@ public class RewardNum : MonoBehaviour
 	{
 		UI = GameObject.Find("UI");
 		
-		// Assigned but never read in the shown code.
+		// Assigned but never read.
 		iconW = 22.5f;
 		screenW = Screen.width;
 		screenH = Screen.height;
