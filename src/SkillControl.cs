@@ -107,70 +107,70 @@ public class SkillControl : MonoBehaviour {
             string clothId = GameData.clothes[Brain.currentCharacter.clothID].clothPrefabID;
             if ("cloth00".Equals(clothId) || "cloth05".Equals(clothId) || "cloth10".Equals(clothId) || "cloth15".Equals(clothId))
             {
-                GameObject ss1 = Instantiate(skills01[0]) as GameObject;
-                GameObject ss2 = Instantiate(skills01[1]) as GameObject;
+                GameObject handEff = Instantiate(skills01[0]) as GameObject;
+                GameObject footEff = Instantiate(skills01[1]) as GameObject;
                 // The effects are parented to the hand and foot, so they follow the character
                 // while they live. Normal skills leave effects at the spawn point instead.
-                ss1.transform.parent = playerHand;
-                ss2.transform.parent = playerFoot;
+                handEff.transform.parent = playerHand;
+                footEff.transform.parent = playerFoot;
                 // Zero local position snaps the effect onto the bone.
-                ss1.transform.localPosition = new Vector3(0f,0f,0f);
-                ss1.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                ss2.transform.localPosition = new Vector3(0, 0, 0);
-                ss2.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                Destroy(ss1, 4f);
-                Destroy(ss2, 4f);
+                handEff.transform.localPosition = new Vector3(0f,0f,0f);
+                handEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                footEff.transform.localPosition = new Vector3(0, 0, 0);
+                footEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Destroy(handEff, 4f);
+                Destroy(footEff, 4f);
 
                 Brain.curSuperHp -= 3f;
             }
             else if ("cloth20".Equals(clothId) || "cloth25".Equals(clothId) || "cloth30".Equals(clothId) || "cloth35".Equals(clothId))
             {
-                GameObject ss1 = Instantiate(skills02[0]) as GameObject;
-                GameObject ss2 = Instantiate(skills02[1]) as GameObject;
-                ss1.transform.parent = playerHand;
-                ss2.transform.parent = playerFoot;
-                ss1.transform.localPosition = new Vector3(0f, 0f, 0f);
-                ss1.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                ss2.transform.localPosition = new Vector3(0, 0, 0);
-                ss2.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                GameObject handEff = Instantiate(skills02[0]) as GameObject;
+                GameObject footEff = Instantiate(skills02[1]) as GameObject;
+                handEff.transform.parent = playerHand;
+                footEff.transform.parent = playerFoot;
+                handEff.transform.localPosition = new Vector3(0f, 0f, 0f);
+                handEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                footEff.transform.localPosition = new Vector3(0, 0, 0);
+                footEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
                 // This set lives 3 seconds, while the other sets live 4.
-                Destroy(ss1, 3f);
-                Destroy(ss2, 3f);
+                Destroy(handEff, 3f);
+                Destroy(footEff, 3f);
 
                 Brain.curSuperHp -= 3f;
             }
             else if ("cloth40".Equals(clothId) || "cloth45".Equals(clothId) || "cloth50".Equals(clothId) || "cloth55".Equals(clothId))
             {
-                GameObject ss3 = Instantiate(skills03[0]) as GameObject;
-                ss3.transform.parent = playerFoot;
-                ss3.transform.localPosition = new Vector3(0f, 0f, 0f);
-                ss3.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                Destroy(ss3, 4f);
+                GameObject footEff = Instantiate(skills03[0]) as GameObject;
+                footEff.transform.parent = playerFoot;
+                footEff.transform.localPosition = new Vector3(0f, 0f, 0f);
+                footEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Destroy(footEff, 4f);
                  
                 Brain.curSuperHp -= 3f;
             }
             else if ("cloth60".Equals(clothId) || "cloth65".Equals(clothId) || "cloth70".Equals(clothId) || "cloth75".Equals(clothId))
             {
-                GameObject ss4 = Instantiate(skills04[0]) as GameObject;
-                ss4.transform.parent = playerFoot;
-                ss4.transform.localPosition = new Vector3(0f, 0f, 0f);
-                ss4.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                Destroy(ss4, 4f);
+                GameObject footEff = Instantiate(skills04[0]) as GameObject;
+                footEff.transform.parent = playerFoot;
+                footEff.transform.localPosition = new Vector3(0f, 0f, 0f);
+                footEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Destroy(footEff, 4f);
                 
                 Brain.curSuperHp -= 3f;
             }
             else
             {
-                GameObject ss1 = Instantiate(skills01[0]) as GameObject;
-                GameObject ss2 = Instantiate(skills01[1]) as GameObject;
-                ss1.transform.parent = playerHand;
-                ss2.transform.parent = playerFoot;
-                ss1.transform.localPosition = new Vector3(0f, 0f, 0f);
-                ss1.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                ss2.transform.localPosition = new Vector3(0, 0, 0);
-                ss2.transform.localRotation = new Quaternion(0, 0, 0, 0);
-                Destroy(ss1, 4f);
-                Destroy(ss2, 4f);
+                GameObject handEff = Instantiate(skills01[0]) as GameObject;
+                GameObject footEff = Instantiate(skills01[1]) as GameObject;
+                handEff.transform.parent = playerHand;
+                footEff.transform.parent = playerFoot;
+                handEff.transform.localPosition = new Vector3(0f, 0f, 0f);
+                handEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                footEff.transform.localPosition = new Vector3(0, 0, 0);
+                footEff.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Destroy(handEff, 4f);
+                Destroy(footEff, 4f);
                 
                 Brain.curSuperHp -= 3f;
             }
