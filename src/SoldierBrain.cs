@@ -3393,29 +3393,29 @@ public class SoldierBrain : Brain {
 	}
 	
 	/// <summary>
-	/// Returns the live enemy nearest the player, flattened to y 0. If no enemy is alive, o stays
-	/// null and this throws.
+	/// Returns the live enemy nearest the player, flattened to y 0. If no enemy is alive,
+	/// closestEnemy stays null and this throws.
 	/// </summary>
 	public override Vector3 getClosestEnemy() {
-		GameObject o = null;
+		GameObject closestEnemy = null;
 		
 		foreach(GameObject en in this.enemyObjMap.Keys) {
 			
-			if(o == null) {
-				o = en;
+			if(closestEnemy == null) {
+				closestEnemy = en;
 				continue;
 			}
 			
-			if(Vector3.Distance(o.transform.position, playerContainer.transform.position) > 
+			if(Vector3.Distance(closestEnemy.transform.position, playerContainer.transform.position) > 
 				Vector3.Distance(en.transform.position, playerContainer.transform.position)) {
 				
-				o = en;
+				closestEnemy = en;
 				
 			}
 			
 		}
 		
-		return new Vector3(o.transform.position.x, 0, o.transform.position.z);
+		return new Vector3(closestEnemy.transform.position.x, 0, closestEnemy.transform.position.z);
 	}
 	
 	

@@ -2716,19 +2716,19 @@ public class StoryBrain :Brain
 		/// least one entry in enemyObjMap.
 		/// </summary>
 		public override Vector3 getClosestEnemy(){
-			GameObject goo = null;
+			GameObject closestEnemy = null;
 			foreach(GameObject enemy in enemyObjMap.Keys){
-				if(goo == null){
-					goo = enemy;
+				if(closestEnemy == null){
+					closestEnemy = enemy;
 				}else{
-					if(Vector3.Distance(goo.transform.position, 
+					if(Vector3.Distance(closestEnemy.transform.position, 
 						playerContainer.transform.position) > Vector3.Distance(enemy.transform.position, 
 							playerContainer.transform.position)){
-							goo = enemy;
+							closestEnemy = enemy;
 						}
 				}
 			}
-			return new Vector3(goo.transform.position.x, 0, goo.transform.position.z);
+			return new Vector3(closestEnemy.transform.position.x, 0, closestEnemy.transform.position.z);
 		}
 
 private void initPlayerPosition(){
