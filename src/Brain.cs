@@ -77,7 +77,7 @@ public abstract class Brain : MonoBehaviour {
 	/// Handles both picking a weapon up and it landing on the ground.
 	/// </summary>
 	public abstract void changeWeapon(GameObject weapObj);					//武器的切换操作（包括拾取和降落地上后的操作）
-	public abstract void setPause(bool flag);							//设置游戏的暂停操作
+	public abstract void setPause(bool pause);							//设置游戏的暂停操作
 	public abstract void setTimeScalePause();							//设置游戏的暂停操作
 	/// <summary>
 	/// Takes the weapon out of the drop pool, lowering the count of dropped weapons.

@@ -3257,9 +3257,9 @@ public class SoldierBrain : Brain {
 	
 	
 	
-	public override void setPause(bool flag) {
+	public override void setPause(bool pause) {
 		
-		GameStatus.isPause = flag;
+		GameStatus.isPause = pause;
 		
 		if(GameStatus.isPause) {
 			

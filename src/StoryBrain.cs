@@ -2610,8 +2610,8 @@ public class StoryBrain :Brain
 		/// <summary>
 		/// Pausing mutes the hit-sound source. Resuming calls initAC again.
 		/// </summary>
-		public override void setPause(bool flag){
-			GameStatus.isPause = flag;
+		public override void setPause(bool pause){
+			GameStatus.isPause = pause;
 			if(GameStatus.isPause){
 				controlPanel.SetActive(false);
 				PausePanel.SetActive(true);

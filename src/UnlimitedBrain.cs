@@ -2420,8 +2420,8 @@ public class UnlimitedBrain : Brain
 	/// <summary>
 	/// Pausing mutes the hit source; resuming runs initAC again.
 	/// </summary>
-	public override void setPause(bool flag){
-		GameStatus.isPause = flag;
+	public override void setPause(bool pause){
+		GameStatus.isPause = pause;
 		if(GameStatus.isPause){
 			controlPanel.SetActive(false);
 			PausePanel.SetActive(true);
