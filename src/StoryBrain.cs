@@ -1397,8 +1397,8 @@ public class StoryBrain :Brain
 				string shiquID = "EFF_Item_ShiQu";
 				GameObject sciqr = (GameObject)Resources.Load ("ItemEff/" + shiquID);
 				GameObject sc = (GameObject)Instantiate (sciqr);
-				Transform objt = getModelFoot (p);
-				sc.transform.parent = objt;
+				Transform foot = getModelFoot (p);
+				sc.transform.parent = foot;
 				sc.transform.localPosition = new Vector3 (0, 0, 0);
 				sc.transform.localRotation = new Quaternion (0, 0, 0, 0);
 				if (!String.Empty.Equals (effectID)) {
@@ -1416,7 +1416,7 @@ public class StoryBrain :Brain
 							removeGodEff ();
 						}
 						GameObject eff = (GameObject)Instantiate (effObject);
-						eff.transform.parent = objt;
+						eff.transform.parent = foot;
 						eff.transform.localPosition = new Vector3 (0, 0, 0);
 						eff.transform.localRotation = new Quaternion (0, 0, 0, 0);
 						effObject = null;
