@@ -1395,12 +1395,12 @@ public class StoryBrain :Brain
 				string effectID = getItemEffID (ic.itemName);
 				
 				string shiquID = "EFF_Item_ShiQu";
-				GameObject sciqr = (GameObject)Resources.Load ("ItemEff/" + shiquID);
-				GameObject sc = (GameObject)Instantiate (sciqr);
+				GameObject shiquPrefab = (GameObject)Resources.Load ("ItemEff/" + shiquID);
+				GameObject shiquEff = (GameObject)Instantiate (shiquPrefab);
 				Transform foot = getModelFoot (p);
-				sc.transform.parent = foot;
-				sc.transform.localPosition = new Vector3 (0, 0, 0);
-				sc.transform.localRotation = new Quaternion (0, 0, 0, 0);
+				shiquEff.transform.parent = foot;
+				shiquEff.transform.localPosition = new Vector3 (0, 0, 0);
+				shiquEff.transform.localRotation = new Quaternion (0, 0, 0, 0);
 				if (!String.Empty.Equals (effectID)) {
 					// While the stage-clear invincibility effect is shown, a picked-up item05 adds
 					// no second invincibility effect.
