@@ -1828,11 +1828,11 @@ public class UnlimitedBrain : Brain
         (bossHps[boss]).gameObject.transform.localScale = new Vector3(0.5F,0.5F,0.5F);
 		bossHps[boss].SetPosY(160F);
         // Picks one of the first three bigBossEffs, so the array needs at least three.
-        GameObject bs01 = Instantiate(this.bigBossEffs[rd.Next(0, 3)]) as GameObject;
+        GameObject bigEff = Instantiate(this.bigBossEffs[rd.Next(0, 3)]) as GameObject;
 		GameObject enemyModel = boss.transform.FindChild("Boss").gameObject;
-		Transform mtTransform = getModelFoot(enemyModel);
-		bs01.transform.parent = mtTransform;
-		bs01.transform.localPosition= new Vector3(0,0,0);
+		Transform foot = getModelFoot(enemyModel);
+		bigEff.transform.parent = foot;
+		bigEff.transform.localPosition= new Vector3(0,0,0);
 	}
 	public void setSuperBtnAni(){
 		gsb.PlayBtnAni();
