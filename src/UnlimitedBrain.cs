@@ -1079,20 +1079,20 @@ public class UnlimitedBrain : Brain
 		// Type 2 weapons put a second copy in the left hand; wp45 has its own "-L" prefab, others
 		// reuse the right one.
 		if(wVO.weaponType==2){
-			GameObject w3 = null;
+			GameObject weapon2 = null;
 			if("wp45".Equals(wVO.weaponPrefabID)){
-				w3 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
+				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
 			}else{
-				w3 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
+				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
 			}
 			
-			w3.transform.parent=getModelLeftHandWeap(player);
-			w3.transform.localPosition = new Vector3(0,0,0);
-			w3.transform.localRotation = new Quaternion(0,0,0,0);
-			this.w2 = w3;
+			weapon2.transform.parent=getModelLeftHandWeap(player);
+			weapon2.transform.localPosition = new Vector3(0,0,0);
+			weapon2.transform.localRotation = new Quaternion(0,0,0,0);
+			this.w2 = weapon2;
 			if(GameData.weapons[wVO.wpID].weaponEffect!=null && !"".Equals(GameData.weapons[wVO.wpID].weaponEffect)){
 				GameObject eff02 = Instantiate(weaponEffs[GameData.weapons[wVO.wpID].weaponEffect+"-L"]) as GameObject;
-				wEff01_2 = w3.transform.FindChild("EFF_Weap_01");
+				wEff01_2 = weapon2.transform.FindChild("EFF_Weap_01");
 				eff02.transform.parent = wEff01_2;
 				eff02.transform.localPosition = new Vector3(0,0,0);
 				eff02.transform.localRotation = new Quaternion(0,0,0,0);
@@ -1100,7 +1100,7 @@ public class UnlimitedBrain : Brain
 			}
 			
             
-            PlayerWeapon pw2 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
+            PlayerWeapon pw2 = weapon2.GetComponent("PlayerWeapon") as PlayerWeapon;
 			pw2.playerContainer = playerContainer;
 			
 			pw2.PackUpWeapon(true);
@@ -1462,26 +1462,26 @@ public class UnlimitedBrain : Brain
 		                          getFrameForAttack(wVO.weaponType),this.IsUseRangedWeapon(wVO.weaponType),
 		                          getAtkType(wVO.weaponType),getIsShake(wVO.weaponType));
 		if(wVO.weaponType==2){
-			GameObject w3 = null;
+			GameObject weapon2 = null;
 			if("wp45".Equals(wVO.weaponPrefabID)){
-				w3 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
+				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
 			}else{
-				w3 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
+				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
 			}
-			w3.transform.parent=getModelLeftHandWeap(p);
-			w3.transform.localPosition = new Vector3(0,0,0);
-			w3.transform.localRotation = new Quaternion(0,0,0,0);
-			this.w2 = w3;
+			weapon2.transform.parent=getModelLeftHandWeap(p);
+			weapon2.transform.localPosition = new Vector3(0,0,0);
+			weapon2.transform.localRotation = new Quaternion(0,0,0,0);
+			this.w2 = weapon2;
 			if(GameData.weapons[wVO.wpID].weaponEffect!=null && !"".Equals(GameData.weapons[wVO.wpID].weaponEffect)){
 				GameObject eff02 = Instantiate(weaponEffs[GameData.weapons[wVO.wpID].weaponEffect+"-L"]) as GameObject;
-				wEff01_2 = w3.transform.FindChild("EFF_Weap_01");
+				wEff01_2 = weapon2.transform.FindChild("EFF_Weap_01");
 				eff02.transform.parent = wEff01_2;
 				eff02.transform.localPosition = new Vector3(0,0,0);
 				eff02.transform.localRotation = new Quaternion(0,0,0,0);
 				
 			}
 			
-            PlayerWeapon pw2 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
+            PlayerWeapon pw2 = weapon2.GetComponent("PlayerWeapon") as PlayerWeapon;
 			pw2.playerContainer = playerContainer;
 			
 			pw2.PackUpWeapon(true);
@@ -1602,32 +1602,32 @@ public class UnlimitedBrain : Brain
 		                          getFrameForAttack(wVO.weaponType),this.IsUseRangedWeapon(wVO.weaponType),
 		                          getAtkType(wVO.weaponType),getIsShake(wVO.weaponType));
 		if(wVO.weaponType==2){
-			GameObject w3 = null;
+			GameObject weapon2 = null;
 			if("wp45".Equals(wVO.weaponPrefabID)){
-				w3 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
+				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
 			}else{
-				w3 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
+				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
 			}
-			w3.transform.parent=getModelLeftHandWeap(p);
-			w3.transform.localPosition = new Vector3(0,0,0);
-			w3.transform.localRotation = new Quaternion(0,0,0,0);
+			weapon2.transform.parent=getModelLeftHandWeap(p);
+			weapon2.transform.localPosition = new Vector3(0,0,0);
+			weapon2.transform.localRotation = new Quaternion(0,0,0,0);
 			
 			// createWeapon scales big drops to 3; the left-hand copy takes the same scale so both
 			// hands match.
 			if(weapObj.transform.localScale.x>1.5F){
-				w3.transform.localScale=weapObj.transform.localScale;
+				weapon2.transform.localScale=weapObj.transform.localScale;
 			}
-			this.w2 = w3;
+			this.w2 = weapon2;
 			if(GameData.weapons[wVO.wpID].weaponEffect!=null && !"".Equals(GameData.weapons[wVO.wpID].weaponEffect)){
 				GameObject eff02 = Instantiate(weaponEffs[GameData.weapons[wVO.wpID].weaponEffect+"-L"]) as GameObject;
-				wEff01_2 = w3.transform.FindChild("EFF_Weap_01");
+				wEff01_2 = weapon2.transform.FindChild("EFF_Weap_01");
 				eff02.transform.parent = wEff01_2;
 				eff02.transform.localPosition = new Vector3(0,0,0);
 				eff02.transform.localRotation = new Quaternion(0,0,0,0);
 				
 			}
 			
-            PlayerWeapon pw2 = w3.GetComponent("PlayerWeapon") as PlayerWeapon;
+            PlayerWeapon pw2 = weapon2.GetComponent("PlayerWeapon") as PlayerWeapon;
 			pw2.playerContainer = playerContainer;
 			
 			pw2.PackUpWeapon(true);
