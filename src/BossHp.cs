@@ -137,18 +137,18 @@ public class BossHp : MonoBehaviour {
 		}
 		
 		//使用归一化坐标系计算compass玩家图片需要移动的距离
-		Vector2 temp = target;
-		temp.x *= rate;
-		temp.y *= rate;
+		Vector2 point = target;
+		point.x *= rate;
+		point.y *= rate;
 		
 		//移动的赋值:放在UI对象的索引处
 		
-		temp.x += UI.transform.position.x - screenW / 2.0f * rate;
+		point.x += UI.transform.position.x - screenW / 2.0f * rate;
 		// Shifts from a bottom-left screen origin to coordinates centred on the UI object.
-		temp.y += UI.transform.position.y - screenH / 2.0f * rate;
+		point.y += UI.transform.position.y - screenH / 2.0f * rate;
 
 
-		transform.position = new Vector3 (temp.x, temp.y + offsetY, -90.0f);
+		transform.position = new Vector3 (point.x, point.y + offsetY, -90.0f);
 	}
 
 	public void SetNameId (int id)
