@@ -8,7 +8,7 @@ public class ItemControl : MonoBehaviour {
 	public string itemName;  //道具名
 	public float destroyTime;
 	public bool isInHand;
-	private float tempTime;		//时间记时     
+	private float elapsedTime;		//时间记时     
 	public float itemDur;
 	public Texture tex;
 	public Brain brain;			//脚本入口
@@ -28,8 +28,8 @@ public class ItemControl : MonoBehaviour {
 		if(isInHand){
 			return ;
 		}else{
-			tempTime+=Time.deltaTime;
-		    if(tempTime > destroyTime){
+			elapsedTime+=Time.deltaTime;
+		    if(elapsedTime > destroyTime){
 				Destroy(gameObject);
 		    }
 		}
