@@ -51,11 +51,11 @@ public class TransparentCamera : MonoBehaviour {
                 {
                     if (lastObjs.Count > 0)
                     {
-                        foreach (GameObject i in lastObjs)
+                        foreach (GameObject obj in lastObjs)
                         {
-                            Color aa = i.renderer.material.color;
+                            Color aa = obj.renderer.material.color;
                             aa.a = 1.0f;
-                            i.renderer.material.SetColor("_Color", aa);
+                            obj.renderer.material.SetColor("_Color", aa);
                         }
 
                         lastObjs.Clear();
@@ -80,11 +80,11 @@ public class TransparentCamera : MonoBehaviour {
                 {
                     if (lastObjs.Count > 0)
                     {
-                        foreach (GameObject i in lastObjs)
+                        foreach (GameObject obj in lastObjs)
                         {
-                            Color aa = i.renderer.material.color;
+                            Color aa = obj.renderer.material.color;
                             aa.a = 1.0f;
-                            i.renderer.material.SetColor("_Color", aa);
+                            obj.renderer.material.SetColor("_Color", aa);
                         }
 
                         lastObjs.Clear();
