@@ -43,9 +43,9 @@ public class TransparentCamera : MonoBehaviour {
                     // The same object is added again on every frame it stays in the way, so the
                     // list can hold duplicates; restoring it more than once is harmless.
                     lastObjs.Add(o);
-                    Color aa = o.renderer.material.color;
-                    aa.a = 0.3f;
-                    o.renderer.material.SetColor("_Color", aa);
+                    Color color = o.renderer.material.color;
+                    color.a = 0.3f;
+                    o.renderer.material.SetColor("_Color", color);
                 }
                 else
                 {
@@ -53,9 +53,9 @@ public class TransparentCamera : MonoBehaviour {
                     {
                         foreach (GameObject obj in lastObjs)
                         {
-                            Color aa = obj.renderer.material.color;
-                            aa.a = 1.0f;
-                            obj.renderer.material.SetColor("_Color", aa);
+                            Color color = obj.renderer.material.color;
+                            color.a = 1.0f;
+                            obj.renderer.material.SetColor("_Color", color);
                         }
 
                         lastObjs.Clear();
@@ -72,9 +72,9 @@ public class TransparentCamera : MonoBehaviour {
                 if ("CanUnvisible".Equals(tag))
                 {
                     lastObjs.Add(o);
-                    Color aa = o.renderer.material.color;
-                    aa.a = 0.3f;
-                    o.renderer.material.SetColor("_Color", aa);
+                    Color color = o.renderer.material.color;
+                    color.a = 0.3f;
+                    o.renderer.material.SetColor("_Color", color);
                 }
                 else
                 {
@@ -82,9 +82,9 @@ public class TransparentCamera : MonoBehaviour {
                     {
                         foreach (GameObject obj in lastObjs)
                         {
-                            Color aa = obj.renderer.material.color;
-                            aa.a = 1.0f;
-                            obj.renderer.material.SetColor("_Color", aa);
+                            Color color = obj.renderer.material.color;
+                            color.a = 1.0f;
+                            obj.renderer.material.SetColor("_Color", color);
                         }
 
                         lastObjs.Clear();
