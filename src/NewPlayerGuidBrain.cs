@@ -265,7 +265,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 		}
 		if(GameData.weapons[wpVO.wpID].weaponTail!=null&&!string.Empty.Equals(GameData.weapons[wpVO.wpID].weaponTail)){
 			weaponTails = Resources.Load("WeaponEff/"+GameData.weapons[wpVO.wpID].weaponTail) as GameObject;
-			if(wpVO.weaponType == 2){
+			if(wpVO.weaponType == WeaponControl.DouRen){
 				weaponTails2 =	Resources.Load("WeaponEff/"+GameData.weapons[wpVO.wpID].weaponTail+"-L") as GameObject;
 			}
 		}
@@ -307,7 +307,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 		
 		// Dual weapons get a second copy in the left hand; only wp45 has a separate left-hand
 		// prefab.
-		if(wpVO.weaponType == 2){//two handing weapon
+		if(wpVO.weaponType == WeaponControl.DouRen){//two handing weapon
 			GameObject wp2 = null;
 			if("wp45".Equals(wpVO.weaponPrefabID)){
 				wp2 = (GameObject)Instantiate(Resources.Load("Weapon/"+wpVO.weaponPrefabID+"-L"));

@@ -1125,7 +1125,7 @@ public class StoryBrain :Brain
 			
 				// Weapon type 2 is dual-wielded. Its left-hand tail and effects are looked up
 				// under the same name with "-L" appended, so weaponEffs must contain both entries.
-				if (wpVO.weaponType == 2) {
+				if (wpVO.weaponType == WeaponControl.DouRen) {
 					weaponTails2 = weaponEffs [GameData.weapons [wpVO.wpID].weaponTail + "-L"];
 				}
 			}
@@ -1175,7 +1175,7 @@ public class StoryBrain :Brain
 					this.getAtkType (wpVO.weaponType),
 					getIsShake(wpVO.weaponType));
 	
-			if (wpVO.weaponType == 2) {
+			if (wpVO.weaponType == WeaponControl.DouRen) {
 				GameObject wpo2 = null;
 				// Prefab wp45 has its own "-L" left-hand model. Other type-2 weapons use the same
 				// prefab in both hands.
@@ -1341,7 +1341,7 @@ public class StoryBrain :Brain
 			tail.transform.localPosition = new Vector3 (0, 0, 0);
 			tail.transform.localRotation = new Quaternion (0, 0, 0, 0);
 		
-			if (GameData.weapons [Brain.currentCharacter.weaponID].weaponType == 2) {
+			if (GameData.weapons [Brain.currentCharacter.weaponID].weaponType == WeaponControl.DouRen) {
 				GameObject tail2 = (GameObject)Instantiate (weaponTails2);
 				tail2.transform.parent = wEff01_2;
 				tail2.transform.localPosition = new Vector3 (0, 0, 0);
@@ -1561,7 +1561,7 @@ public class StoryBrain :Brain
 			Destroy (w);
 			w = null;
 		
-			if (GameData.weapons [Brain.currentCharacter.weaponID].weaponType == 2) {
+			if (GameData.weapons [Brain.currentCharacter.weaponID].weaponType == WeaponControl.DouRen) {
 				Destroy (w2);
 				w2 = null;
 				weaponTails2 = null;
@@ -1593,7 +1593,7 @@ public class StoryBrain :Brain
 			if (wpVO.weaponTail != null && !String.Empty.Equals (wpVO.weaponTail)) {
 				weaponTails = weaponEffs [GameData.weapons [wpVO.wpID].weaponTail];
 			
-				if (wpVO.weaponType == 2) {
+				if (wpVO.weaponType == WeaponControl.DouRen) {
 					weaponTails2 = weaponEffs [GameData.weapons [wpVO.wpID].weaponTail + "-L"];
 				}
 			}
@@ -1639,7 +1639,7 @@ public class StoryBrain :Brain
 					this.IsUseRangedWeapon (wpVO.weaponType), 
 					this.getAtkType (wpVO.weaponType),
 					getIsShake(wpVO.weaponType));
-				if (wpVO.weaponType == 2) {
+				if (wpVO.weaponType == WeaponControl.DouRen) {
 					GameObject wpo2 = null;
 					if ("wp45".Equals (wpVO.weaponPrefabID)) {
 						wpo2 = (GameObject)Instantiate (Resources.Load ("Weapon/" + wpVO.weaponPrefabID + "-L")); //生成武器
@@ -1706,7 +1706,7 @@ public class StoryBrain :Brain
 			Destroy (w);
 			w = null;
 		
-			if (GameData.weapons [Brain.currentCharacter.weaponID].weaponType == 2) {
+			if (GameData.weapons [Brain.currentCharacter.weaponID].weaponType == WeaponControl.DouRen) {
 				Destroy (w2);
 				w2 = null;
 				weaponTails2 = null;
@@ -1751,7 +1751,7 @@ public class StoryBrain :Brain
 			if (wpVO.weaponTail != null && !String.Empty.Equals (wpVO.weaponTail)) {
 				weaponTails = weaponEffs [GameData.weapons [wpVO.wpID].weaponTail];
 			
-				if (wpVO.weaponType == 2) {
+				if (wpVO.weaponType == WeaponControl.DouRen) {
 					weaponTails2 = weaponEffs [GameData.weapons [wpVO.wpID].weaponTail + "-L"];
 				}
 			}
@@ -1800,7 +1800,7 @@ public class StoryBrain :Brain
 					this.getAtkType (wpVO.weaponType),
 					getIsShake(wpVO.weaponType));
 		
-			if (wpVO.weaponType == 2) {
+			if (wpVO.weaponType == WeaponControl.DouRen) {
 				GameObject wpo2 = null;
 				if ("wp45".Equals (wpVO.weaponPrefabID)) {
 					wpo2 = (GameObject)Instantiate (Resources.Load ("Weapon/" + wpVO.weaponPrefabID + "-L")); //生成武器

@@ -1022,7 +1022,7 @@ public class UnlimitedBrain : Brain
 		}
 		if(GameData.weapons[wVO.wpID].weaponTail!=null && !"".Equals(GameData.weapons[wVO.wpID].weaponTail)){
 			this.weaponTails = weaponEffs[GameData.weapons[wVO.wpID].weaponTail];
-			if(wVO.weaponType==2){
+			if(wVO.weaponType==WeaponControl.DouRen){
 				// Type 2 weapons need a "-L" tail entry in weaponEffs as well as the base one.
 				this.weaponTails2 = weaponEffs[GameData.weapons[wVO.wpID].weaponTail+"-L"];
 			}
@@ -1078,7 +1078,7 @@ public class UnlimitedBrain : Brain
 		                          );
 		// Type 2 weapons put a second copy in the left hand; wp45 has its own "-L" prefab, others
 		// reuse the right one.
-		if(wVO.weaponType==2){
+		if(wVO.weaponType==WeaponControl.DouRen){
 			GameObject weapon2 = null;
 			if("wp45".Equals(wVO.weaponPrefabID)){
 				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
@@ -1193,7 +1193,7 @@ public class UnlimitedBrain : Brain
 		tail.transform.parent = wEff01;
 		tail.transform.localPosition = new Vector3(0,0,0);
 		tail.transform.localRotation = new Quaternion(0,0,0,0);
-		if(GameData.weapons[currentCharacter.weaponID].weaponType==2){
+		if(GameData.weapons[currentCharacter.weaponID].weaponType==WeaponControl.DouRen){
 			GameObject tail2 = Instantiate(weaponTails2) as GameObject;
 			tail2.transform.parent = wEff01_2;
 			tail2.transform.localPosition = new Vector3(0,0,0);
@@ -1391,7 +1391,7 @@ public class UnlimitedBrain : Brain
 	public override void changeWeapon(GameObject weapObj, string wpID){
 		
 		Destroy(this.w);this.w=null;
-		if(GameData.weapons[currentCharacter.weaponID].weaponType==2){
+		if(GameData.weapons[currentCharacter.weaponID].weaponType==WeaponControl.DouRen){
 			
 			Destroy(this.w2);this.w2=null;
 			weaponTails2=null;
@@ -1418,7 +1418,7 @@ public class UnlimitedBrain : Brain
 		
 		if(GameData.weapons[wVO.wpID].weaponTail!=null && !"".Equals(GameData.weapons[wVO.wpID].weaponTail)){
 			this.weaponTails = weaponEffs[GameData.weapons[wVO.wpID].weaponTail];
-			if(wVO.weaponType==2){
+			if(wVO.weaponType==WeaponControl.DouRen){
 				this.weaponTails2 = weaponEffs[GameData.weapons[wVO.wpID].weaponTail+"-L"];
 			}
 		}
@@ -1461,7 +1461,7 @@ public class UnlimitedBrain : Brain
 		                          getIsAttackByFrame(wVO.weaponType),
 		                          getFrameForAttack(wVO.weaponType),this.IsUseRangedWeapon(wVO.weaponType),
 		                          getAtkType(wVO.weaponType),getIsShake(wVO.weaponType));
-		if(wVO.weaponType==2){
+		if(wVO.weaponType==WeaponControl.DouRen){
 			GameObject weapon2 = null;
 			if("wp45".Equals(wVO.weaponPrefabID)){
 				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
@@ -1521,7 +1521,7 @@ public class UnlimitedBrain : Brain
 		Destroy(this.w);this.w=null;
 		// Uses the old weapon's type before weaponID is overwritten, so a two-handed (type 2) left
 		// copy is destroyed too.
-		if(GameData.weapons[currentCharacter.weaponID].weaponType==2){
+		if(GameData.weapons[currentCharacter.weaponID].weaponType==WeaponControl.DouRen){
 			
 			Destroy(this.w2);this.w2=null;
 			weaponTails2=null;
@@ -1558,7 +1558,7 @@ public class UnlimitedBrain : Brain
 		
 		if(wVO.weaponTail!=null && !"".Equals(wVO.weaponTail)){
 			this.weaponTails = weaponEffs[GameData.weapons[wVO.wpID].weaponTail];
-			if(wVO.weaponType==2){
+			if(wVO.weaponType==WeaponControl.DouRen){
 				this.weaponTails2 = weaponEffs[GameData.weapons[wVO.wpID].weaponTail+"-L"];
 			}
 		}
@@ -1601,7 +1601,7 @@ public class UnlimitedBrain : Brain
 		                          getIsAttackByFrame(wVO.weaponType),
 		                          getFrameForAttack(wVO.weaponType),this.IsUseRangedWeapon(wVO.weaponType),
 		                          getAtkType(wVO.weaponType),getIsShake(wVO.weaponType));
-		if(wVO.weaponType==2){
+		if(wVO.weaponType==WeaponControl.DouRen){
 			GameObject weapon2 = null;
 			if("wp45".Equals(wVO.weaponPrefabID)){
 				weapon2 = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID+"-L")) as GameObject;
