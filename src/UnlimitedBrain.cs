@@ -1006,13 +1006,13 @@ public class UnlimitedBrain : Brain
 		newDefaultWpID = DataLoad.getWeaponLastLvWpID(currentCharacter.weaponID);
 		currentCharacter.weaponID=newDefaultWpID;
 		WeaponVO wVO = GameData.weapons[currentCharacter.weaponID];
-		GameObject w = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
-		w.transform.parent=getModelRightHandWeap(player);
-		w.transform.localPosition = new Vector3(0,0,0);
-		w.transform.localRotation = new Quaternion(0,0,0,0);
-		this.w = w;
-		w.collider.enabled = true;
-		wEff01 = w.transform.FindChild("EFF_Weap_01");
+		GameObject weapon = Instantiate(Resources.Load("Weapon/"+wVO.weaponPrefabID)) as GameObject;
+		weapon.transform.parent=getModelRightHandWeap(player);
+		weapon.transform.localPosition = new Vector3(0,0,0);
+		weapon.transform.localRotation = new Quaternion(0,0,0,0);
+		this.w = weapon;
+		weapon.collider.enabled = true;
+		wEff01 = weapon.transform.FindChild("EFF_Weap_01");
 		if(GameData.weapons[wVO.wpID].weaponEffect!=null && !"".Equals(GameData.weapons[wVO.wpID].weaponEffect)){
 			GameObject eff01 = Instantiate(this.weaponEffs[GameData.weapons[wVO.wpID].weaponEffect]) as GameObject;
 			eff01.transform.parent = wEff01;
@@ -1045,7 +1045,7 @@ public class UnlimitedBrain : Brain
 		}
 		
 		
-		PlayerWeapon pw = w.GetComponent("PlayerWeapon") as PlayerWeapon;
+		PlayerWeapon pw = weapon.GetComponent("PlayerWeapon") as PlayerWeapon;
 		pw.playerContainer = playerContainer;
 		
 		pw.PackUpWeapon(true);
