@@ -35,39 +35,39 @@ public class GameStatus {
 		List<StageVO> stages = GameData.sceneMap[_curStage.stagePrefabID];
 		for(int i=0;i<stages.Count;i++){
 			if(stages[i].stID == _curStage.stID){
-				int _indexOfAddition = DataLoad.getSceneIndex(_curStage.stagePrefabID);
+				int sceneIndex = DataLoad.getSceneIndex(_curStage.stagePrefabID);
 				// userData arrays are flattened with four stages per scene, so scene 1 stage 2
 				// maps to slot 4*1+2 = 6.
 				if(i<stages.Count-1){//process of stage inside its scene
 					nextStageName = stages[i+1].stID;
-					LevelInitializeData.isLevelPass[_indexOfAddition,i] = true;
-					LevelInitializeData.isLock[_indexOfAddition, i+1] = false;
-					GameData.userData.levels[4*_indexOfAddition+i+1] = true;
+					LevelInitializeData.isLevelPass[sceneIndex,i] = true;
+					LevelInitializeData.isLock[sceneIndex, i+1] = false;
+					GameData.userData.levels[4*sceneIndex+i+1] = true;
 					
 					// Stars only ever rise: a replay with a lower successLv leaves the stored
 					// value unchanged.
-					if(successLv>LevelInitializeData.LevelState[_indexOfAddition,i]){
-						LevelInitializeData.LevelState[_indexOfAddition,i] = successLv;
-						GameData.userData.levelStars[4*_indexOfAddition+i] = successLv;
+					if(successLv>LevelInitializeData.LevelState[sceneIndex,i]){
+						LevelInitializeData.LevelState[sceneIndex,i] = successLv;
+						GameData.userData.levelStars[4*sceneIndex+i] = successLv;
 					}
-				}else if(_indexOfAddition<3){//to unlock next scene's first stage
-					GameData.userData.sceneLock[_indexOfAddition+1] = true;
-					LevelInitializeData.isLevelPass[_indexOfAddition,i] = true;
-					LevelInitializeData.isLock[_indexOfAddition+1,0] = false;
-					nextStageName = LevelInitializeData.stageIds[_indexOfAddition+1,0];
-					GameData.userData.levels[4*(_indexOfAddition+1)] = true;
+				}else if(sceneIndex<3){//to unlock next scene's first stage
+					GameData.userData.sceneLock[sceneIndex+1] = true;
+					LevelInitializeData.isLevelPass[sceneIndex,i] = true;
+					LevelInitializeData.isLock[sceneIndex+1,0] = false;
+					nextStageName = LevelInitializeData.stageIds[sceneIndex+1,0];
+					GameData.userData.levels[4*(sceneIndex+1)] = true;
 					
-					if(successLv>LevelInitializeData.LevelState[_indexOfAddition,i]){
-						LevelInitializeData.LevelState[_indexOfAddition,i] = successLv;
-						GameData.userData.levelStars[4*_indexOfAddition+i] = successLv;
+					if(successLv>LevelInitializeData.LevelState[sceneIndex,i]){
+						LevelInitializeData.LevelState[sceneIndex,i] = successLv;
+						GameData.userData.levelStars[4*sceneIndex+i] = successLv;
 					}
-				}else if(_indexOfAddition==3){//all cleared
-					LevelInitializeData.isLevelPass[_indexOfAddition,i] = true;
-					nextStageName = LevelInitializeData.stageIds[_indexOfAddition,3];
+				}else if(sceneIndex==3){//all cleared
+					LevelInitializeData.isLevelPass[sceneIndex,i] = true;
+					nextStageName = LevelInitializeData.stageIds[sceneIndex,3];
 					
-					if(successLv>LevelInitializeData.LevelState[_indexOfAddition,i]){
-						LevelInitializeData.LevelState[_indexOfAddition,i] = successLv;
-						GameData.userData.levelStars[4*_indexOfAddition+i] = successLv;
+					if(successLv>LevelInitializeData.LevelState[sceneIndex,i]){
+						LevelInitializeData.LevelState[sceneIndex,i] = successLv;
+						GameData.userData.levelStars[4*sceneIndex+i] = successLv;
 					}
 				}
 			}
