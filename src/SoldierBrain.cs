@@ -3423,9 +3423,9 @@ public class SoldierBrain : Brain {
 	/// Moves the camera target back from the boss toward the player over 30 steps of 0.02 s each,
 	/// then hands the camera back and unpauses.
 	/// </summary>
-	private IEnumerator waitToResetCameraFollowTarget(float scd, GameObject targetObj, float deltaX, float deltaZ, Transform target) {
+	private IEnumerator waitToResetCameraFollowTarget(float delay, GameObject targetObj, float deltaX, float deltaZ, Transform target) {
 		
-		yield return new WaitForSeconds(scd);
+		yield return new WaitForSeconds(delay);
 		
 		for(int i = 1; i <= 30; i ++) {
 			

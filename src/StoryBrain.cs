@@ -2784,10 +2784,10 @@ private void setGodEff(){
 /// Moves the camera from the boss back toward the player in 30 steps of 0.02 s (about 0.6 s). It
 /// starts after the boss voice finishes, then restores the normal camera targets and unpauses.
 /// </summary>
-private IEnumerator waitToResetCameraFollowTarget(float scd, GameObject targetObj, float deltaX, float deltaZ, 
+private IEnumerator waitToResetCameraFollowTarget(float delay, GameObject targetObj, float deltaX, float deltaZ, 
 	                                                        Transform target){
 	
-		yield return new WaitForSeconds(scd);
+		yield return new WaitForSeconds(delay);
 	for(int i=1;i<=30;i++){
 		targetObj.transform.position = target.position;
 		targetObj.transform.rotation = target.rotation;

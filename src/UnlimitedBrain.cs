@@ -2539,10 +2539,10 @@ public class UnlimitedBrain : Brain
         }
         return new Vector3(closestEnemy.transform.position.x,0,closestEnemy.transform.position.z);
     }
-    private IEnumerator waitToResetCameraFollowTarget(float scd,GameObject targetObj,float deltaX,float deltaZ,Transform target)
+    private IEnumerator waitToResetCameraFollowTarget(float delay,GameObject targetObj,float deltaX,float deltaZ,Transform target)
     {
         
-        yield return new WaitForSeconds(scd);
+        yield return new WaitForSeconds(delay);
         // Starts at the boss and moves toward the player by the same deltas, so step 30 ends on
         // the player.
         for (int j = 1; j <= 30;j++ )
