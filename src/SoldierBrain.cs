@@ -3293,7 +3293,7 @@ public class SoldierBrain : Brain {
 	/// vocals are not muted, then loads the results scene. Finishing the guide marks it passed
 	/// here.
 	/// </summary>
-	public System.Collections.IEnumerator finishToCountEnd() {
+	public IEnumerator finishToCountEnd() {
 		
 		if(GameData.userData.isPassGuideGame) {
 			
@@ -3325,8 +3325,6 @@ public class SoldierBrain : Brain {
 		}
 		GameStatus.curStage = Brain.currentStage.stID;
 		Application.LoadLevel("EndCount");
-		
-		yield break;
 	}
 	
 	public void finalComputeResult() {
