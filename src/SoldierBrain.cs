@@ -1221,7 +1221,7 @@ public class SoldierBrain : Brain {
 					string key = Brain.currentStage.stBossID[rdResult];
 					EnemyVO evo = GameData.enemies[key];
 					
-					GameObject boss = UnityEngine.Object.Instantiate(bossPrefabs[rdResult]) as GameObject;
+					GameObject boss = Instantiate(bossPrefabs[rdResult]) as GameObject;
 					
 					boss.transform.parent = generalContainer.transform;
 					
@@ -1332,7 +1332,7 @@ public class SoldierBrain : Brain {
 		
 		Quaternion posRotation = new Quaternion(0,0,0,0);
 		
-		GameObject enemyObj = (GameObject)(UnityEngine.Object.Instantiate(key, position, posRotation));
+		GameObject enemyObj = (GameObject)(Instantiate(key, position, posRotation));
 		
 		enemyObj.transform.parent = generalContainer.transform;
 		
@@ -1890,7 +1890,7 @@ public class SoldierBrain : Brain {
 				
 				gameDataUpdate.CreateTipIcon(weapon, 3);
 				
-				GameObject skEff = UnityEngine.Object.Instantiate(createWeaponEff) as GameObject;
+				GameObject skEff = Instantiate(createWeaponEff) as GameObject;
 				
 				skEff.transform.position = weapon.transform.position;
 				
