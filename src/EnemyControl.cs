@@ -79,9 +79,9 @@ public class EnemyControl : MonoBehaviour {
 
     #region 控制函数
 		
-	public void SetIsUseRangeWeapon(bool flag)
+	public void SetIsUseRangeWeapon(bool isUse)
 	{
-		SetIsUseRangedWeapon(flag);
+		SetIsUseRangedWeapon(isUse);
 	}
 	
 	/// <summary>
