@@ -208,7 +208,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 			SetPoint sp = spObj.GetComponent("SetPoint") as SetPoint;
 			// Capacity comes from the stage's first set point data, which must therefore exist for
 			// this stage.
-			sp.init(i, 0, Brain.currentStage.setPoint[i].total);	
+			sp.init(i, (int)SetPoint.setPointStateEnum.Hold, Brain.currentStage.setPoint[i].total);	
 			spObj.rigidbody.isKinematic = true;
 			spObj.rigidbody.useGravity = false;
 			spObj.collider.isTrigger = true;
@@ -399,7 +399,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 		ec.bScript = this;
 		// Set point state 0 starts enemies in mode 6, the create process; any other state starts
 		// them in normal mode 0.
-		if(spScript.GetSetPointState()==0){
+		if(spScript.GetSetPointState()==(int)SetPoint.setPointStateEnum.Hold){
 			ec.init(position,6);//this state means create process
 		}else{
 			ec.init(position,0);//this state means normal process
@@ -439,7 +439,7 @@ public class NewPlayerGuidBrain :StoryBrain {
 		ec.enemyModel = enemyMesh;
 		ec.brain = gameObject;
 		ec.bScript = this;
-		if(spScript.GetSetPointState() == 0){
+		if(spScript.GetSetPointState() == (int)SetPoint.setPointStateEnum.Hold){
 			ec.init(position,6);
 		}else{
 			ec.init(position, 0);

@@ -65,9 +65,9 @@ public class SetPoint:MonoBehaviour{
 	//改变状态
 	private void ChangeState(int state){
 		switch(setPointState){
-		case 0:
+		case (int)setPointStateEnum.Hold:
 			break;
-		case 1:
+		case (int)setPointStateEnum.Attack:
 			break;
 		default:
 			break;
@@ -76,11 +76,11 @@ public class SetPoint:MonoBehaviour{
 	}
 	
 	private void Acttack(){
-		ChangeState(1);
+		ChangeState((int)setPointStateEnum.Attack);
 	}
 	
 	private void Hold(){
-		ChangeState(0);
+		ChangeState((int)setPointStateEnum.Hold);
 	}
 	
 	/// <summary>
@@ -89,7 +89,7 @@ public class SetPoint:MonoBehaviour{
 	/// </summary>
 	private void OnTriggerStay(Collider other) {
 		if(other.gameObject.tag.Equals("Player")){
-			if(GetSetPointState() != 1){
+			if(GetSetPointState() != (int)setPointStateEnum.Attack){
 				Acttack();
 			}
 		}

@@ -879,7 +879,7 @@ public class SoldierBrain : Brain {
 			levelPoint.AddComponent("SetPoint");
 			
 			SetPoint temp = levelPoint.GetComponent("SetPoint") as SetPoint;
-			temp.init(i, 0, Brain.currentStage.setPoint[i].total);
+			temp.init(i, (int)SetPoint.setPointStateEnum.Hold, Brain.currentStage.setPoint[i].total);
 			
 			// A kinematic rigidbody without gravity lets the trigger report contacts without being
 			// moved by physics.
@@ -996,7 +996,7 @@ public class SoldierBrain : Brain {
 				
 				bool hasFreeSlot = false;
 				
-				if(spScripts[currentEnemyPointIndex].GetSetPointState() == 1) {
+				if(spScripts[currentEnemyPointIndex].GetSetPointState() == (int)SetPoint.setPointStateEnum.Attack) {
 					currentEnemyPointIndex ++;
 					continue;
 				}
@@ -1173,7 +1173,7 @@ public class SoldierBrain : Brain {
 			
 			bool hasFreeSlot = false;
 			
-			if(spScripts[currentEnemyPointIndex].GetSetPointState() == 1) {
+			if(spScripts[currentEnemyPointIndex].GetSetPointState() == (int)SetPoint.setPointStateEnum.Attack) {
 				currentEnemyPointIndex ++;
 				continue;
 			}
@@ -1256,7 +1256,7 @@ public class SoldierBrain : Brain {
 					ec.brain = this.gameObject;
 					ec.bScript = this;
 					
-					if(spScript.GetSetPointState() == 0) {
+					if(spScript.GetSetPointState() == (int)SetPoint.setPointStateEnum.Hold) {
 						ec.init(pos, 6);
 					}else {
 						ec.init(pos, 0);
@@ -1369,7 +1369,7 @@ public class SoldierBrain : Brain {
 		}
 		
 		
-		if(spScript.GetSetPointState() == 0) {
+		if(spScript.GetSetPointState() == (int)SetPoint.setPointStateEnum.Hold) {
 			enemyControl.init(position, 6);
 		}else {
 			enemyControl.init(position, 0);

@@ -713,7 +713,7 @@ public class StoryBrain :Brain
 				p.AddComponent("SphereCollider");
 				p.AddComponent("SetPoint");
 				SetPoint spSc = (SetPoint)p.GetComponent("SetPoint");
-				spSc.init(i, 0,Brain.currentStage.setPoint[i].total);
+				spSc.init(i, (int)SetPoint.setPointStateEnum.Hold,Brain.currentStage.setPoint[i].total);
 				p.rigidbody.isKinematic = true;
 				p.rigidbody.useGravity = false;
 				p.collider.isTrigger = true;
@@ -795,7 +795,7 @@ public class StoryBrain :Brain
 				int currentEnemyPointIndex = 0;
 				for(;currentEnemyPointIndex < spScripts.Length; ){
 					bool hasFreeSlot = false;
-					if(spScripts[currentEnemyPointIndex].GetSetPointState() == 1){
+					if(spScripts[currentEnemyPointIndex].GetSetPointState() == (int)SetPoint.setPointStateEnum.Attack){
 						currentEnemyPointIndex ++;
 						continue;
 					}
@@ -878,7 +878,7 @@ public class StoryBrain :Brain
 			
 			for (int i =0; i<spScripts.Length; i++) {
 				bool isNull = false;
-				if(spScripts[i].GetSetPointState() == 1){
+				if(spScripts[i].GetSetPointState() == (int)SetPoint.setPointStateEnum.Attack){
 					continue;
 				}
 				for(int k=0; k<spScripts[i].enemies.Length; k++){
@@ -941,7 +941,7 @@ public class StoryBrain :Brain
 						
 						// A set point in state 0 starts the enemy in state 6; any other state
 						// starts it in 0. createEnemy uses the same rule.
-						if(scrpt.GetSetPointState() == 0){
+						if(scrpt.GetSetPointState() == (int)SetPoint.setPointStateEnum.Hold){
 							ec.init(posNew, 6);
 						}else{
 							ec.init(posNew, 0);
@@ -1026,7 +1026,7 @@ public class StoryBrain :Brain
 				ec.bulletPrefab = bullet;
 				ec.SetIsUseRangeWeapon(true);
 			}
-			if (spScript.GetSetPointState () == 0) {
+			if (spScript.GetSetPointState () == (int)SetPoint.setPointStateEnum.Hold) {
 				ec.init (position, 6);
 			} else {
 				ec.init (position, 0);

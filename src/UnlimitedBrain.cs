@@ -643,7 +643,7 @@ public class UnlimitedBrain : Brain
 			setPointObj.AddComponent("SetPoint");
 			SetPoint spScript = setPointObj.GetComponent("SetPoint") as SetPoint;
 			// Each set point gets its index and its stage total of slots.
-			spScript.init(i,0,currentStage.setPoint[i].total);
+			spScript.init(i,(int)SetPoint.setPointStateEnum.Hold,currentStage.setPoint[i].total);
 			setPointObj.rigidbody.isKinematic=true;
 			setPointObj.rigidbody.useGravity=false;
 			setPointObj.collider.isTrigger=true;
@@ -708,7 +708,7 @@ public class UnlimitedBrain : Brain
 				// loop ends at spScripts.Length and spawning is switched off.
 				for(currentEnemyPointIndex=0;currentEnemyPointIndex<spScripts.Length;currentEnemyPointIndex++){
 					bool isBreak=false;
-					if(spScripts[currentEnemyPointIndex].GetSetPointState()==1){
+					if(spScripts[currentEnemyPointIndex].GetSetPointState()==(int)SetPoint.setPointStateEnum.Attack){
 						continue;
 					}
 					
@@ -796,7 +796,7 @@ public class UnlimitedBrain : Brain
         for (; currentEnemyPointIndex < spScripts.Length&&canCreateBoss; currentEnemyPointIndex++)
         {
             bool isBreak = false;
-            if (spScripts[currentEnemyPointIndex].GetSetPointState() == 1)
+            if (spScripts[currentEnemyPointIndex].GetSetPointState() == (int)SetPoint.setPointStateEnum.Attack)
             {
                 continue;
             }
@@ -871,7 +871,7 @@ public class UnlimitedBrain : Brain
                     ec.bScript = this;
                     // The second init argument is 6 for a set point in state 0 and 0 otherwise;
                     // createEnemy uses the same rule.
-                    if (spScript.GetSetPointState() == 0)
+                    if (spScript.GetSetPointState() == (int)SetPoint.setPointStateEnum.Hold)
                     {
                         ec.init(pos, 6);
                     }
@@ -947,7 +947,7 @@ public class UnlimitedBrain : Brain
 			enemyControl.SetIsUseRangeWeapon(true);
 		}
 		
-		if(spScript.GetSetPointState()==0){
+		if(spScript.GetSetPointState()==(int)SetPoint.setPointStateEnum.Hold){
 			enemyControl.init(position,6);
 		}else{
 			enemyControl.init(position,0);
