@@ -10,9 +10,9 @@ public abstract class Brain : MonoBehaviour {
 		Soldier,
 	}
 	/// <summary>
-	/// Holds an int rather than the enum; 0 corresponds to Story.
+	/// Holds the GameMode as an int, so callers compare it with (int)GameMode values.
 	/// </summary>
-	public static int gameMode = 0;
+	public static int gameMode = (int)GameMode.Story;
 	public AudioClip bossBigSound;	//boss放招式个牛逼的声音
 	public AudioClip takeItemSound;
 	public AudioClip eyeAgainstSound;

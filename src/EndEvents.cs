@@ -52,7 +52,7 @@ public class EndEvents : MonoBehaviour
         // the scene unloads.
         if (time >= 5)
         {
-            if (Brain.gameMode == 0)
+            if (Brain.gameMode == (int)Brain.GameMode.Story)
             {
                 Application.LoadLevel("SelectLevel");
             }
@@ -104,7 +104,7 @@ public class EndEvents : MonoBehaviour
 
         if (isClickNext)
         {
-            if (Brain.gameMode == 0)
+            if (Brain.gameMode == (int)Brain.GameMode.Story)
             {
                 Application.LoadLevel("SelectLevel");
             }
@@ -118,7 +118,7 @@ public class EndEvents : MonoBehaviour
         // Runs on every finger up but the return button's, whether or not a button was hit, so
         // any tap leaves the screen; after the next button this is a second LoadLevel of the same
         // level.
-        if (Brain.gameMode == 0)
+        if (Brain.gameMode == (int)Brain.GameMode.Story)
         {
             Application.LoadLevel("SelectLevel");
         }

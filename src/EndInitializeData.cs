@@ -93,7 +93,7 @@ public class EndInitializeData : MonoBehaviour
         GameStatus.points = totality;
 
         // Unlocking happens only for a real (non-guide) win in mode 0.
-        if (isWin && !isGuide && Brain.gameMode == 0)
+        if (isWin && !isGuide && Brain.gameMode == (int)Brain.GameMode.Story)
         {
             GameStatus.nextStage = GameStatus.unlockStage(GameStatus.curStage);
         }
@@ -111,7 +111,7 @@ public class EndInitializeData : MonoBehaviour
         gdr.save(GameData.userData, Application.persistentDataPath + "/XML_USER_DATA.xml", typeof(PresistantVO));
 
         // Mode 2 shows the time frame, all other modes the kill frame.
-        if (Brain.gameMode == 2)
+        if (Brain.gameMode == (int)Brain.GameMode.Soldier)
         {
             GameObject timeFrameObjc = (GameObject)Instantiate(TimeFrameObj);
             timeFrameObjc.transform.parent = endFrameObj.transform;
@@ -131,7 +131,7 @@ public class EndInitializeData : MonoBehaviour
 
         // The first-win banner is shown once; clearing isOneWin stops it reappearing on later
         // results.
-        if (isOneWin && isWin && !isGuide && Brain.gameMode == 0)
+        if (isOneWin && isWin && !isGuide && Brain.gameMode == (int)Brain.GameMode.Story)
         {
             GameObject oneWinObjc = (GameObject)Instantiate(oneWinObj);
             oneWinObjc.transform.position += new Vector3(-0.3f, 0, -2);
@@ -147,7 +147,7 @@ public class EndInitializeData : MonoBehaviour
     {
         float point = 0;
 
-        if (Brain.gameMode == 0)
+        if (Brain.gameMode == (int)Brain.GameMode.Story)
         {
             switch (slv)
             {
@@ -177,7 +177,7 @@ public class EndInitializeData : MonoBehaviour
                 point *= 0.3f;
             }
         }
-        else if (Brain.gameMode == 2)
+        else if (Brain.gameMode == (int)Brain.GameMode.Soldier)
         {
             switch (slv)
             {

@@ -477,7 +477,7 @@ public class GameUIDataUpdate : MonoBehaviour {
 		}
 		// The countdown pulse is shown only outside gameMode 1 and only for the last ten seconds,
 		// from 10 down to 0. Digits outside that range are still drawn below.
-		if(Brain.gameMode != 1 && num <= 10 && num >= 0){
+		if(Brain.gameMode != (int)Brain.GameMode.Unlimited && num <= 10 && num >= 0){
 			if(lastTimeNum!=num){
 				if(tempTimeNumObjs != null){
 					for(int i=0;i<tempTimeNumObjs.Length;i++){

@@ -61,11 +61,11 @@ public class GameUIEvents : MonoBehaviour
 		// A brain assigned in the inspector wins; otherwise it is looked up by gameMode, and a
 		// mode other than 0, 1 or 2 leaves it null.
 		if (brain == null) {
-			if (Brain.gameMode == 0) {
+			if (Brain.gameMode == (int)Brain.GameMode.Story) {
 				brain = GameObject.Find("Brain").GetComponent<StoryBrain>();
-			} else if (Brain.gameMode == 1) {
+			} else if (Brain.gameMode == (int)Brain.GameMode.Unlimited) {
 				brain = GameObject.Find("UnlimitedBrain").GetComponent<UnlimitedBrain>();
-			} else if (Brain.gameMode == 2) {
+			} else if (Brain.gameMode == (int)Brain.GameMode.Soldier) {
 				brain = GameObject.Find("SoldierBrain").GetComponent<SoldierBrain>();
 			}
 		}
@@ -266,7 +266,7 @@ public class GameUIEvents : MonoBehaviour
 		// Unfinished guide sends the player to Cover; story mode returns to level select and other
 		// modes to mode select.
 		if(GameData.userData.isPassGuideGame) {
-			if (Brain.gameMode == 0) {
+			if (Brain.gameMode == (int)Brain.GameMode.Story) {
 				KeyPress("SelectLevel");
 			} else {
 				KeyPress("ModelSelect");
@@ -381,19 +381,19 @@ public class GameUIEvents : MonoBehaviour
 	/// </summary>
 	private void ReviveSucceed()
 	{
-		if (Brain.gameMode == 0)
+		if (Brain.gameMode == (int)Brain.GameMode.Story)
 		{
 			StoryBrain storyBrain = GameObject.Find("Brain").GetComponent<StoryBrain>();
    			storyBrain.gameDataUpdate.DestroyRevive();
             storyBrain.reborn(true);
 		}
-		else if (Brain.gameMode == 1)
+		else if (Brain.gameMode == (int)Brain.GameMode.Unlimited)
 		{
 			UnlimitedBrain unlimitedBrain = GameObject.Find("UnlimitedBrain").GetComponent<UnlimitedBrain>();
    			unlimitedBrain.gameDataUpdate.DestroyRevive();
             unlimitedBrain.reborn(true);
 		}
-		else if (Brain.gameMode == 2)
+		else if (Brain.gameMode == (int)Brain.GameMode.Soldier)
 		{
 			SoldierBrain soldierBrain = GameObject.Find("SoldierBrain").GetComponent<SoldierBrain>();
    			soldierBrain.gameDataUpdate.DestroyRevive();
@@ -406,19 +406,19 @@ public class GameUIEvents : MonoBehaviour
 	/// </summary>
 	private void ReviveFail()
 	{
-		if (Brain.gameMode == 0)
+		if (Brain.gameMode == (int)Brain.GameMode.Story)
 		{
 			StoryBrain storyBrain = GameObject.Find("Brain").GetComponent<StoryBrain>();
    			storyBrain.gameDataUpdate.DestroyRevive();
             storyBrain.reborn(false);
 		}
-		else if (Brain.gameMode == 1)
+		else if (Brain.gameMode == (int)Brain.GameMode.Unlimited)
 		{
 			UnlimitedBrain unlimitedBrain = GameObject.Find("UnlimitedBrain").GetComponent<UnlimitedBrain>();
    			unlimitedBrain.gameDataUpdate.DestroyRevive();
             unlimitedBrain.reborn(false);
 		}
-		else if (Brain.gameMode == 2)
+		else if (Brain.gameMode == (int)Brain.GameMode.Soldier)
 		{
 			SoldierBrain soldierBrain = GameObject.Find("SoldierBrain").GetComponent<SoldierBrain>();
    			soldierBrain.gameDataUpdate.DestroyRevive();

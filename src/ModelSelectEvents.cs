@@ -261,7 +261,7 @@ public class ModelSelectEvents : MonoBehaviour {
             bossIDs[3] = "en28";
             // =============== 随机敌人 ===============
             Brain.currentStage = new StageVO("stSoldier", "UnSoldier", 45, false, 999999999, 3, 6, soldierIDs, 5, 5, bossIDs, new int[] { 30, 60, 90 }, 420, 60, 210, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), stageStrArray[randIndex], 0);
-            Brain.gameMode = 2;
+            Brain.gameMode = (int)Brain.GameMode.Soldier;
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
             Brain.currentCharacter = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
             // Destroying the persistent music object stops menu music before entering battle.
@@ -279,7 +279,7 @@ public class ModelSelectEvents : MonoBehaviour {
             return;
         ac.getAudioSource("ES").PlayOneShot(ac.btnPress);
         // Story mode sets gameMode 0 and goes to level selection instead of building a stage here.
-        Brain.gameMode = 0;
+        Brain.gameMode = (int)Brain.GameMode.Story;
         Application.LoadLevel("SelectLevel");
     }
 
@@ -387,7 +387,7 @@ public class ModelSelectEvents : MonoBehaviour {
             // =============== 随机敌人 ===============
             Brain.currentStage = new StageVO("stUnlimited", "Unlimited", 0, false, 999999999, 3, 6, soldierIDs, 5, 5, bossIDs, new int[] { 30, 60, 90 }, 400, 40, 150, 0, new SetPointVO[] { }, new StageLightVO(255, 255, 255, 255), stageStrArray[randIndex], 0);
             // Endless mode is gameMode 1; mercenary mode is 2.
-            Brain.gameMode = 1;
+            Brain.gameMode = (int)Brain.GameMode.Unlimited;
             ClothVO tempClothVO = GameData.clothes[GameData.userData.curCloth];
             Brain.currentCharacter = new CharacterVO(tempClothVO.clothID, tempClothVO.clothID, tempClothVO.defaultWeaponID);
             Destroy(audioBrain);

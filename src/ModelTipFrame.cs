@@ -30,9 +30,9 @@ public class ModelTipFrame : MonoBehaviour
 		
 		// Mode 1 shows the endless texts, mode 2 the time texts; other modes keep the last static
 		// value.
-		if (Brain.gameMode == 1) {
+		if (Brain.gameMode == (int)Brain.GameMode.Unlimited) {
 			modelType = 0;
-		} else if (Brain.gameMode == 2) {
+		} else if (Brain.gameMode == (int)Brain.GameMode.Soldier) {
 			modelType = 1;
 		}
 		

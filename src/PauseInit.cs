@@ -28,17 +28,17 @@ public class PauseInit : MonoBehaviour
 		
 		SpriteText spriteText = null;
 		GameObject targetObj = null;
-		if (Brain.gameMode == 1) {
+		if (Brain.gameMode == (int)Brain.GameMode.Unlimited) {
 			targetObj = (GameObject)GameObject.Instantiate(targetType4);
 			targetObj.transform.localScale = new Vector3(150, 150, 150);
 		    targetObj.transform.position = curTargetParent.transform.position + new Vector3(0, 70, -1);
 			targetObj.transform.parent = curTargetParent.transform;
-	    } else if (Brain.gameMode == 2) {
+	    } else if (Brain.gameMode == (int)Brain.GameMode.Soldier) {
 	    	targetObj = (GameObject)GameObject.Instantiate(targetType5);
 			targetObj.transform.localScale = new Vector3(150, 150, 150);
 		    targetObj.transform.position = curTargetParent.transform.position + new Vector3(0, 70, -1);
 			targetObj.transform.parent = curTargetParent.transform;
-	    } else if (Brain.gameMode == 0) {
+	    } else if (Brain.gameMode == (int)Brain.GameMode.Story) {
 	    	if (TargetInitializeData.typeId == 0) {
 				targetObj = (GameObject)GameObject.Instantiate(targetType0);
 				spriteText = targetObj.transform.FindChild("Target_Type10").GetComponent<SpriteText>();

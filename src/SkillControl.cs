@@ -25,11 +25,11 @@ public class SkillControl : MonoBehaviour {
         // a mode outside 0 to 2 the brain stays null.
         if (brain==null && GameData.userData.isPassGuideGame)
         {
-            if(Brain.gameMode==0)
+            if(Brain.gameMode==(int)Brain.GameMode.Story)
                 brain = GameObject.Find("Brain").GetComponent<StoryBrain>();
-            else if (Brain.gameMode == 1)
+            else if (Brain.gameMode == (int)Brain.GameMode.Unlimited)
                 brain = GameObject.Find("UnlimitedBrain").GetComponent<UnlimitedBrain>();
-            else if (Brain.gameMode == 2)
+            else if (Brain.gameMode == (int)Brain.GameMode.Soldier)
                 brain = GameObject.Find("SoldierBrain").GetComponent<SoldierBrain>();
         }
         // The guide scene always uses the object named "Brain", but with a guide component instead
@@ -51,11 +51,11 @@ public class SkillControl : MonoBehaviour {
         // after Start is still found.
         if (brain == null && GameData.userData.isPassGuideGame)
         {
-            if (Brain.gameMode == 0)
+            if (Brain.gameMode == (int)Brain.GameMode.Story)
                 brain = GameObject.Find("Brain").GetComponent<StoryBrain>();
-            else if (Brain.gameMode == 1)
+            else if (Brain.gameMode == (int)Brain.GameMode.Unlimited)
                 brain = GameObject.Find("UnlimitedBrain").GetComponent<UnlimitedBrain>();
-            else if (Brain.gameMode == 2)
+            else if (Brain.gameMode == (int)Brain.GameMode.Soldier)
                 brain = GameObject.Find("SoldierBrain").GetComponent<SoldierBrain>();
         }
         if (brain == null && !GameData.userData.isPassGuideGame)

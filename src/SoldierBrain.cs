@@ -165,7 +165,7 @@ public class SoldierBrain : Brain {
 	/// </summary>
 	private void OnDestroy() {
 		
-		if (Brain.gameMode != 2) {
+		if (Brain.gameMode != (int)Brain.GameMode.Soldier) {
 			GameObject.Destroy(this.gameObject);
 			return;
 		}
@@ -185,7 +185,7 @@ public class SoldierBrain : Brain {
 	
 	private void Awake() {
 		
-		if (Brain.gameMode != 2) {
+		if (Brain.gameMode != (int)Brain.GameMode.Soldier) {
 			GameObject.Destroy(this.gameObject);
 			return;
 		}
@@ -201,7 +201,7 @@ public class SoldierBrain : Brain {
 	/// </summary>
 	private void Start(){
 		
-		if (Brain.gameMode != 2) {
+		if (Brain.gameMode != (int)Brain.GameMode.Soldier) {
 			GameObject.Destroy(this.gameObject);
 			return;
 		}
@@ -333,7 +333,7 @@ public class SoldierBrain : Brain {
 	
 	private void Update(){
 		
-		if (Brain.gameMode != 2) {
+		if (Brain.gameMode != (int)Brain.GameMode.Soldier) {
 			GameObject.Destroy(this.gameObject);
 			return;
 		}
@@ -387,7 +387,7 @@ public class SoldierBrain : Brain {
 	private void FixedUpdate() {
 		
 		
-		if (Brain.gameMode != 2) {
+		if (Brain.gameMode != (int)Brain.GameMode.Soldier) {
 			GameObject.Destroy(this.gameObject);
 			return;
 		}

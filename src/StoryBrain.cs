@@ -225,7 +225,7 @@ public class StoryBrain :Brain
 		/// </summary>
 		private void OnDestroy ()
 		{
-		    if (gameMode != 0)
+		    if (gameMode != (int)GameMode.Story)
 		    {
 		        Destroy(gameObject);
 		        return;
@@ -245,7 +245,7 @@ public class StoryBrain :Brain
 		}
 
 		private void Awake(){
-		    if (gameMode != 0)
+		    if (gameMode != (int)GameMode.Story)
 		    {
 		        Destroy(gameObject);
 		    }
@@ -258,7 +258,7 @@ public class StoryBrain :Brain
 		/// </summary>
 		void Start ()
 		{
-		    if (gameMode != 0)
+		    if (gameMode != (int)GameMode.Story)
 		    {
 		        Destroy(gameObject);
 		        return;
@@ -357,7 +357,7 @@ public class StoryBrain :Brain
 		/// </summary>
 		void Update ()
 		{
-		    if (gameMode != 0)
+		    if (gameMode != (int)GameMode.Story)
 		    {
 		        Destroy(gameObject);
 		        return;
@@ -397,7 +397,7 @@ public class StoryBrain :Brain
 	/// about 5 s at the default 0.02 s step.
 	/// </summary>
 	private void FixedUpdate() {
-	    if (gameMode != 0)
+	    if (gameMode != (int)GameMode.Story)
 	    {
 	        Destroy(gameObject);
 	        return;

@@ -124,7 +124,7 @@ public class UnlimitedBrain : Brain
     void OnDestroy() {
         // This brain runs only in gameMode 1; in any other mode it removes itself on each
         // callback.
-        if (gameMode != 1) {
+        if (gameMode != (int)GameMode.Unlimited) {
             Destroy(gameObject); return; 
         }
         Debug.Log("OnDestroy .....Unlimited");
@@ -139,13 +139,13 @@ public class UnlimitedBrain : Brain
     }
 	void Awake()
 	{
-        if (gameMode != 1) {
+        if (gameMode != (int)GameMode.Unlimited) {
             Destroy(gameObject); return;  
         }		
 	}
 	void Start()
 	{
-        if (gameMode != 1) {
+        if (gameMode != (int)GameMode.Unlimited) {
             Destroy(gameObject); return;
         }
         Time.timeScale=1;
@@ -238,7 +238,7 @@ public class UnlimitedBrain : Brain
 	}
 	
 	void Update () {
-        if (gameMode != 1) {
+        if (gameMode != (int)GameMode.Unlimited) {
             Destroy(gameObject); return; 
         }
         // isInitedEZGUIControl makes the scene hand-off run once, after initGame clears isInited.
@@ -270,7 +270,7 @@ public class UnlimitedBrain : Brain
 
 
 	void FixedUpdate () {
-        if (gameMode != 1) {
+        if (gameMode != (int)GameMode.Unlimited) {
             Destroy(gameObject); return; 
         }
         if(isTransferToNewScene==false){
